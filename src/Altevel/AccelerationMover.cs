@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+
+namespace Altevel
+{
+    public class AccelerationMover : PeriodMover
+    {
+        /// <summary>
+        /// Same sawtooth as AcceleretionFunction: from 0 up to about 14.1 and back each time w %
+        /// 1.5 wraps.
+        /// </summary>
+        public override float MoveSpeedFunction(float speed)
+        {
+            float w = (speed / Period * Time.time * uniqueRotationFrequency) + uniqueRotationSeed * uniqueRotationAmplitude;
+            var cos = w % 1.5f;
+            var tan = Math.Abs(cos % (Mathf.PI / 2)) < 1e-5f ? 1f : Mathf.Tan(cos);
+            return tan * Mathf.Sin(w % 1.5f);
+        }
+    }
+}

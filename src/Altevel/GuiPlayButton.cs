@@ -1,0 +1,13 @@
+namespace Altevel
+{
+	public class GuiPlayButton : AutocacheButton
+	{
+		/// <summary>
+		/// Play only shows the game mode popup; it does not start a level.
+		/// </summary>
+		protected override void OnButtonClick()
+		{
+			Singleton<GameModePopup>.Instance.Show();
+		}
+	}
+}

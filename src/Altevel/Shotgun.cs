@@ -1,0 +1,50 @@
+using UnityEngine;
+
+namespace Altevel
+{
+	public class Shotgun : WeaponComponent //Дробовик
+	{
+		[Header("Weapon Accuracy")]
+		public float Scatter = 15.0f;
+
+		public override TypeOfWeapon WeaponType
+		{
+			get { return TypeOfWeapon._WeaponShotgun; }
+		}
+
+		protected override void DoShot()
+		{
+			// Example: Scatter 15 and 5 pellets give 3 degree steps and base angles -7.5, -4.5,
+			// -1.5, 1.5, 4.5.
+			float scatterAnglePerBullet = Scatter/BulletsPerShoot;
+			for (int i = 0; i < BulletsPerShoot; i++)
+			{
+				BulletComponent bullet = GetBullet(BulletSpawnOffset);
+
+				if (bullet == null)
+				{
+					// The pool returned nothing, so the remaining pellets are skipped.
+					break;
+				}
+
+				float scatterAngle = (i - BulletsPerShoot/2f)*scatterAnglePerBullet;
+				float randomness = BulletsPerShoot/Scatter*Random.Range(-0.2f, 0.2f);
+				scatterAngle += randomness;
+
+				Quaternion scatterRotation = QuaternionExt.Quaternion2DFromRotation(scatterAngle*Mathf.Deg2Rad);
+				Quaternion bulletLocalRotation = bullet.transform.rotation;
+				// Scatter is applied on top of the rotation GetBullet gave the pellet.
+				scatterRotation = scatterRotation*bulletLocalRotation;
+				bullet.transform.rotation = scatterRotation;
+
+
+				Vector2 direction = QuaternionExt.Quaternion2DGetUp(ref scatterRotation);
+
+				// Each pellet's speed varies by up to 10 percent either way.
+				float speedRandomness = Random.Range(0.9f, 1.1f);
+
+				bullet.Velocity = direction*BulletSpeed*speedRandomness;
+			}
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace Altevel
+{
+    public class SinRotator : PeriodRotator
+    {
+
+        protected override float RotationFunction(float speed)
+        {
+            float w = GetDefaultRotationArgument(speed);
+            // Within ±1 radian, 1.5 times as fast as the argument.
+            float sin = Mathf.Sin(1.5f * w);
+            return sin;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Altevel
+{
+    public class StraightRotator : RotatorBase
+    {
+        protected override float RotationFunction(float speed)
+        {
+            // No offset: the mob faces the target directly.
+            return 0;
+        }
+    }
+}

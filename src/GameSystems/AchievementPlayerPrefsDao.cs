@@ -1,0 +1,9 @@
+namespace GameSystems
+{
+	/// <summary>
+	/// Has no members yet.
+	/// </summary>
+	public class AchievementPlayerPrefsDao
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace GameSystems
+{
+	using UnityEngine;
+
+	public class PickupSoundManager : MonoBehaviour
+	{
+	}
+}
