@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Altevel;
 using Altevel.AlienMassacreStore;
 using UnityEngine;

@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using GameSystems.Effects;
+using Altevel;
 using UnityEngine;
 using ObjectsPool;
 
@@ -27,6 +27,16 @@ public abstract class WeaponComponent : MonoBehaviour
     public float BulletRadius = 0.1f;
     public float BulletTTL = 2;
     public Vector3 BulletSpawnOffset;
+    /// <summary>
+    /// Pellets per shot; only the shotguns read it.
+    /// </summary>
+    public int BulletsPerShoot = 5;
+
+    /// <summary>
+    /// A perk the player gets while holding this weapon (a stat penalty); null for none.
+    /// </summary>
+    public Perk WeaponAntibonus;
+    protected Animator weaponAnimator;
 
     public abstract TypeOfWeapon WeaponType { get; }
 
@@ -72,23 +82,53 @@ public abstract class WeaponComponent : MonoBehaviour
                     IsBulletsPenetrating = (bonus as PenetratingBullets) != null;
 
             }
-            CurrentDamage = StatModifier.GetModificatedValue(TypeOfStat.Damage, statModifiers, Damage);
-            CurrentFireRate = StatModifier.GetModificatedValue(TypeOfStat.FireRate, statModifiers, FireRate);
-            CurrentReloadTime = StatModifier.GetModificatedValue(TypeOfStat.ReloadTime, statModifiers, ReloadTime);
-
-            // Truncated to int.
-            var newAmmoCount = (int)StatModifier.GetModificatedValue(TypeOfStat.Ammo, statModifiers, AmmoCount);
-            var ammoDiff = newAmmoCount - Ammo.Max;
-            Ammo.Max = newAmmoCount;
-            if (ammoDiff > 0)
-            {
-                Ammo.Value += ammoDiff;
-            }
+            UpdateParameters();
         }
+    }
+
+    /// <summary>
+    /// Re-reads the player's Damage, FireRate, ReloadSpeed and Ammo stats and bullet flags.
+    /// </summary>
+    public void UpdateParameters()
+    {
+        var player = Singleton<Player>.Instance;
+        IsBulletsPenetrating = player.IsBulletsPenetrating;
+        IsBulletsBoosted = player.IsBulletsBoosted;
+        CurrentDamage = Damage * player.Damage.Amount;
+        CurrentFireRate = FireRate * player.FireRate.Amount;
+        CurrentReloadTime = ReloadTime / player.ReloadSpeed.Amount;
+
+        // Truncated to int.
+        var newAmmoCount = (int)(AmmoCount * player.Ammo.Amount);
+        var ammoDiff = newAmmoCount - Ammo.Max;
+        Ammo.Max = newAmmoCount;
+        if (ammoDiff > 0)
+        {
+            Ammo.Value += ammoDiff;
+        }
+    }
+
+    /// <summary>
+    /// The weapon data sets the fire rate and reload time.
+    /// </summary>
+    public void Setup(WeaponInfo data)
+    {
+        FireRate = data.FireRate;
+        ReloadTime = data.ReloadTime;
+    }
+
+    /// <summary>
+    /// Stops a running reload and a pending delayed shot, for a weapon going back to the Arsenal.
+    /// </summary>
+    public void Reset()
+    {
+        StopAllCoroutines();
+        CancelInvoke();
+        IsReloading = false;
     }
     public bool IsReloading { get; private set; }
 
-    public bool IsFireAnimationPlaying { get; protected set; }
+    public bool IsFireAnimationPlaying { get; set; }
     public float NextFireTime { get; protected set; }
     public float LastFireTime { get; protected set; }
     public bool IsBulletsPenetrating { get; private set; }
@@ -98,6 +138,7 @@ public abstract class WeaponComponent : MonoBehaviour
     {
         Ammo.Max = AmmoCount;
         Ammo.Value = AmmoCount;
+        weaponAnimator = GetComponent<Animator>();
         AllocateBulletPool(PrealocatedBulletsCount);
     }
 
@@ -165,17 +206,17 @@ public abstract class WeaponComponent : MonoBehaviour
         }
     }
 
-    protected BulletComponent GetBullet()
+    protected BulletComponent GetBullet(Vector3 offset)
     {
         var weaponTranform = this.transform;
-        var bulletPosition = weaponTranform.TransformPoint(BulletSpawnOffset);
+        var bulletPosition = weaponTranform.TransformPoint(offset);
         var bulletRotation = weaponTranform.rotation;
         // The 180° turn sends bullets along the weapon's down axis.
         bulletRotation = Quaternion.Euler(0f, 0f, 180) * bulletRotation;
         var bulletVelocity = QuaternionExt.Quaternion2DGetUp(ref bulletRotation);
 
         var bullet = ObjectPool.GetComponent<BulletComponent>(OriginalBullet, bulletPosition, bulletRotation, true, true);
-        bullet.BulletAnimator.SetInteger(Globals.WEAPON_ANIMATION_HASH, (int)WeaponType);
+        bullet.BulletAnimator.SetInteger("WeaponID", (int)WeaponType);
         bullet.Damage = CurrentDamage;
         bullet.TTL = BulletTTL;
         // The body position is set as well so physics starts from the spawn point.
@@ -185,7 +226,7 @@ public abstract class WeaponComponent : MonoBehaviour
         bullet.IsBoosted = IsBulletsBoosted;
         // The colour is picked after the penetrating and boosted flags are set, since it reads
         // them.
-        Singleton.Singleton<BulletsColorManager>.Instance.ModifyBulletColor(ref bullet);
+        Singleton<BulletsColorManager>.Instance.ModifyBulletColor(ref bullet);
         OnBulletShooted(bullet);
         return bullet;
     }

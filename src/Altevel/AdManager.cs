@@ -154,7 +154,7 @@ namespace Altevel
 
 			if(providers.Count == 0)
 			{
-				KLogger.LogError("{0} can't find AdProviders with AdNetworks typeof {1}", this, adNetworks);
+				Logger.LogError("{0} can't find AdProviders with AdNetworks typeof {1}", this, adNetworks);
 			}
 		}
 
@@ -162,7 +162,7 @@ namespace Altevel
 		{
 			if(type == LogType.Exception || type == LogType.Error)
 			{
-				KLogger.LogError(condition + "!@#" + stackTrace);
+				Logger.LogError(condition + "!@#" + stackTrace);
 			}
 		}
 
@@ -240,7 +240,7 @@ namespace Altevel
 
 			if(providers.Count == 0)
 			{
-				KLogger.LogError("{0} can't find AdProviders with AdNetworks typeof {1}", this, adNetworks);
+				Logger.LogError("{0} can't find AdProviders with AdNetworks typeof {1}", this, adNetworks);
 			}
 
 			var TypeResult = TypeOfAdNetwork.None;
@@ -423,7 +423,7 @@ namespace Altevel
 				return;
 			}
 
-			KLogger.Log(DateTime.Now.ToShortTimeString() + " " + message);
+			Logger.Log(DateTime.Now.ToShortTimeString() + " " + message);
 		}
 
 		private void Log(string message, params object[] args)
@@ -433,7 +433,7 @@ namespace Altevel
 				return;
 			}
 
-			KLogger.Log(DateTime.Now.ToShortTimeString() + " " + message, args);
+			Logger.Log(DateTime.Now.ToShortTimeString() + " " + message, args);
 		}
 
 		#endregion
@@ -452,7 +452,7 @@ namespace Altevel
 			}
 			else
 			{
-				KLogger.Log("OnAdBeganNotSync");
+				Logger.Log("OnAdBeganNotSync");
 				lock(sync)
 				{
 					syncQueue.Add(delegate
@@ -471,7 +471,7 @@ namespace Altevel
 			}
 			else
 			{
-				KLogger.Log("OnAdEndedNotSync");
+				Logger.Log("OnAdEndedNotSync");
 				lock(sync)
 				{
 					syncQueue.Add(delegate
@@ -490,7 +490,7 @@ namespace Altevel
 			}
 			else
 			{
-				KLogger.Log("OnRewardedCompletedNotSync");
+				Logger.Log("OnRewardedCompletedNotSync");
 				lock(sync)
 				{
 					syncQueue.Add(delegate

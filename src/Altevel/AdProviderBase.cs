@@ -72,7 +72,7 @@ namespace Altevel
 				return;
 			}
 
-			KLogger.Log( DateTime.Now.ToString("T") + "  " + message );
+			Logger.Log( DateTime.Now.ToString("T") + "  " + message );
 		}
 
 		protected void Log( string message, params object[] args )
@@ -82,7 +82,7 @@ namespace Altevel
 				return;
 			}
 
-			KLogger.Log( DateTime.Now.ToString("T") + "  " + message, args );
+			Logger.Log( DateTime.Now.ToString("T") + "  " + message, args );
 		}
 
 		protected void LogCacheAdResult(TypeOfAd adType)
@@ -140,20 +140,20 @@ namespace Altevel
 		#region Errors Handling 
 
 		protected void HandleHasAdNotImplemented(TypeOfAd adType)
-		{ KLogger.LogError("'{0}' HasAd typeof '{1}' Not Implemented", this, adType); }
+		{ Logger.LogError("'{0}' HasAd typeof '{1}' Not Implemented", this, adType); }
 
 		protected void HandleCacheAdNotImplemented(TypeOfAd adType)
-		{ KLogger.LogError("'{0}' CacheAd typeof '{1}' Not Implemented", this, adType); }
+		{ Logger.LogError("'{0}' CacheAd typeof '{1}' Not Implemented", this, adType); }
 
 		protected void HandleShowAdNotImplemented(TypeOfAd adType)
-		{ KLogger.LogError("'{0}' ShowAd typeof '{1}' Not Implemented", this, adType); }
+		{ Logger.LogError("'{0}' ShowAd typeof '{1}' Not Implemented", this, adType); }
 
 		/// <summary>
 		/// Used by providers whose network has no compile define. It logs the network and the
 		/// define name it expects.
 		/// </summary>
 		protected void HandleNetworkNotDefined(string define)
-		{ KLogger.LogError("'{0}'no DEFINE for Network '{1}'. Define: {2}", this, AdNetwork, define); }
+		{ Logger.LogError("'{0}'no DEFINE for Network '{1}'. Define: {2}", this, AdNetwork, define); }
 
 		#endregion
 

@@ -309,7 +309,7 @@ namespace Altevel
 					// Appodeal.REWARDED_VIDEO;
 					return 128;
 				default:
-					KLogger.LogError("'AppodealAdProvider' ToAppodealIntHash can't convert AdType '{0}'", adType);
+					Logger.LogError("'AppodealAdProvider' ToAppodealIntHash can't convert AdType '{0}'", adType);
 					return -1;
 			}
 		}

@@ -21,6 +21,8 @@ namespace Altevel
             Crypto.provider = new CryptoProviderIOS();
 #elif UNITY_ANDROID
 	        Crypto.provider = new CryptoProviderAndroid();
+#else
+            Crypto.provider = new CryptoProviderWin();
 #endif
         }
 

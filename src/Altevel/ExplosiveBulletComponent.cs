@@ -1,3 +1,4 @@
+using ObjectsPool;
 using UnityEngine;
 
 namespace Altevel

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using Altevel;
 using UnityEngine;
 using UnityEngine.UI;

@@ -7,7 +7,7 @@ namespace Altevel
 		/// </summary>
 		protected override void OnButtonClick()
 		{
-			Singleton<GameModePopup>.Instance.Show();
+			Singleton<SelectModePopup>.Instance.Show();
 		}
 	}
 }

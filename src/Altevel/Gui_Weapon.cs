@@ -25,7 +25,7 @@ namespace Altevel
             player.WeaponReloadStarted += Player_WeaponReloadStarted;
 
             // fillAmount takes 0..1, so the ammo value is divided by 100.
-            AmmoBar.fillAmount = player.Weapon.Ammo.ValueNormalized / 100;
+            AmmoBar.fillAmount = player.Weapon.Ammo.ValueNormalized / 100f;
             WeaponImage.sprite = WeaponImagesDictionary[player.Weapon.WeaponType];
         }
 
@@ -58,7 +58,7 @@ namespace Altevel
             }
             // Closes 15% of the remaining gap each frame.
             const float k = 0.15f;
-            AmmoBar.fillAmount = Mathf.Lerp(AmmoBar.fillAmount, player.Weapon.Ammo.ValueNormalized / 100, k);
+            AmmoBar.fillAmount = Mathf.Lerp(AmmoBar.fillAmount, player.Weapon.Ammo.ValueNormalized / 100f, k);
         }
 
         private IEnumerator WeaponReloadingGuiCoroutime(float reloadTime)

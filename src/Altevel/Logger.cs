@@ -9,7 +9,7 @@ namespace Altevel
     /// <summary>
     /// Logger class.
     /// </summary>
-    public class Logger : Singleton.Singleton<Logger>
+    public class Logger : Singleton<Logger>
     {
         #region Log levels
 

@@ -78,7 +78,7 @@ namespace Altevel
 
         private IDamageDealer killer;
 
-        public List<StatModifier> StatModifiers;
+        public List<StatModifier> StatModifiers = new List<StatModifier>();
 
         #region Input fields
         public bool IsWeaponLocked;

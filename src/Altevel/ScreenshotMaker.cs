@@ -18,7 +18,7 @@ namespace Altevel
                 stopwatch.Start();
                 ScreenTexture();
                 stopwatch.Stop();
-                KLogger.Log("Screen saved in " + stopwatch.Elapsed);
+                Logger.Log("Screen saved in " + stopwatch.Elapsed);
                 // Called by name, so renaming Profile breaks this call. Debug.Break pauses the
                 // editor shortly after the capture.
                 Invoke("Profile", 0.1f);

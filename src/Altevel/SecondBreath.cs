@@ -56,7 +56,7 @@ namespace Altevel
 
         private void Instance_RewardedCompleted(IAdProvider arg1, int arg2, string arg3)
         {
-            KLogger.Log("Reward added: ", arg2);
+            Logger.Log("Reward added: ", arg2);
         }
 
         public void Show()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-namespace GameSystems
+namespace Altevel
 {
     /// <summary>
     /// On-screen stick that feeds virtual axes to CrossPlatformInputManager.

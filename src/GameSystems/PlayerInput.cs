@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace GameSystems
+namespace Altevel
 {
     /// <summary>
     /// Turns virtual axes into player velocity, view direction and firing.
@@ -8,7 +8,7 @@ namespace GameSystems
     public class PlayerInput : MonoBehaviour
     {
         public bool AutoTarget;
-        PlayerComponent player;
+        Player player;
         float rotationZ;
         int invertationDirection = 1;
 
@@ -19,7 +19,7 @@ namespace GameSystems
 
         protected virtual void Awake()
         {
-            player = GetComponent<PlayerComponent>();
+            player = GetComponent<Player>();
             invertationDirection = 1;
         }
 
@@ -43,7 +43,7 @@ namespace GameSystems
             {
                 Vector2 direction = new Vector2(horizontalAxis, verticalAxis).normalized;
 
-                player.Body.velocity = direction*player.Speed;
+                player.Body.velocity = direction*player.Speed.Amount;
             }
             else
             {
@@ -86,15 +86,15 @@ namespace GameSystems
         void InputWeaponSwitch()
         {
             if (Input.GetKeyDown(KeyCode.Alpha1))
-                player.SetWeapon(TypeOfWeapon.Gun);
+                player.SetWeapon(TypeOfWeapon._WeaponGun);
             if (Input.GetKeyDown(KeyCode.Alpha2))
-                player.SetWeapon(TypeOfWeapon.Machinegun);
+                player.SetWeapon(TypeOfWeapon._WeaponMachinegun);
             if (Input.GetKeyDown(KeyCode.Alpha3))
-                player.SetWeapon(TypeOfWeapon.Bazooka);
+                player.SetWeapon(TypeOfWeapon._WeaponBazooka);
             if (Input.GetKeyDown(KeyCode.Alpha4))
-                player.SetWeapon(TypeOfWeapon.AssaultRifle);
+                player.SetWeapon(TypeOfWeapon._WeaponRifle);
             if (Input.GetKeyDown(KeyCode.Alpha5))
-                player.SetWeapon(TypeOfWeapon.Shotgun);
+                player.SetWeapon(TypeOfWeapon._WeaponShotgun);
         }
 
         public void InvertInput()

@@ -1,11 +1,12 @@
 namespace GameSystems
 {
+	using Altevel;
 	using UnityEngine;
 
 	[RequireComponent(typeof(AudioSource))]
 	public class PlayerSoundManager : MonoBehaviour
 	{
-		public PlayerComponent Player;
+		public Player Player;
 
 		public AudioClip PlayerDeath;
 

@@ -1,3 +1,4 @@
+using Altevel;
 using UnityEngine;
 
 namespace GameSystems
@@ -7,7 +8,7 @@ namespace GameSystems
     {
         [System.Serializable] public class CustomTypeDictionary : SerializableDictionary
             <TypeOfWeapon,AudioClip> { }
-        private PlayerComponent player;
+        private Player player;
         [SerializeField]
         public CustomTypeDictionary WeaponFireSounds = new CustomTypeDictionary();
 
@@ -18,7 +19,7 @@ namespace GameSystems
             source = GetComponent<AudioSource>();
         }
 
-        private void Player_WeaponShooted(PlayerComponent sender, WeaponComponent args0, BulletComponent args1)
+        private void Player_WeaponShooted(Player sender, WeaponComponent args0, BulletComponent args1)
         {
             // Stopping first makes each shot restart the clip from its start, cutting off the
             // previous shot's sound.
@@ -28,7 +29,7 @@ namespace GameSystems
 
         protected virtual void Start()
         {
-            player = FindObjectOfType<PlayerComponent>();
+            player = FindObjectOfType<Player>();
             player.WeaponSwitched += Player_WeaponSwitched;
             player.WeaponShooted += Player_WeaponShooted;
             // The switch handler only covers later switches, so the starting weapon's clip is set
@@ -36,7 +37,7 @@ namespace GameSystems
             source.clip = WeaponFireSounds[player.Weapon.WeaponType];
         }
 
-        private void Player_WeaponSwitched(PlayerComponent sender, WeaponComponent args)
+        private void Player_WeaponSwitched(Player sender, WeaponComponent args)
         {
             source.clip = WeaponFireSounds[args.WeaponType];
         }

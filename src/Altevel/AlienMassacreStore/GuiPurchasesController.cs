@@ -1,6 +1,7 @@
 namespace Altevel.AlienMassacreStore
 {
     using System.Collections;
+    using System.Linq;
     using Altevel;
     using Soomla.Store;
     using UnityEngine;

@@ -37,7 +37,7 @@ namespace Altevel.AlienMassacreStore
 	    public bool IsGood()
 	    {
 	        // Lifetime, single-use and single-use-pack goods all count as goods.
-	        return TypeOfPurchase == TypeOfPurchase.LifeTimeVG || TypeOfPurchase == TypeOfPurchase.SingleUseVG ||
+	        return TypeOfPurchase == TypeOfPurchase.LifetimeVG || TypeOfPurchase == TypeOfPurchase.SingleUseVG ||
 	               TypeOfPurchase == TypeOfPurchase.SingleUsePackVG;
 	    }
 	}

@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>The typed commands of the start, one a line; prints to the given writer.</summary>
+    public class Commands : IDisposable
+    {
+        private readonly TextWriter output;
+        private readonly Dictionary<GameObject, bool> windows = new Dictionary<GameObject, bool>();
+
+        public Commands(TextWriter output)
+        {
+            this.output = output;
+            EngineHost.Output += this.Print;
+        }
+
+        /// <summary>The application ends: PlayerPrefs are written, as the engine does at quit.</summary>
+        public void Dispose()
+        {
+            PlayerPrefs.Save();
+            EngineHost.Output -= this.Print;
+        }
+
+        private void Print(string line)
+        {
+            this.output.WriteLine(line);
+        }
+
+        /// <summary>Loads the main menu and runs a few frames.</summary>
+        public void Start()
+        {
+            EngineHost.LoadScene(Altevel.AmSceneManager.MainMenuScene);
+            this.Frames(5);
+        }
+
+        /// <summary>Runs every line until quit; returns false when quit was typed.</summary>
+        public bool RunAll(IEnumerable<string> lines)
+        {
+            foreach (var line in lines)
+            {
+                if (!this.Execute(line))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>Runs one typed command; false for quit.</summary>
+        public bool Execute(string line)
+        {
+            var words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                return true;
+            }
+            var arg = line.Trim().Substring(words[0].Length).Trim();
+            switch (words[0].ToLowerInvariant())
+            {
+                case "quit":
+                    return false;
+                case "tap":
+                    this.Tap(arg);
+                    break;
+                case "toggle":
+                    this.Toggle(arg);
+                    break;
+                case "key":
+                    KeyCode key;
+                    if (!Enum.TryParse(arg, true, out key))
+                    {
+                        this.Print("no key " + arg);
+                        break;
+                    }
+                    EngineHost.PressKey(key);
+                    this.Frames(2);
+                    break;
+                case "move":
+                    this.SetAxes(words, "Horizontal", "Vertical");
+                    break;
+                case "aim":
+                    this.SetAxes(words, "HorizontalFire", "VerticalFire");
+                    break;
+                case "fire":
+                    SetAxis("JoystickFire", arg == "on" ? 1f : 0f);
+                    this.Frames(2);
+                    break;
+                case "wait":
+                    EngineHost.Run(Number(arg));
+                    this.CheckWindows();
+                    break;
+                case "show":
+                    ScreenText.Show(this.output);
+                    break;
+                default:
+                    this.Print("unknown command: " + words[0]);
+                    break;
+            }
+            return true;
+        }
+
+        private static float Number(string text)
+        {
+            return float.Parse(text, CultureInfo.InvariantCulture);
+        }
+
+        private void SetAxes(string[] words, string x, string y)
+        {
+            if (words.Length < 3)
+            {
+                this.Print("usage: " + words[0] + " X Y");
+                return;
+            }
+            SetAxis(x, Number(words[1]));
+            SetAxis(y, Number(words[2]));
+            this.Frames(2);
+        }
+
+        /// <summary>A virtual axis of that name holding the value, in place of any registered before.</summary>
+        private static void SetAxis(string name, float value)
+        {
+            var axis = new CrossPlatformInputManager.VirtualAxis(name);
+            axis.Update(value);
+            CrossPlatformInputManager.RegisterVirtualAxis(axis);
+        }
+
+        private void Tap(string name)
+        {
+            var button = ScreenText.Find<Button>(name).FirstOrDefault(b => b.IsInteractable());
+            if (button == null)
+            {
+                this.Print("no button " + name);
+                return;
+            }
+            button.OnPointerClick(new PointerEventData(EventSystem.current));
+            this.Frames(3);
+        }
+
+        private void Toggle(string name)
+        {
+            var toggle = ScreenText.Find<Toggle>(name).FirstOrDefault(t => t.IsInteractable());
+            if (toggle == null)
+            {
+                this.Print("no toggle " + name);
+                return;
+            }
+            toggle.OnPointerClick(new PointerEventData(EventSystem.current));
+            this.Print(toggle.name + " " + (toggle.isOn ? "on" : "off"));
+            this.Frames(3);
+        }
+
+        private void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                EngineHost.Frame();
+                this.CheckWindows();
+            }
+        }
+
+        /// <summary>Prints a popup (an object named "[Popup]...") when it opens or closes.</summary>
+        private void CheckWindows()
+        {
+            foreach (var dead in this.windows.Keys.Where(g => !g).ToList())
+            {
+                this.windows.Remove(dead);
+            }
+            foreach (var go in ScreenText.All().Where(g => g.name.StartsWith("[Popup]")))
+            {
+                bool was;
+                var now = go.activeInHierarchy;
+                if ((this.windows.TryGetValue(go, out was) || now) && was != now)
+                {
+                    this.Print("popup " + (now ? "opened: " : "closed: ") + go.name.Replace("(Clone)", ""));
+                }
+                this.windows[go] = now;
+            }
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Altevel;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>The screen as text: the active UI objects, and in play the player and the mobs.</summary>
+    public static class ScreenText
+    {
+        /// <summary>Every object of the loaded scenes, inactive ones too.</summary>
+        public static IEnumerable<GameObject> All()
+        {
+            var stack = new Stack<Transform>(EngineHost.RootObjects().Select(g => g.transform).Reverse());
+            while (stack.Count > 0)
+            {
+                var t = stack.Pop();
+                yield return t.gameObject;
+                for (int i = t.childCount - 1; i >= 0; i--)
+                {
+                    stack.Push(t.GetChild(i));
+                }
+            }
+        }
+
+        /// <summary>The active components of type T on objects with that name (any case).</summary>
+        public static IEnumerable<T> Find<T>(string name) where T : Component
+        {
+            return All().Where(g => g.activeInHierarchy && string.Equals(g.name, name, System.StringComparison.OrdinalIgnoreCase))
+                .Select(g => g.GetComponent<T>()).Where(c => c != null);
+        }
+
+        public static void Show(TextWriter output)
+        {
+            var lines = new List<string>();
+            foreach (var root in EngineHost.RootObjects())
+            {
+                Describe(root.transform, 0, lines);
+            }
+            foreach (var line in lines)
+            {
+                output.WriteLine(line);
+            }
+            ShowPlay(output);
+        }
+
+        /// <summary>Adds the lines of an active object whose subtree holds UI; false when none.</summary>
+        private static bool Describe(Transform t, int depth, List<string> lines)
+        {
+            var go = t.gameObject;
+            if (!go.activeInHierarchy)
+            {
+                return false;
+            }
+            int at = lines.Count;
+            lines.Add(null);
+            bool ui = false;
+            for (int i = 0; i < t.childCount; i++)
+            {
+                ui |= Describe(t.GetChild(i), depth + 1, lines);
+            }
+            var text = go.GetComponent<Text>();
+            var button = go.GetComponent<Button>();
+            var toggle = go.GetComponent<Toggle>();
+            var line = new string(' ', depth * 2) + go.name;
+            if (button != null)
+            {
+                line += button.IsInteractable() ? " [button]" : " [button, not interactable]";
+            }
+            if (toggle != null)
+            {
+                line += toggle.isOn ? " [toggle on]" : " [toggle off]";
+            }
+            if (text != null)
+            {
+                line += ": \"" + text.text + "\"";
+            }
+            if (!ui && text == null && button == null && toggle == null)
+            {
+                lines.RemoveRange(at, lines.Count - at);
+                return false;
+            }
+            lines[at] = line;
+            return true;
+        }
+
+        private static void ShowPlay(TextWriter output)
+        {
+            var player = Object.FindObjectOfType<Player>();
+            if (player == null)
+            {
+                return;
+            }
+            var weapon = player.Weapon;
+            output.WriteLine(string.Format(CultureInfo.InvariantCulture,
+                "player: health {0:0.#}/{1:0.#}, weapon {2}, ammo {3}, at ({4:0.##}, {5:0.##}), facing ({6:0.##}, {7:0.##})",
+                player.Health.CurrentValue, player.GetMaxHealth(),
+                weapon != null ? weapon.WeaponType.ToString() : "none", weapon != null ? weapon.Ammo.Value.ToString() : "-",
+                player.transform.position.x, player.transform.position.y,
+                player.RotatableGraphics.up.x, player.RotatableGraphics.up.y));
+            foreach (var mob in Object.FindObjectsOfType<MobComponent>())
+            {
+                var life = mob.GetComponentInChildren<MobLifeModule>();
+                output.WriteLine(string.Format(CultureInfo.InvariantCulture, "mob: {0} at ({1:0.##}, {2:0.##}), health {3:0.#}",
+                    mob.name, mob.transform.position.x, mob.transform.position.y, life != null ? life.CurrentHealth : 0f));
+            }
+        }
+    }
+}

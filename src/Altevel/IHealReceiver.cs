@@ -1,0 +1,9 @@
+namespace Altevel
+{
+    /// <summary>
+    /// Anything that can be healed.
+    /// </summary>
+    public interface IHealReceiver
+    {
+    }
+}
