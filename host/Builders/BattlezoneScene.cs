@@ -1,17 +1,110 @@
+using System;
 using Altevel;
+using GameSystems;
+using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
-    /// <summary>The battle zone of a location: for now only the way back to the menu.</summary>
+    /// <summary>
+    /// The battle zone of a location: the camera, the player (the skin and the Arsenal come from their prefabs),
+    /// the two sticks, the HUD, the sounds and the pause with its popup and countdown.
+    /// </summary>
     public static class BattlezoneScene
     {
-        /// <summary>The names of the locations, each with its battle zone.</summary>
-        public static readonly string[] Locations = { "L1" };
-
         public static void Build()
         {
+            // The project's physics settings: bullets pass through the player and through each other.
+            int players = LayerMask.NameToLayer("Players"), bullets = LayerMask.NameToLayer("Bullets");
+            Physics2D.IgnoreLayerCollision(players, bullets);
+            Physics2D.IgnoreLayerCollision(bullets, bullets);
+
+            var camera = Ui.Object("Main Camera", null);
+            camera.AddComponent<Camera>();
+            camera.transform.position = new Vector3(0, 0, -10);
+            var follower = camera.AddComponent<CameraFollower2D>();
+            Ui.Object("GameStatManager", null).AddComponent<GameStatManager>();
+
             var canvas = Ui.Object("Canvas", null).transform;
-            Ui.Button("Menu", canvas).gameObject.AddComponent<GuiLoadMenuButton>();
+            var moveStick = Stick("MoveJoystick", canvas, new Vector3(150, 150, 0));
+            moveStick.actionAxisName = "JoystickMove";
+            var fireBackground = Ui.Object("FireJoystickBackground", canvas).AddComponent<Image>();
+            fireBackground.transform.position = new Vector3(1130, 150, 0);
+            var fireStick = Stick("FireJoystick", fireBackground.transform, fireBackground.transform.position);
+            fireStick.horizontalAxisName = "HorizontalFire";
+            fireStick.verticalAxisName = "VerticalFire";
+
+            var player = Ui.Object("Player", null);
+            player.layer = LayerMask.NameToLayer("Players");
+            player.AddComponent<Rigidbody2D>();
+            player.AddComponent<CircleCollider2D>().radius = 0.4f;
+            player.AddComponent<PlayerInput>();
+            var targeter = player.AddComponent<AutoTargeter>();
+            targeter.FireJoystick = fireStick;
+            targeter.JoystickBackground = fireBackground;
+            var playerComponent = player.AddComponent<Player>();
+            follower.Target = player.transform;
+
+            var health = Ui.Object("Health", canvas).AddComponent<GUI_Health>();
+            health.HealthBar = Ui.Object("HealthBar", health.transform).AddComponent<Image>();
+            var weapon = Ui.Object("Weapon", canvas).AddComponent<GUI_Weapon>();
+            weapon.AmmoBar = Ui.Object("AmmoBar", weapon.transform).AddComponent<Image>();
+            weapon.WeaponImage = Ui.Object("WeaponImage", weapon.transform).AddComponent<Image>();
+            weapon.WeaponImagesDictionary = new GUI_Weapon.CustomTypeDictionary();
+            var vignet = Ui.Object("Vignet", canvas).AddComponent<Vignet>();
+            vignet.VignetImage = vignet.gameObject.AddComponent<Image>();
+            vignet.TargetColor = Color.red;
+
+            var sounds = Ui.Object("Sounds", null);
+            sounds.AddComponent<AudioSource>();
+            var weaponSounds = sounds.AddComponent<WeaponSoundManager>();
+            sounds.AddComponent<PlayerSoundManager>().Player = playerComponent;
+            foreach (TypeOfWeapon type in Enum.GetValues(typeof(TypeOfWeapon)))
+            {
+                weapon.WeaponImagesDictionary[type] = Resources.Load<Sprite>(type.ToString());
+                weaponSounds.WeaponFireSounds[type] = Resources.Load<AudioClip>(type.ToString());
+            }
+
+            BuildPause(canvas);
+        }
+
+        /// <summary>A stick at its rest position on the screen.</summary>
+        private static Joystick Stick(string name, Transform parent, Vector3 position)
+        {
+            var go = Ui.Object(name, parent);
+            go.AddComponent<Image>();
+            go.transform.position = position;
+            return go.AddComponent<Joystick>();
+        }
+
+        /// <summary>
+        /// The Pause button pauses and opens the popup (which holds the pause); Return closes it and starts the
+        /// countdown that resumes; Menu leaves. Escape and the app going to the background act through them.
+        /// </summary>
+        private static void BuildPause(Transform canvas)
+        {
+            var root = Ui.Object("PauseGui", canvas);
+            var pause = root.AddComponent<GUI_Pause>();
+            root.AddComponent<ApplicationPauser>();
+            pause.PauseButton = Ui.Button("Pause", root.transform);
+            var popup = Ui.Object("PausePopup", root.transform);
+            popup.SetActive(false);
+            popup.AddComponent<PauseLock>();
+            pause.PausePopup = popup;
+            pause.ReturnButton = Ui.Button("Return", popup.transform);
+            Ui.Button("Menu", popup.transform).gameObject.AddComponent<GuiLoadMenuButton>();
+
+            var gui = Ui.Object("BattlezoneGui", canvas);
+            gui.AddComponent<GuiBattlezoneManager>();
+            var countdown = Ui.Object("Afterpause", gui.transform);
+            countdown.SetActive(false);
+            var afterpause = countdown.AddComponent<Afterpause>();
+            afterpause.CountdownText = Ui.Text("Countdown", countdown.transform, "");
+
+            pause.PauseButton.onClick.AddListener(pause.SetPause);
+            pause.PauseButton.onClick.AddListener(() => popup.SetActive(true));
+            pause.ReturnButton.onClick.AddListener(() => popup.SetActive(false));
+            pause.ReturnButton.onClick.AddListener(afterpause.Show);
         }
     }
 }

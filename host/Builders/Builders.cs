@@ -10,12 +10,15 @@ namespace Host
         {
             EngineHost.RegisterScene(AmSceneManager.MainMenuScene, MainMenuScene.Build);
             EngineHost.RegisterScene(AmSceneManager.MapScene, MapScene.Build);
-            foreach (var location in BattlezoneScene.Locations)
+            foreach (var location in MissionManagerPrefab.Locations)
             {
-                EngineHost.RegisterScene(location + AmSceneManager.BattlezoneSuffix, BattlezoneScene.Build);
+                EngineHost.RegisterScene(location[0] + AmSceneManager.BattlezoneSuffix, BattlezoneScene.Build);
             }
             EngineHost.RegisterResource("[Popup]Settings", SettingsPopupPrefab.Build);
             EngineHost.RegisterResource("[Popup]SelectMode", SelectModePopupPrefab.Build);
+            EngineHost.RegisterResource("[Resource]MissionManager", MissionManagerPrefab.Build);
+            EngineHost.RegisterResource("Arsenal", ArsenalPrefab.Build);
+            SkinPrefabs.Register();
         }
     }
 }

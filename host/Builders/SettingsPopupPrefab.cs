@@ -21,7 +21,10 @@ namespace Host
             language.Languages = new List<GUI_LanguageSwitcher.LanguagePair>();
             foreach (var code in new[] { "English", "Russian" })
             {
-                language.Languages.Add(new GUI_LanguageSwitcher.LanguagePair { Language = code });
+                language.Languages.Add(new GUI_LanguageSwitcher.LanguagePair
+                {
+                    Language = code, Normal = Resources.Load<Sprite>(code), Pressed = Resources.Load<Sprite>(code + "Pressed"),
+                });
             }
             OnClick.Add(Ui.Button("Close", t), windows, "Hide");
             return root;

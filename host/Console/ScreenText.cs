@@ -65,6 +65,7 @@ namespace Host
             var text = go.GetComponent<Text>();
             var button = go.GetComponent<Button>();
             var toggle = go.GetComponent<Toggle>();
+            var image = go.GetComponent<Image>();
             var line = new string(' ', depth * 2) + go.name;
             if (button != null)
             {
@@ -73,6 +74,10 @@ namespace Host
             if (toggle != null)
             {
                 line += toggle.isOn ? " [toggle on]" : " [toggle off]";
+            }
+            if (button != null && image != null && image.sprite != null)
+            {
+                line += " <" + image.sprite.name + ">";
             }
             if (text != null)
             {
@@ -95,18 +100,24 @@ namespace Host
                 return;
             }
             var weapon = player.Weapon;
+            // The player shoots along the down axis of its graphics.
             output.WriteLine(string.Format(CultureInfo.InvariantCulture,
                 "player: health {0:0.#}/{1:0.#}, weapon {2}, ammo {3}, at ({4:0.##}, {5:0.##}), facing ({6:0.##}, {7:0.##})",
                 player.Health.CurrentValue, player.GetMaxHealth(),
                 weapon != null ? weapon.WeaponType.ToString() : "none", weapon != null ? weapon.Ammo.Value.ToString() : "-",
-                player.transform.position.x, player.transform.position.y,
-                player.RotatableGraphics.up.x, player.RotatableGraphics.up.y));
+                Tidy(player.transform.position.x), Tidy(player.transform.position.y),
+                Tidy(-player.RotatableGraphics.up.x), Tidy(-player.RotatableGraphics.up.y)));
             foreach (var mob in Object.FindObjectsOfType<MobComponent>())
             {
-                var life = mob.GetComponentInChildren<MobLifeModule>();
-                output.WriteLine(string.Format(CultureInfo.InvariantCulture, "mob: {0} at ({1:0.##}, {2:0.##}), health {3:0.#}",
-                    mob.name, mob.transform.position.x, mob.transform.position.y, life != null ? life.CurrentHealth : 0f));
+                output.WriteLine(string.Format(CultureInfo.InvariantCulture, "mob: {0} at ({1:0.##}, {2:0.##})",
+                    mob.name, Tidy(mob.transform.position.x), Tidy(mob.transform.position.y)));
             }
+        }
+
+        /// <summary>Rounded to two places, without a negative zero.</summary>
+        private static float Tidy(float value)
+        {
+            return (float)System.Math.Round(value, 2) + 0f;
         }
     }
 }

@@ -43,6 +43,7 @@ namespace Soomla.Store
 			// No market here: unless a test marked it paid, the purchase is cancelled and nothing is given.
 			if (!paidMarketItems.Remove(item.ItemId))
 			{
+				UnityEngine.Debug.Log("market purchase " + item.ItemId + ": unpaid");
 				return;
 			}
 			item.Give(1);

@@ -19,6 +19,14 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
+        public Transform Find(string path)
+        {
+            Transform t = this;
+            foreach (string part in path.Split('/'))
+                if ((t = t.children.Find(c => c.name == part)) == null) return null;
+            return t;
+        }
+
         public Vector3 position
         {
             get { return parentT == null ? m_LocalPosition : parentT.TransformPoint(m_LocalPosition); }

@@ -32,6 +32,7 @@ namespace Game.Tests
                 game.Run("toggle Sound", "toggle Vibration", "toggle Autoaim", "toggle Blood");
                 Assert.True(AudioListener.pause);
 
+                AudioListener.pause = false; // a new process starts unpaused
                 game.Restart();
                 screen = game.Run("tap Settings", "show");
                 Assert.Contains("Sound [toggle off]", screen);
@@ -52,10 +53,13 @@ namespace Game.Tests
                 var first = LocalizationInfo.CurrentCulture;
                 var tip = LeanLocalization.GetTranslationText(Host.MainMenuScene.Tip);
                 Assert.Contains("Tip: \"" + tip + "\"", game.Run("show"));
-                game.Run("tap Settings", "tap Language");
+                Assert.Contains("Language [button] <" + first + ">", game.Run("tap Settings", "show"));
+                var screen = game.Run("tap Language", "show");
                 var second = LocalizationInfo.CurrentCulture;
                 Assert.NotEqual(first, second);
+                Assert.Contains("Language [button] <" + second + ">", screen);
 
+                LocalizationInfo.CurrentCulture = first; // a new process starts in the first language
                 game.Restart();
                 Assert.Equal(second, LocalizationInfo.CurrentCulture);
                 var translated = LeanLocalization.GetTranslationText(Host.MainMenuScene.Tip);
@@ -81,7 +85,7 @@ namespace Game.Tests
                 Assert.Contains("scene: " + AmSceneManager.MainMenuScene, game.Run("tap Menu"));
                 game.Run("tap Play");
                 Assert.Contains("scene: L1" + AmSceneManager.BattlezoneSuffix, game.Run("tap Battlezone"));
-                Assert.Contains("scene: " + AmSceneManager.MainMenuScene, game.Run("tap Menu"));
+                Assert.Contains("scene: " + AmSceneManager.MainMenuScene, game.Run("tap Pause", "tap Menu"));
                 Assert.Contains("Play [button]", game.Run("show"));
             }
         }

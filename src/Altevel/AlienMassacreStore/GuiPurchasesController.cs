@@ -41,6 +41,7 @@ namespace Altevel.AlienMassacreStore
 
             // Any balance change re-renders, so the affordability tint stays current.
             StoreEvents.OnCurrencyBalanceChanged += this.OnCurrencyBalanceChanged;
+            Singleton<Store>.Instance.ItemPurchased += this.OnItemPurchased;
         }
 
         private void OnCurrencyBalanceChanged(VirtualCurrency virtualCurrency, int i, int amountAdded)

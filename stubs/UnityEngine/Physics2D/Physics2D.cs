@@ -35,6 +35,16 @@ namespace UnityEngine
         }
 
         private static readonly List<KeyValuePair<Collider2D, Collider2D>> contacts = new List<KeyValuePair<Collider2D, Collider2D>>();
+        private static readonly HashSet<int> ignoredLayerPairs = new HashSet<int>();
+
+        // The project's layer collision matrix: pairs of layers that never touch.
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            if (ignore) { ignoredLayerPairs.Add(layer1 * 32 + layer2); ignoredLayerPairs.Add(layer2 * 32 + layer1); }
+            else { ignoredLayerPairs.Remove(layer1 * 32 + layer2); ignoredLayerPairs.Remove(layer2 * 32 + layer1); }
+        }
+
+        public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignoredLayerPairs.Contains(layer1 * 32 + layer2); }
 
         private static bool Overlap(Shape a, Shape b)
         {
@@ -165,6 +175,7 @@ namespace UnityEngine
                     Collider2D a = live[i], b = live[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
                     if (a.gameObject == b.gameObject) continue;
+                    if (GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
                     var ra = a.attachedRigidbody;
                     if (ra != null && ra == b.attachedRigidbody) continue;
                     if (Overlap(shapes[i], shapes[j])) now.Add(new KeyValuePair<Collider2D, Collider2D>(a, b));
