@@ -19,6 +19,7 @@ namespace Host
             EngineHost.RegisterResource("[Resource]MissionManager", MissionManagerPrefab.Build);
             EngineHost.RegisterResource("Arsenal", ArsenalPrefab.Build);
             SkinPrefabs.Register();
+            StorePrefabs.Register();
         }
     }
 }

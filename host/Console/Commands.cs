@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using Altevel;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -14,6 +15,7 @@ namespace Host
     {
         private readonly TextWriter output;
         private readonly Dictionary<GameObject, bool> windows = new Dictionary<GameObject, bool>();
+        private readonly Dictionary<Joystick, Vector3> sticks = new Dictionary<Joystick, Vector3>();
 
         public Commands(TextWriter output)
         {
@@ -83,14 +85,13 @@ namespace Host
                     this.Frames(2);
                     break;
                 case "move":
-                    this.SetAxes(words, "Horizontal", "Vertical");
+                    this.Move(words);
                     break;
                 case "aim":
-                    this.SetAxes(words, "HorizontalFire", "VerticalFire");
+                    this.Aim(words);
                     break;
                 case "fire":
-                    SetAxis("JoystickFire", arg == "on" ? 1f : 0f);
-                    this.Frames(2);
+                    this.Fire(arg == "on");
                     break;
                 case "wait":
                     EngineHost.Run(Number(arg));
@@ -109,6 +110,77 @@ namespace Host
         private static float Number(string text)
         {
             return float.Parse(text, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The on-screen stick driving that axis, when the scene has one.</summary>
+        private Joystick Stick(Func<Joystick, bool> which)
+        {
+            foreach (var dead in this.sticks.Keys.Where(s => !s).ToList())
+            {
+                this.sticks.Remove(dead);
+            }
+            var stick = UnityEngine.Object.FindObjectsOfType<Joystick>().FirstOrDefault(which);
+            if (stick != null && !this.sticks.ContainsKey(stick))
+            {
+                this.sticks[stick] = stick.transform.position;
+            }
+            return stick;
+        }
+
+        /// <summary>A touch on the stick at (X, Y) times its range from its rest position.</summary>
+        private PointerEventData Touch(Joystick stick, float x, float y)
+        {
+            return new PointerEventData(EventSystem.current) { position = (Vector2)this.sticks[stick] + new Vector2(x, y) * stick.MovementRange };
+        }
+
+        private void Move(string[] words)
+        {
+            var stick = this.Stick(s => s.horizontalAxisName == "Horizontal");
+            if (stick == null || words.Length < 3)
+            {
+                this.SetAxes(words, "Horizontal", "Vertical");
+                return;
+            }
+            float x = Number(words[1]), y = Number(words[2]);
+            if (x == 0 && y == 0)
+            {
+                stick.OnPointerUp(new PointerEventData(EventSystem.current));
+            }
+            else
+            {
+                stick.OnPointerDown(this.Touch(stick, x, y));
+            }
+            this.Frames(2);
+        }
+
+        private void Aim(string[] words)
+        {
+            var stick = this.Stick(s => s.actionAxisName == "JoystickFire");
+            if (stick == null || words.Length < 3)
+            {
+                this.SetAxes(words, "HorizontalFire", "VerticalFire");
+                return;
+            }
+            stick.OnDrag(this.Touch(stick, Number(words[1]), Number(words[2])));
+            this.Frames(2);
+        }
+
+        private void Fire(bool on)
+        {
+            var stick = this.Stick(s => s.actionAxisName == "JoystickFire");
+            if (stick == null)
+            {
+                SetAxis("JoystickFire", on ? 1f : 0f);
+            }
+            else if (on)
+            {
+                stick.OnPointerDown(new PointerEventData(EventSystem.current) { position = stick.transform.position });
+            }
+            else
+            {
+                stick.OnPointerUp(new PointerEventData(EventSystem.current));
+            }
+            this.Frames(2);
         }
 
         private void SetAxes(string[] words, string x, string y)
@@ -139,7 +211,15 @@ namespace Host
                 this.Print("no button " + name);
                 return;
             }
-            button.OnPointerClick(new PointerEventData(EventSystem.current));
+            // As the engine's event system, an exception of a click listener is logged and play goes on.
+            try
+            {
+                button.OnPointerClick(new PointerEventData(EventSystem.current));
+            }
+            catch (Exception e)
+            {
+                this.Print("error: " + e.Message);
+            }
             this.Frames(3);
         }
 

@@ -82,8 +82,17 @@ namespace Host
             if (text != null)
             {
                 line += ": \"" + text.text + "\"";
+                if (text.color != Color.white)
+                {
+                    line += string.Format(CultureInfo.InvariantCulture, " [color {0:0.##} {1:0.##} {2:0.##}]", text.color.r, text.color.g, text.color.b);
+                }
             }
-            if (!ui && text == null && button == null && toggle == null)
+            var bar = go.GetComponent<GuiParameterBar>();
+            if (bar != null)
+            {
+                line += string.Format(CultureInfo.InvariantCulture, " [bar {0:0.##}]", image.fillAmount);
+            }
+            if (!ui && text == null && button == null && toggle == null && bar == null)
             {
                 lines.RemoveRange(at, lines.Count - at);
                 return false;
@@ -104,9 +113,16 @@ namespace Host
             output.WriteLine(string.Format(CultureInfo.InvariantCulture,
                 "player: health {0:0.#}/{1:0.#}, weapon {2}, ammo {3}, at ({4:0.##}, {5:0.##}), facing ({6:0.##}, {7:0.##})",
                 player.Health.CurrentValue, player.GetMaxHealth(),
-                weapon != null ? weapon.WeaponType.ToString() : "none", weapon != null ? weapon.Ammo.Value.ToString() : "-",
+                weapon != null ? weapon.WeaponType.ToString() : "none", weapon != null ? weapon.Ammo.Value + (weapon.IsReloading ? " (reloading)" : "") : "-",
                 Tidy(player.transform.position.x), Tidy(player.transform.position.y),
                 Tidy(-player.RotatableGraphics.up.x), Tidy(-player.RotatableGraphics.up.y)));
+            var health = Object.FindObjectOfType<GUI_Health>();
+            var hud = Object.FindObjectOfType<GUI_Weapon>();
+            if (health != null && hud != null)
+            {
+                output.WriteLine(string.Format(CultureInfo.InvariantCulture, "hud: health bar {0:0.##}, ammo bar {1:0.##}, weapon image {2}",
+                    health.HealthBar.fillAmount, hud.AmmoBar.fillAmount, hud.WeaponImage.sprite != null ? hud.WeaponImage.sprite.name : "none"));
+            }
             foreach (var mob in Object.FindObjectsOfType<MobComponent>())
             {
                 output.WriteLine(string.Format(CultureInfo.InvariantCulture, "mob: {0} at ({1:0.##}, {2:0.##})",
