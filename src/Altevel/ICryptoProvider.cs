@@ -3,6 +3,14 @@ using UnityEngine;
 // ReSharper disable once InconsistentNaming
 namespace Altevel
 {
+    /// <summary>Encrypts and decrypts text with a password; one implementation per platform.</summary>
+    public interface ICryptoProvider
+    {
+        string Encrypt(string message, string password);
+
+        string Decrypt(string message, string password);
+    }
+
     /// <summary>Platform independent crypto layer.
     /// Each platform should have its realisation.</summary>
     public class CryptoProviderAndroid : ICryptoProvider
