@@ -17,8 +17,8 @@ namespace Altevel
         public LimitedF(float min, float max, float value)
             : base()
         {
-            this.Min = min;
             this.Max = max;
+            this.Min = min;
             this.Value = value;
         }
 

@@ -16,8 +16,8 @@ namespace Altevel
 
         public LimitedI(int min, int max, int value)
         {
-            this.Min = min;
             this.Max = max;
+            this.Min = min;
             this.Value = value;
         }
 
