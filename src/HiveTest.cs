@@ -1,4 +1,5 @@
 using System.Collections;
+using Altevel;
 using UnityEngine;
 
 /// <summary>
@@ -9,7 +10,7 @@ using UnityEngine;
 public class HiveTest : MonoBehaviour
 {
     [Header("Other")]
-    public Hive Hive;
+    public MobsManager Hive;
     public bool SpawnAlot;
     private bool cachedSpawnPeriodicaly;
     public bool Spawn;

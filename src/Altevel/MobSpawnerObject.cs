@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Altevel
@@ -43,7 +44,7 @@ namespace Altevel
 
         public List<TypeOfMob> GetMobTypes()
         {
-            List<TypeOfMob> list = spawnDatas.Select(x => x.MobType);
+            List<TypeOfMob> list = spawnDatas.Select(x => x.MobType).ToList();
             return list;
         }
     }
