@@ -15,8 +15,8 @@ namespace Host
         public static void Build()
         {
             // The project's physics settings: bullets pass through the player and through each other.
-            int players = LayerMask.NameToLayer("Players"), bullets = LayerMask.NameToLayer("Bullets");
-            Physics2D.IgnoreLayerCollision(players, bullets);
+            int friendly = LayerMask.NameToLayer("PlayerFriendly"), bullets = LayerMask.NameToLayer("Bullets");
+            Physics2D.IgnoreLayerCollision(friendly, bullets);
             Physics2D.IgnoreLayerCollision(bullets, bullets);
 
             var camera = Ui.Object("Main Camera", null);
@@ -35,7 +35,8 @@ namespace Host
             fireStick.verticalAxisName = "VerticalFire";
 
             var player = Ui.Object("Player", null);
-            player.layer = LayerMask.NameToLayer("Players");
+            // The mobs stop at their target's collider when it is on PlayerFriendly (MobMovementModule).
+            player.layer = LayerMask.NameToLayer("PlayerFriendly");
             player.AddComponent<Rigidbody2D>();
             player.AddComponent<CircleCollider2D>().radius = 0.4f;
             player.AddComponent<PlayerInput>();
@@ -66,6 +67,24 @@ namespace Host
             }
 
             BuildPause(canvas);
+            BuildMobs();
+        }
+
+        /// <summary>The field, the mob services, and a spawner at the camera's edge: a Greengo every 3 s, the others every 20 s.</summary>
+        private static void BuildMobs()
+        {
+            var mobs = Ui.Object("Mobs", null);
+            mobs.AddComponent<Field>();
+            mobs.AddComponent<MobsManager>();
+            mobs.AddComponent<MobEventListener>();
+            var spawner = Ui.Object("MobSpawner", null).AddComponent<MobSpawnerObject>();
+            spawner.Shape = TypeOfShape.Camera;
+            var types = (TypeOfMob[])Enum.GetValues(typeof(TypeOfMob));
+            spawner.spawnDatas = Array.ConvertAll(types, type => new MobSpawnData
+            {
+                MobType = type,
+                SpawnRate = new AnimationCurve(new Keyframe(0, type == TypeOfMob.Moon_1Greengo ? 20 : 3)),
+            });
         }
 
         /// <summary>A stick at its rest position on the screen.</summary>

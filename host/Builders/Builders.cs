@@ -20,6 +20,7 @@ namespace Host
             EngineHost.RegisterResource("Arsenal", ArsenalPrefab.Build);
             SkinPrefabs.Register();
             StorePrefabs.Register();
+            MobPrefabs.Register();
         }
     }
 }

@@ -125,8 +125,8 @@ namespace Host
             }
             foreach (var mob in Object.FindObjectsOfType<MobComponent>())
             {
-                output.WriteLine(string.Format(CultureInfo.InvariantCulture, "mob: {0} at ({1:0.##}, {2:0.##})",
-                    mob.name, Tidy(mob.transform.position.x), Tidy(mob.transform.position.y)));
+                output.WriteLine(string.Format(CultureInfo.InvariantCulture, "mob: {0} at ({1:0.##}, {2:0.##}), health {3:0.#}",
+                    mob.name, Tidy(mob.transform.position.x), Tidy(mob.transform.position.y), Mathf.Max(mob.LifeModule.CurrentHealth, 0)));
             }
         }
 

@@ -49,10 +49,32 @@ namespace Game.Tests
             }
             using (var game = Battlezone("tap Settings", "toggle Autoaim", "tap Close"))
             {
-                Target(new Vector3(3, 0, 0));
-                Target(new Vector3(-6, 0, 0));
+                MobsManager.Instance.Spawn(TypeOfMob.Moon_1Greengo, new Vector3(-6, 0, 0));
+                MobsManager.Instance.Spawn(TypeOfMob.Moon_1Greengo, new Vector3(3, 0, 0));
                 game.Run("wait 0.5");
-                AssertFacing(1, 0);
+                var nearest = UnityEngine.Object.FindObjectsOfType<MobComponent>().OrderBy(m => m.Position.magnitude).First();
+                var facing = -(Vector2)Player.Instance.RotatableGraphics.up;
+                Assert.True(Vector2.Dot(facing, ((Vector2)nearest.Position).normalized) > 0.999f, "facing " + facing);
+                Assert.True(nearest.Position.x > 0);
+            }
+        }
+
+        [Fact]
+        public void AMobComesToThePlayerAndHurtsItAndShotItDies()
+        {
+            using (var game = Battlezone("tap Settings", "toggle Autoaim", "tap Close"))
+            {
+                var killed = new List<MobComponent>();
+                MobEventListener.Instance.Killed += (listener, mob, dealer) => killed.Add(mob);
+                game.Run("wait 10");
+                var first = UnityEngine.Object.FindObjectsOfType<MobComponent>().OrderBy(m => m.Position.magnitude).First();
+                Assert.InRange(first.Position.magnitude, 0.7f, 0.85f);
+                Assert.InRange(Player.Instance.Health.CurrentValue, 80, 95);
+                game.Run("fire on", "wait 0.5");
+                Assert.InRange(first.LifeModule.CurrentHealth, 1, 29);
+                game.Run("wait 1.5");
+                Assert.Equal(new[] { first }, killed);
+                Assert.False(first.LifeModule.IsAlive);
             }
         }
 
@@ -144,31 +166,6 @@ namespace Game.Tests
                 EngineHost.SetApplicationPause(true);
                 Assert.Contains("Return [button]", game.Run("wait 0.1", "show"));
                 Assert.Equal(0, Time.timeScale);
-            }
-        }
-
-        /// <summary>Something alive on the Mobs layer, as the auto-aim looks for (mobs come later).</summary>
-        private static void Target(Vector3 at)
-        {
-            var go = new GameObject("Target");
-            go.layer = LayerMask.NameToLayer("Mobs");
-            go.transform.position = at;
-            go.AddComponent<CircleCollider2D>().radius = 0.5f;
-            go.AddComponent<Alive>();
-        }
-
-        private class Alive : MonoBehaviour, IKillable
-        {
-            public event TypedEventHandler<IDamageReceiver, IDamageDealer, float> DamageReceived;
-            public event TypedEventHandler<IKillable, IDamageDealer> Killed;
-
-            public bool IsAlive
-            {
-                get { return true; }
-            }
-
-            public void ReceiveDamage(IDamageDealer dealer, ref float amount)
-            {
             }
         }
     }

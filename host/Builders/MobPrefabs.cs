@@ -1,0 +1,71 @@
+using Altevel;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Host
+{
+    /// <summary>
+    /// One mob prefab per TypeOfMob, named after it: a trigger collider on the Mobs layer, the modules, and the
+    /// mover and rotator that the type moves with (paired as MobMovementModuleOld pairs its functions).
+    /// </summary>
+    public static class MobPrefabs
+    {
+        public static void Register()
+        {
+            Add<ConstantSpeedMover, Cos2Rotator>(TypeOfMob.Moon_1Greengo, 30, 1.5f, 5);
+            Add<DecelerationMover, SinRotator>(TypeOfMob.Moon_2Mozg, 40, 1f, 8);
+            Add<SquareWaveMover, Cos2Rotator>(TypeOfMob.Moon_3Sponge, 50, 1.2f, 8);
+            Add<SquareWaveMover, SinRotator>(TypeOfMob.Moon_4Crabs, 40, 1.5f, 6);
+            Add<SinMover, DrunkRotator>(TypeOfMob.Moon_5Roller, 30, 1.5f, 6);
+            Add<SquareWaveMover, ModRotator>(TypeOfMob.Moon_6Robot, 60, 1.2f, 10);
+            Add<ConstantSpeedMover, TanRotator>(TypeOfMob.Moon_7Veget, 40, 1f, 8);
+            Add<AccelerationMover, StraightRotator>(TypeOfMob.Moon_8Worm, 50, 0.8f, 10);
+        }
+
+        private static void Add<TMover, TRotator>(TypeOfMob type, float health, float speed, float damage)
+            where TMover : MoverBase where TRotator : RotatorBase
+        {
+            EngineHost.RegisterResource(type.ToString(), () => Build<TMover, TRotator>(type, health, speed, damage));
+        }
+
+        private static Object Build<TMover, TRotator>(TypeOfMob type, float health, float speed, float damage)
+            where TMover : MoverBase where TRotator : RotatorBase
+        {
+            var name = type.ToString();
+            var root = Ui.Prefab(name);
+            root.layer = LayerMask.NameToLayer("Mobs");
+            var collider = root.AddComponent<CircleCollider2D>();
+            collider.isTrigger = true;
+            collider.radius = 0.4f;
+            var mob = root.AddComponent<MobComponent>();
+            mob.TypeOfMob = type;
+            mob.MobCollider = collider;
+
+            var graphics = root.AddComponent<MobGraphicsModule>();
+            graphics.RotatableGraphics = Ui.Object("Graphics", root.transform).transform;
+            graphics.MainGraphics = Ui.Object("Main", graphics.RotatableGraphics);
+            graphics.MainGraphics.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(name + "/Main");
+            graphics.MainGraphics.AddComponent<DrawLayerSorter>();
+            graphics.DeathGraphics = Ui.Object("Death", graphics.RotatableGraphics);
+            graphics.DeathGraphics.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(name + "/Death");
+            graphics.DeathGraphics.SetActive(false);
+            mob.GraphicsModule = graphics;
+
+            mob.LifeModule = root.AddComponent<MobLifeModule>();
+            mob.LifeModule.Health = health;
+            mob.TargeterModule = root.AddComponent<MobTargeterModule>();
+            mob.DamageModule = root.AddComponent<MobDamageModule>();
+            mob.DamageModule.Damage = damage;
+            mob.DamageModule.AttackDelay = 1f;
+            root.AddComponent<MobMovementModule>().Speed = speed;
+            root.AddComponent<TMover>();
+            var rotator = root.AddComponent<TRotator>() as PeriodRotator;
+            if (rotator != null)
+            {
+                rotator.Period = 1f;
+            }
+            root.SetActive(true);
+            return root;
+        }
+    }
+}
