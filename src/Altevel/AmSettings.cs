@@ -62,11 +62,6 @@ namespace Altevel
         public string Nickname
         {
             get { return this.nickname; }
-            set
-            {
-                this.nickname = value;
-                PlayerPrefs.SetString("Nickname", value);
-            }
         }
 
         public ESkinType Skin

@@ -9,17 +9,12 @@ namespace Altevel
     public class LightningBolt
     {
         private readonly float segmentLength;
-        /// <summary>
-        /// The bolt's number when several bolts share one effect; a single bolt is 0.
-        /// </summary>
-        private readonly int index;
         private LineRenderer[] lineRenderers;
         private LineRenderer lightRenderer;
 
         public LightningBolt(float segmentLength, int index)
         {
             this.segmentLength = segmentLength;
-            this.index = index;
         }
 
         public void Init(LineRenderer[] lineRenderers, LineRenderer lightRenderer)

@@ -43,11 +43,6 @@ namespace Altevel
             ObjectPool.GetComponent(prefab, position, Quaternion.identity, true, true);
         }
 
-        public void SpawnOnField(TypeOfMob typeOfMob)
-        {
-            Spawn(typeOfMob, Singleton<Field>.Instance.GetRandomPositionOnField());
-        }
-
         public void SpawnOnCameraRect(TypeOfMob typeOfMob)
         {
             Spawn(typeOfMob, Singleton<Field>.Instance.GetRandomPositionOnCamera(Vector2.one * 2));

@@ -9,10 +9,7 @@ public class BalanceAttribute : Attribute
 {
 	public BalanceAttribute(string group)
 	{
-		this.Group = group;
 	}
-
-	public string Group { get; private set; }
 }
 
 namespace BalanceMonitor.V1
@@ -25,9 +22,6 @@ namespace BalanceMonitor.V1
 	{
 		public BalanceAttribute(string group)
 		{
-			this.Group = group;
 		}
-
-		public string Group { get; private set; }
 	}
 }

@@ -6,11 +6,9 @@ namespace Soomla.Store
 {
 	public interface IStoreAssets
 	{
-		int GetVersion();
 		VirtualCurrency[] GetCurrencies();
 		VirtualGood[] GetGoods();
 		VirtualCurrencyPack[] GetCurrencyPacks();
-		VirtualCategory[] GetCategories();
 	}
 
 	public class VirtualCategory
@@ -19,8 +17,6 @@ namespace Soomla.Store
 
 	public static class SoomlaStore
 	{
-		private static readonly HashSet<string> paidMarketItems = new HashSet<string>();
-
 		public static bool Initialized { get; private set; }
 
 		public static bool Initialize(IStoreAssets storeAssets)
@@ -31,23 +27,11 @@ namespace Soomla.Store
 		}
 
 		/// <summary>
-		/// For tests only (nothing in the game calls it): the next market purchase of this item is paid.
+		/// No market here: the purchase is cancelled and nothing is given.
 		/// </summary>
-		public static void TestMarkMarketPurchasePaid(string itemId)
+		internal static void BuyMarketItem(PurchasableVirtualItem item)
 		{
-			paidMarketItems.Add(itemId);
-		}
-
-		internal static void BuyMarketItem(PurchasableVirtualItem item, string payload)
-		{
-			// No market here: unless a test marked it paid, the purchase is cancelled and nothing is given.
-			if (!paidMarketItems.Remove(item.ItemId))
-			{
-				UnityEngine.Debug.Log("market purchase " + item.ItemId + ": unpaid");
-				return;
-			}
-			item.Give(1);
-			StoreEvents.OnItemPurchased(item, payload);
+			UnityEngine.Debug.Log("market purchase " + item.ItemId + ": unpaid");
 		}
 	}
 

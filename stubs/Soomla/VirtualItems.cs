@@ -282,7 +282,7 @@ namespace Soomla.Store
 	}
 
 	/// <summary>
-	/// Paid with real money through the market; here it answers unpaid (see SoomlaStore.TestMarkMarketPurchasePaid).
+	/// Paid with real money through the market; here it answers unpaid (see SoomlaStore.BuyMarketItem).
 	/// </summary>
 	public class PurchaseWithMarket : PurchaseType
 	{
@@ -300,7 +300,7 @@ namespace Soomla.Store
 
 		public override void Buy(string payload)
 		{
-			SoomlaStore.BuyMarketItem(this.AssociatedItem, payload);
+			SoomlaStore.BuyMarketItem(this.AssociatedItem);
 		}
 	}
 }

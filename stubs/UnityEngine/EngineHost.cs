@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -13,7 +12,7 @@ namespace UnityEngine
     {
         internal const int DontDestroyHandle = -1;
 
-        internal sealed class SceneInfo { public int handle, index; public string name; }
+        internal sealed class SceneInfo { public int handle; public string name; }
 
         internal sealed class Invocation
         {
@@ -31,7 +30,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
-        private static readonly List<KeyValuePair<Object, double>> pendingDestroy = new List<KeyValuePair<Object, double>>();
+        private static readonly List<Object> pendingDestroy = new List<Object>();
         private static readonly List<MonoBehaviour> startQueue = new List<MonoBehaviour>();
         private static readonly List<KeyValuePair<string, Action>> sceneBuilders = new List<KeyValuePair<string, Action>>();
         private static readonly Dictionary<string, Func<Object>> resourceBuilders = new Dictionary<string, Func<Object>>();
@@ -43,7 +42,7 @@ namespace UnityEngine
         private static string pendingScene;
 
         public static string DataFolder { get; set; } = Path.Combine(AppContext.BaseDirectory, "data");
-        public static float FrameTime = 0.02f;
+        private const float FrameTime = 0.02f;
         public static event Action<string> Output;
 
         static EngineHost() { Reset(); }
@@ -57,7 +56,7 @@ namespace UnityEngine
             pendingDestroy.Clear(); startQueue.Clear(); resourceCache.Clear(); scenes.Clear();
             building = buildingResource = 0;
             pendingScene = null;
-            activeScene = new SceneInfo { handle = ++nextSceneHandle, index = -1, name = "" };
+            activeScene = new SceneInfo { handle = ++nextSceneHandle, name = "" };
             scenes.Add(activeScene);
             Time.ResetClock();
             Input.Reset();
@@ -74,7 +73,7 @@ namespace UnityEngine
 
         public static void RegisterResource(string path, Func<Object> build) { resourceBuilders[path] = build; }
 
-        public static Object LoadResource(string path)
+        internal static Object LoadResource(string path)
         {
             Func<Object> build;
             if (!resourceBuilders.TryGetValue(path, out build)) return null;
@@ -84,7 +83,6 @@ namespace UnityEngine
         }
 
         public static void LoadScene(string name) { pendingScene = name; }
-        internal static string SceneName(int index) { return index >= 0 && index < sceneBuilders.Count ? sceneBuilders[index].Key : null; }
         internal static int NewObjectScene() { return buildingResource > 0 ? 0 : activeScene.handle; }
 
         public static IEnumerable<GameObject> RootObjects()
@@ -98,8 +96,6 @@ namespace UnityEngine
         }
 
         public static void PressKey(KeyCode k) { Input.Press(k); }
-        public static void SetKey(KeyCode k, bool held) { Input.Set(k, held); }
-        public static void SetMouse(Vector3 pos, bool held) { Input.mousePosition = pos; Input.Set(KeyCode.Mouse0, held); }
 
         public static void SetApplicationPause(bool paused)
         {
@@ -140,7 +136,7 @@ namespace UnityEngine
                 if (go.sceneHandle != DontDestroyHandle) DestroyNow(go);
             scenes.RemoveAll(s => s.handle != DontDestroyHandle);
             int index = sceneBuilders.FindIndex(s => s.Key == name);
-            activeScene = new SceneInfo { handle = ++nextSceneHandle, index = index, name = name };
+            activeScene = new SceneInfo { handle = ++nextSceneHandle, name = name };
             scenes.Add(activeScene);
             Time.levelLoadTime = Time.now;
             Print("scene: " + name);
@@ -154,7 +150,6 @@ namespace UnityEngine
             }
             foreach (GameObject go in RootObjects())
                 if (go.sceneHandle == activeScene.handle && go.activeInHierarchy) ActivationChanged(go, true);
-            SceneManager.RaiseSceneLoaded(new Scene(activeScene.handle));
         }
 
         // ---- lifecycle ----
@@ -215,7 +210,7 @@ namespace UnityEngine
                     mb.startQueued = false;
                     if (mb.destroyed || mb.started || !mb.isActiveAndEnabled) continue;
                     mb.started = true;
-                    if (Send(mb, "Start", null, false) is IEnumerator routine) StartCoroutine(mb, routine, null);
+                    if (Send(mb, "Start", null, false) is IEnumerator routine) StartCoroutine(mb, routine);
                 }
             }
         }
@@ -261,7 +256,7 @@ namespace UnityEngine
 
         // ---- coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!mb.gameObject.activeInHierarchy)
@@ -269,7 +264,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = mb, root = routine, methodName = methodName };
+            var c = new Coroutine { owner = mb, root = routine };
             c.stack.Push(routine);
             coroutines.Add(c);
             Step(c);
@@ -332,15 +327,13 @@ namespace UnityEngine
 
         // ---- destroy ----
 
-        internal static void ScheduleDestroy(Object obj, float delay)
-        {
-            pendingDestroy.Add(new KeyValuePair<Object, double>(obj, Time.now + delay));
-        }
+        internal static void ScheduleDestroy(Object obj) { pendingDestroy.Add(obj); }
 
         private static void RunDestroys()
         {
-            foreach (var p in pendingDestroy.ToArray())
-                if (p.Value <= Time.now + 1e-6) { pendingDestroy.Remove(p); DestroyNow(p.Key); }
+            Object[] due = pendingDestroy.ToArray();
+            pendingDestroy.Clear();
+            foreach (Object obj in due) DestroyNow(obj);
         }
 
         internal static void DestroyNow(Object obj)

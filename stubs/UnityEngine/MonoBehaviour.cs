@@ -8,24 +8,20 @@ namespace UnityEngine
     {
         internal bool awoken, started, enabledCalled, startQueued;
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
             var routine = EngineHost.Send(this, methodName, value, value != null) as IEnumerator;
-            return routine == null ? null : EngineHost.StartCoroutine(this, routine, methodName);
+            return routine == null ? null : EngineHost.StartCoroutine(this, routine);
         }
 
         public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, c => c.root == routine); }
-        public void StopCoroutine(string methodName) { EngineHost.StopCoroutines(this, c => c.methodName == methodName); }
-        public void StopCoroutine(Coroutine routine) { EngineHost.StopCoroutines(this, c => c == routine); }
         public void StopAllCoroutines() { EngineHost.StopCoroutines(this, c => true); }
 
         public void Invoke(string methodName, float time) { EngineHost.invokes.Add(new EngineHost.Invocation(this, methodName, time, 0)); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.invokes.Add(new EngineHost.Invocation(this, methodName, time, repeatRate)); }
         public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.target == this); }
-        public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
     }
 
     public class YieldInstruction { }
@@ -34,7 +30,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator root;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal double waitUntil;
         internal bool realtime, endOfFrame, done;

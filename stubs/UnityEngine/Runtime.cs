@@ -19,10 +19,9 @@ namespace UnityEngine
 
         public static float time { get { return (float)(inFixedStep ? fixedTimeD : now); } }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : delta; } }
-        public static float unscaledTime { get { return (float)unscaledNow; } }
         public static float unscaledDeltaTime { get { return unscaledDelta; } }
         public static float timeSinceLevelLoad { get { return (float)(now - levelLoadTime); } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get { return 0.02f; } }
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; private set; }
 
@@ -40,7 +39,6 @@ namespace UnityEngine
             now = unscaledNow = fixedTimeD = levelLoadTime = 0;
             delta = unscaledDelta = 0;
             inFixedStep = false;
-            fixedDeltaTime = 0.02f;
             timeScale = 1;
             frameCount = 0;
         }
@@ -60,7 +58,7 @@ namespace UnityEngine
         private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(),
             up = new HashSet<KeyCode>(), releaseAfterFrame = new HashSet<KeyCode>();
 
-        public static Vector3 mousePosition { get; internal set; }
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static string inputString { get; private set; } = "";
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
@@ -105,7 +103,6 @@ namespace UnityEngine
         {
             held.Clear(); down.Clear(); up.Clear(); releaseAfterFrame.Clear();
             inputString = "";
-            mousePosition = Vector3.zero;
         }
     }
 
@@ -117,19 +114,11 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string persistentDataPath { get { return EngineHost.DataFolder; } }
-        public static string dataPath { get { return EngineHost.DataFolder; } }
         public static string companyName { get { return "DefaultCompany"; } }
         public static string bundleIdentifier { get { return "com.Company.ProductName"; } }
-        public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
-        public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
         public static void OpenURL(string url) { EngineHost.Print("url: " + url); }
         public static void Quit() { EngineHost.Print("quit"); }
-        public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
-        public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
     }
-
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
 
     public static class Debug
     {
@@ -152,8 +141,7 @@ namespace UnityEngine
             values = new Dictionary<string, object>();
             if (!File.Exists(FilePath)) return;
             foreach (var p in JObject.Parse(File.ReadAllText(FilePath)).Properties())
-                values[p.Name] = p.Value.Type == JTokenType.Integer ? (object)p.Value.Value<int>()
-                    : p.Value.Type == JTokenType.Float ? (object)p.Value.Value<float>() : p.Value.Value<string>();
+                values[p.Name] = p.Value.Type == JTokenType.Integer ? (object)p.Value.Value<int>() : p.Value.Value<string>();
         }
 
         public static void Save()
@@ -165,15 +153,10 @@ namespace UnityEngine
         private static void Set(string key, object value) { values[key] = value; Save(); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (values.Remove(key)) Save(); }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0); }
-        public static float GetFloat(string key, float defaultValue) { object v; return values.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
     }
 
     // Public and [SerializeField] fields, as the engine's serializer sees them.
@@ -207,11 +190,9 @@ namespace UnityEngine
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
         };
 
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
-            return obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
+            return obj == null ? "" : JsonConvert.SerializeObject(obj, Formatting.None, settings);
         }
 
         public static T FromJson<T>(string json) { return JsonConvert.DeserializeObject<T>(json, settings); }
@@ -246,25 +227,19 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene
     {
         private readonly int handle;
         internal Scene(int handle) { this.handle = handle; }
         private EngineHost.SceneInfo Info { get { int h = handle; return EngineHost.scenes.Find(s => s.handle == h); } }
         public string name { get { return handle == EngineHost.DontDestroyHandle ? "DontDestroyOnLoad" : Info?.name; } }
-        public int buildIndex { get { return Info?.index ?? -1; } }
         public bool IsValid() { return handle != 0; }
         public GameObject[] GetRootGameObjects() { int h = handle; return EngineHost.RootObjects().Where(g => g.sceneHandle == h).ToArray(); }
     }
 
     public static class SceneManager
     {
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        internal static void RaiseSceneLoaded(Scene scene) { sceneLoaded?.Invoke(scene, LoadSceneMode.Single); }
         public static Scene GetActiveScene() { return new Scene(EngineHost.activeScene.handle); }
         public static void LoadScene(string sceneName) { EngineHost.LoadScene(sceneName); }
-        public static void LoadScene(int sceneBuildIndex) { EngineHost.LoadScene(EngineHost.SceneName(sceneBuildIndex)); }
     }
 }

@@ -14,18 +14,10 @@ namespace UnityEngine
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
         public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-        public Transform parent { get { return parentT; } set { SetParent(value, true); } }
+        public Transform parent { get { return parentT; } }
         public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (string part in path.Split('/'))
-                if ((t = t.children.Find(c => c.name == part)) == null) return null;
-            return t;
-        }
 
         public Vector3 position
         {
@@ -45,7 +37,7 @@ namespace UnityEngine
         }
 
         public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -87,24 +79,17 @@ namespace UnityEngine
             }
             if (was != go.activeInHierarchy) EngineHost.ActivationChanged(go, !was);
         }
-
     }
 
     // Anchors are taken as meeting at the parent's pivot: anchoredPosition is the local position, sizeDelta the size.
     public class RectTransform : Transform
     {
-        public enum Axis { Horizontal, Vertical }
         public enum Edge { Left, Right, Top, Bottom }
 
         [SerializeField] private Vector2 m_SizeDelta = new Vector2(100, 100);
         [SerializeField] private Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
-        [SerializeField] private Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
-        [SerializeField] private Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
 
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
-        public Vector2 pivot { get { return m_Pivot; } set { m_Pivot = value; } }
-        public Vector2 anchorMin { get { return m_AnchorMin; } set { m_AnchorMin = value; } }
-        public Vector2 anchorMax { get { return m_AnchorMax; } set { m_AnchorMax = value; } }
 
         public Vector2 anchoredPosition
         {
@@ -112,23 +97,10 @@ namespace UnityEngine
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
 
-        public Rect rect
-        {
-            get { return new Rect(-m_Pivot.x * m_SizeDelta.x, -m_Pivot.y * m_SizeDelta.y, m_SizeDelta.x, m_SizeDelta.y); }
-        }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) m_SizeDelta.x = size; else m_SizeDelta.y = size;
-        }
-
         public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
         {
             bool horizontal = edge == Edge.Left || edge == Edge.Right;
             bool end = edge == Edge.Right || edge == Edge.Top;
-            Vector2 anchor = horizontal ? new Vector2(end ? 1 : 0, m_AnchorMin.y) : new Vector2(m_AnchorMin.x, end ? 1 : 0);
-            m_AnchorMin = anchor;
-            m_AnchorMax = horizontal ? new Vector2(anchor.x, m_AnchorMax.y) : new Vector2(m_AnchorMax.x, anchor.y);
             Vector2 p = anchoredPosition;
             if (horizontal) { m_SizeDelta.x = size; p.x = end ? -inset - size * (1 - m_Pivot.x) : inset + size * m_Pivot.x; }
             else { m_SizeDelta.y = size; p.y = end ? -inset - size * (1 - m_Pivot.y) : inset + size * m_Pivot.y; }

@@ -7,7 +7,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         [SerializeField] private float m_OrthographicSize = 5;
-        public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
+        public float orthographicSize { get { return m_OrthographicSize; } }
         public float aspect { get { return Screen.width / (float)Screen.height; } }
 
         public static Camera main
@@ -31,11 +31,9 @@ namespace UnityEngine
     {
         [SerializeField] private bool m_Enabled = true;
         [SerializeField] private int m_SortingLayerID, m_SortingOrder;
-        [SerializeField] private Material m_Material;
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public int sortingLayerID { get { return m_SortingLayerID; } set { m_SortingLayerID = value; } }
         public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
-        public Material material { get { return m_Material; } set { m_Material = value; } }
     }
 
     public class SpriteRenderer : Renderer
@@ -56,61 +54,22 @@ namespace UnityEngine
         public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
     }
 
-    public class MeshFilter : Component
-    {
-        [SerializeField] private Mesh m_Mesh;
-        public Mesh mesh { get { return m_Mesh; } set { m_Mesh = value; } }
-    }
-
-    public class Mesh : Object
-    {
-        public Vector3[] vertices { get; set; } = new Vector3[0];
-        public Vector2[] uv { get; set; }
-        public int[] triangles { get; set; }
-        public Color32[] colors32 { get; set; }
-        public int vertexCount { get { return vertices.Length; } }
-    }
-
-    public class Material : Object
-    {
-        private readonly Dictionary<string, object> properties = new Dictionary<string, object>();
-        public void SetFloat(string name, float value) { properties[name] = value; }
-        public void SetVector(string name, Vector4 value) { properties[name] = value; }
-    }
-
+    public class Mesh : Object { }
+    public class Material : Object { }
     public class Sprite : Object { }
     public class AudioClip : Object { }
 
-    public class Texture : Object
-    {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-    }
+    public class Texture : Object { }
 
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3 }
 
     public class Texture2D : Texture
     {
-        private Color[] pixels;
-        public TextureFormat format { get; private set; }
-
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap)
-        {
-            this.width = width; this.height = height; this.format = format;
-            pixels = new Color[width * height];
-        }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap) { }
 
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
         public byte[] EncodeToPNG() { return new byte[0]; }
-        public Color[] GetPixels(int miplevel) { return (Color[])pixels.Clone(); }
-        public void SetPixels(Color[] colors, int miplevel) { pixels = (Color[])colors.Clone(); }
-
-        public Color GetPixelBilinear(float u, float v)
-        {
-            int x = Mathf.Clamp((int)(u * width), 0, width - 1), y = Mathf.Clamp((int)(v * height), 0, height - 1);
-            return pixels.Length == 0 ? default(Color) : pixels[y * width + x];
-        }
     }
 
     public class RenderTexture : Texture { }
@@ -127,22 +86,17 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        [SerializeField] private float m_EmissionRate = 10;
         [SerializeField] private bool m_EnableEmission = true;
-        public float emissionRate { get { return m_EmissionRate; } set { m_EmissionRate = value; } }
         public bool enableEmission { get { return m_EnableEmission; } set { m_EnableEmission = value; } }
     }
 
     public class Animator : Behaviour
     {
         private readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
-        public string playing { get; private set; }
         public static int StringToHash(string name) { int h = 17; foreach (char c in name) h = h * 31 + c; return h; }
         public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value; }
-        public void SetBool(int id, bool value) { parameters[id] = value; }
         public void SetFloat(string name, float value) { parameters[StringToHash(name)] = value; }
         public void SetInteger(string name, int value) { parameters[StringToHash(name)] = value; }
-        public void Play(string stateName) { playing = stateName; }
     }
 
     public class AudioSource : Behaviour
@@ -174,20 +128,13 @@ namespace UnityEngine
         public Font font { get; set; }
         public int fontSize { get; set; }
         public bool wordWrap { get; set; }
-        public GUIStyleState normal { get; set; } = new GUIStyleState();
+        public GUIStyleState normal { get; } = new GUIStyleState();
         public float lineHeight { get { return fontSize > 0 ? fontSize * 1.2f : 16; } }
-    }
-
-    public sealed class GUISkin : Object
-    {
-        public GUIStyle button { get; set; } = new GUIStyle();
     }
 
     // OnGUI is not called by this engine; the calls only return their neutral values.
     public static class GUI
     {
-        public static GUISkin skin { get; set; } = new GUISkin();
-        public static bool Button(Rect position, string text) { return false; }
         public static void Box(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }

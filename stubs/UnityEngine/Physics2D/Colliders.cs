@@ -1,12 +1,10 @@
-// Stand-in for UnityEngine 2D physics components: Collider2D, CircleCollider2D, BoxCollider2D, Rigidbody2D, RaycastHit2D.
+// Stand-in for UnityEngine 2D physics components: Collider2D, CircleCollider2D, Rigidbody2D, RaycastHit2D.
 namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
         [SerializeField] private bool m_IsTrigger;
-        [SerializeField] private Vector2 m_Offset;
         public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
-        public Vector2 offset { get { return m_Offset; } set { m_Offset = value; } }
         public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 
         public Bounds bounds
@@ -23,7 +21,7 @@ namespace UnityEngine
         // World shape: a box of half extents Hx, Hy along (Ux, Uy) and its normal, grown by radius R.
         internal Physics2D.Shape Shape()
         {
-            Vector3 c = transform.TransformPoint(new Vector3(m_Offset.x, m_Offset.y, 0));
+            Vector3 c = transform.position;
             Vector3 right = transform.right;
             float len = (float)System.Math.Sqrt(right.x * right.x + right.y * right.y);
             var s = new Physics2D.Shape { Cx = c.x, Cy = c.y, Ux = 1, Uy = 0 };
@@ -43,13 +41,6 @@ namespace UnityEngine
         [SerializeField] private float m_Radius = 0.5f;
         public float radius { get { return m_Radius; } set { m_Radius = value; } }
         internal override void SetSize(ref Physics2D.Shape s, float sx, float sy) { s.R = m_Radius * System.Math.Max(sx, sy); }
-    }
-
-    public class BoxCollider2D : Collider2D
-    {
-        [SerializeField] private Vector2 m_Size = new Vector2(1, 1);
-        public Vector2 size { get { return m_Size; } set { m_Size = value; } }
-        internal override void SetSize(ref Physics2D.Shape s, float sx, float sy) { s.Hx = m_Size.x * sx / 2; s.Hy = m_Size.y * sy / 2; }
     }
 
     public class Rigidbody2D : Component

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI: Selectable, Button, Toggle, ToggleGroup, InputField, Scrollbar with their events.
+// Stand-in for UnityEngine.UI: Selectable, Button, Toggle, ToggleGroup, InputField, GridLayoutGroup with their events.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
@@ -11,7 +11,7 @@ namespace UnityEngine.UI
         public Sprite pressedSprite { get; set; }
     }
 
-    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         [SerializeField] private bool m_Interactable = true;
         [SerializeField] private SpriteState m_SpriteState;
@@ -39,12 +39,12 @@ namespace UnityEngine.UI
         public virtual void OnPointerExit(PointerEventData eventData) { }
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
 
-        private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+        private readonly ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get { return m_OnClick; } }
 
         // A pointer click: onClick only while active in hierarchy and interactable.
         public virtual void OnPointerClick(PointerEventData eventData)
@@ -54,14 +54,14 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Toggle : Selectable, IPointerClickHandler
+    public class Toggle : Selectable
     {
         public class ToggleEvent : UnityEvent<bool> { }
 
         [SerializeField] private ToggleGroup m_Group;
         [SerializeField] private bool m_IsOn;
-        private ToggleEvent m_OnValueChanged = new ToggleEvent();
-        public ToggleEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        private readonly ToggleEvent m_OnValueChanged = new ToggleEvent();
+        public ToggleEvent onValueChanged { get { return m_OnValueChanged; } }
 
         public ToggleGroup group { get { return m_Group; } set { SetToggleGroup(value, true); } }
 
@@ -72,7 +72,7 @@ namespace UnityEngine.UI
             {
                 if (m_IsOn == value) return;
                 m_IsOn = value;
-                if (m_Group != null && IsActive() && (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff)))
+                if (m_Group != null && IsActive() && (m_IsOn || !m_Group.AnyTogglesOn()))
                 {
                     m_IsOn = true;
                     m_Group.NotifyToggleOn(this);
@@ -103,9 +103,7 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : UIBehaviour
     {
-        [SerializeField] private bool m_AllowSwitchOff;
         private readonly List<Toggle> m_Toggles = new List<Toggle>();
-        public bool allowSwitchOff { get { return m_AllowSwitchOff; } set { m_AllowSwitchOff = value; } }
 
         public void NotifyToggleOn(Toggle toggle)
         {
@@ -123,12 +121,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] private string m_Text = "";
         public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-    }
-
-    public class Scrollbar : Selectable
-    {
-        [SerializeField] private float m_Value;
-        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp01(value); } }
     }
 
     public class GridLayoutGroup : UIBehaviour
