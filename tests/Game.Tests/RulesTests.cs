@@ -1,6 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
 using Altevel;
+using Altevel.AlienMassacreStore;
 using Lean;
+using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
@@ -253,6 +256,171 @@ namespace Game.Tests
                 Assert.Equal(0, player.Health.CurrentValue);
                 Assert.False(player.IsAlive);
                 Assert.Equal(new IDamageDealer[] { mob }, killers);
+            }
+        }
+
+        // ---- store: affordability, conversion of hard currency, lifetime goods ----
+
+        [Fact]
+        public void ConversionSpendsTheHardRoundedUpAndWhenTheHardFallsShortNothingIsSpentOrBought()
+        {
+            using (var game = new GameFixture())
+            {
+                var store = Store.Instance;
+                store.AddSoft(99, true);
+                store.AddCurrency(TypeOfCurrency.Hard, 9, true);
+                game.Run("tap Skins", "toggle Astro", "wait 0.5");
+                Assert.Contains("popup opened: [Popup]NotEnoughSoft", game.Run("tap BuySkin"));
+                Assert.Contains("popup opened: [Popup]NotEnoughHard", game.Run("tap Convert"));
+                Assert.Equal(new[] { 99, 9 }, new[] { store.GetSoftBalance(), store.GetHardBalance() });
+                Assert.False(SkinManager.Instance.IsSkinOpened(ESkinType._CharAstro));
+
+                // 901 coins short at 100 coins a bar: 10 bars, exactly the bars held.
+                store.AddCurrency(TypeOfCurrency.Hard, 1, true);
+                game.Run("tap BuySkin", "tap Convert");
+                Assert.True(SkinManager.Instance.IsSkinOpened(ESkinType._CharAstro));
+                Assert.Equal(new[] { 99, 0 }, new[] { store.GetSoftBalance(), store.GetHardBalance() });
+            }
+        }
+
+        [Fact]
+        public void AnExactBalanceAffordsAndALifetimeItemIsBoughtOnlyOnce()
+        {
+            using (var game = new GameFixture())
+            {
+                Store.Instance.AddSoft(300, true);
+                Assert.Contains("purchase: _WeaponRifle", game.Run("tap Weapons", "wait 0.5", "tap Rifle"));
+                Assert.Equal(0, Store.Instance.GetSoftBalance());
+
+                Store.Instance.AddSoft(300, true);
+                Assert.DoesNotContain("purchase:", game.Run("tap Rifle"));
+                Assert.Equal(300, Store.Instance.GetSoftBalance());
+                Assert.Equal(1, StoreInfo.GetItemByItemId("_WeaponRifle").GetBalance());
+            }
+        }
+
+        // ---- missions: progress, the furthest opened location, the save ----
+
+        [Fact]
+        public void TheLastMissionOfALocationOpensTheNextOnlyOnceItIsUnlockedAndTheBattleZoneAndShopFollow()
+        {
+            using (var game = new GameFixture())
+            {
+                var missions = MissionManager.Instance;
+                var first = missions.GetLocation("L1");
+                var opened = new List<Location>();
+                missions.LocationUnlocked += opened.Add;
+                foreach (var mission in first.Infos)
+                {
+                    missions.SetMissionProgress(mission, 1);
+                }
+                Assert.Contains("scene: L1Battlezone", game.Run("tap Play", "tap Battlezone", "tap Pause", "tap Menu"));
+
+                missions.GetLocation("L2").IsUnlocked = true;
+                missions.SetMissionProgress(first.Infos[2], 2);
+                Assert.Equal(new[] { missions.GetLocation("L2") }, opened);
+                Assert.Equal(1, missions.GetLocationIndex(missions.GetLastOpenedMission().LocationName));
+                Assert.Contains("scene: L2Battlezone", game.Run("tap Play", "tap Battlezone", "tap Pause", "tap Menu"));
+                Assert.DoesNotMatch("Bazooka \\[button\\]\\s+LocationLocker", game.Run("tap Weapons", "wait 0.5", "show"));
+            }
+        }
+
+        [Fact]
+        public void ProgressSurvivesARestartAndReplayingAMissionNeverLowersTheNext()
+        {
+            using (var game = new GameFixture())
+            {
+                var missions = MissionManager.Instance;
+                var infos = missions.GetLocation("L1").Infos;
+                missions.SetMissionProgress(infos[0], 2);
+                missions.SetMissionProgress(infos[1], 3);
+                missions.SetMissionProgress(infos[0], 2);
+                game.Restart();
+                infos = MissionManager.Instance.GetLocation("L1").Infos;
+                Assert.Equal(new[] { 2, 3, 0 }, infos.Select(m => m.Progress));
+                Assert.Same(infos[2], MissionSelector.Instance.SelectedMission);
+            }
+        }
+
+        [Fact]
+        public void AnOlderSaveKeepsProgressUpToTheFirstRenamedMissionAndOpensTheMissionAfterTheFurthestPlayed()
+        {
+            using (var game = new GameFixture())
+            {
+                EncryptedPrefs.SetString("MissionManager", "{\"locations\":[{\"Name\":\"L1\",\"IsUnlocked\":true,\"Infos\":["
+                    + "{\"MissionName\":\"M1\",\"Progress\":2},{\"MissionName\":\"Old\",\"Progress\":5},{\"MissionName\":\"M3\",\"Progress\":4}]}]}");
+                game.Restart();
+                Assert.Equal(new[] { 2, 0, -1 }, MissionManager.Instance.GetLocation("L1").Infos.Select(m => m.Progress));
+                Assert.Contains("\"MissionName\":\"M2\",", EncryptedPrefs.GetString("MissionManager", ""));
+            }
+        }
+
+        // ---- mobs: damage and death, the pool, the spawner's rate ----
+
+        private static MobComponent SpawnMob(float x, float y)
+        {
+            MobsManager.Instance.Spawn(TypeOfMob.Moon_1Greengo, new Vector3(x, y, 0));
+            return Object.FindObjectsOfType<MobComponent>().First(m => m.Position == new Vector3(x, y, 0));
+        }
+
+        [Fact]
+        public void AnOverkillReportsOnlyTheHealthLeftAndAnExplosionPassesTheCorpse()
+        {
+            using (var game = Battlezone(ESkinType.Human))
+            {
+                var damaged = new List<float>();
+                var killed = new List<MobComponent>();
+                MobEventListener.Instance.Damaged += (listener, mob, dealer, amount) => damaged.Add(amount);
+                MobEventListener.Instance.Killed += (listener, mob, dealer) => killed.Add(mob);
+                var corpse = SpawnMob(2.5f, 0);
+                var live = SpawnMob(3.2f, 0);
+                float hit = 50;
+                corpse.LifeModule.ReceiveDamage(new GameObject("Dealer").AddComponent<MobDamageModule>(), ref hit);
+                Assert.Equal(30, hit);
+                Assert.False(corpse.MobCollider.enabled);
+
+                Player.Instance.SetWeapon(TypeOfWeapon._WeaponBazooka);
+                game.Run("aim 1 0", "fire on", "fire off", "wait 0.5");
+                Assert.Equal(new[] { corpse, live }, killed);
+                Assert.Equal(new[] { 30f, 30f }, damaged);
+            }
+        }
+
+        [Fact]
+        public void AKilledMobReturnsToItsPoolAfterItsDeathAndComesBackWhole()
+        {
+            using (var game = Battlezone(ESkinType.Human))
+            {
+                var mob = SpawnMob(5, 5);
+                float hit = 100;
+                mob.LifeModule.ReceiveDamage(new GameObject("Dealer").AddComponent<MobDamageModule>(), ref hit);
+                game.Run("wait 2.9");
+                Assert.True(mob.gameObject.activeSelf && mob.GraphicsModule.DeathGraphics.activeSelf);
+                game.Run("wait 0.2");
+                Assert.False(mob.gameObject.activeSelf);
+                Assert.Same(mob, SpawnMob(-5, 5));
+                Assert.Equal(30, mob.LifeModule.CurrentHealth);
+                Assert.True(mob.MobCollider.enabled && mob.GraphicsModule.MainGraphics.activeSelf && !mob.GraphicsModule.DeathGraphics.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void TheSpawnerSpawnsAtItsRatePerMinuteAndNotWhileTheGameIsPaused()
+        {
+            using (var game = Battlezone(ESkinType.Human))
+            {
+                Player.Instance.IsInvulnerable = true;
+                // The curve runs in minutes: 20 a minute through the first minute, more after it.
+                Object.FindObjectOfType<MobSpawnerObject>().spawnDatas[0].SpawnRate = new AnimationCurve(new Keyframe(0, 20), new Keyframe(1, 20), new Keyframe(2, 60));
+                game.Run("wait 61");
+                var spawned = Object.FindObjectsOfType<MobComponent>().GroupBy(m => m.TypeOfMob).ToDictionary(g => g.Key, g => g.Count());
+                Assert.Equal(20, spawned[TypeOfMob.Moon_1Greengo]);
+                Assert.All(spawned.Where(p => p.Key != TypeOfMob.Moon_1Greengo), p => Assert.Equal(3, p.Value));
+
+                var runTime = MobsManager.Instance.RunTime;
+                game.Run("tap Pause", "wait 30");
+                Assert.Equal(runTime, MobsManager.Instance.RunTime);
+                Assert.Equal(41, Object.FindObjectsOfType<MobComponent>().Length);
             }
         }
     }
