@@ -136,9 +136,8 @@ namespace Host
         private void Move(string[] words)
         {
             var stick = this.Stick(s => s.horizontalAxisName == "Horizontal");
-            if (stick == null || words.Length < 3)
+            if (!this.CanPress(stick, words))
             {
-                this.SetAxes(words, "Horizontal", "Vertical");
                 return;
             }
             float x = Number(words[1]), y = Number(words[2]);
@@ -156,9 +155,8 @@ namespace Host
         private void Aim(string[] words)
         {
             var stick = this.Stick(s => s.actionAxisName == "JoystickFire");
-            if (stick == null || words.Length < 3)
+            if (!this.CanPress(stick, words))
             {
-                this.SetAxes(words, "HorizontalFire", "VerticalFire");
                 return;
             }
             stick.OnDrag(this.Touch(stick, Number(words[1]), Number(words[2])));
@@ -168,11 +166,11 @@ namespace Host
         private void Fire(bool on)
         {
             var stick = this.Stick(s => s.actionAxisName == "JoystickFire");
-            if (stick == null)
+            if (!this.CanPress(stick, null))
             {
-                SetAxis("JoystickFire", on ? 1f : 0f);
+                return;
             }
-            else if (on)
+            if (on)
             {
                 stick.OnPointerDown(new PointerEventData(EventSystem.current) { position = stick.transform.position });
             }
@@ -183,24 +181,20 @@ namespace Host
             this.Frames(2);
         }
 
-        private void SetAxes(string[] words, string x, string y)
+        /// <summary>False, with a word why, when the screen has no such stick or the command lacks X Y.</summary>
+        private bool CanPress(Joystick stick, string[] words)
         {
-            if (words.Length < 3)
+            if (stick == null)
+            {
+                this.Print("no stick on the screen");
+                return false;
+            }
+            if (words != null && words.Length < 3)
             {
                 this.Print("usage: " + words[0] + " X Y");
-                return;
+                return false;
             }
-            SetAxis(x, Number(words[1]));
-            SetAxis(y, Number(words[2]));
-            this.Frames(2);
-        }
-
-        /// <summary>A virtual axis of that name holding the value, in place of any registered before.</summary>
-        private static void SetAxis(string name, float value)
-        {
-            var axis = new CrossPlatformInputManager.VirtualAxis(name);
-            axis.Update(value);
-            CrossPlatformInputManager.RegisterVirtualAxis(axis);
+            return true;
         }
 
         private void Tap(string name)
