@@ -37,12 +37,7 @@ public static class EngineExtensions
     /// </summary>
     public static T GetOrAddComponent<T>(this Component component, ref T cache) where T : Component
     {
-        if (cache == null)
-        {
-            cache = component.GetComponent<T>();
-        }
-
-        if (cache == null)
+        if (component.GetComponent(ref cache) == null)
         {
             cache = component.gameObject.AddComponent<T>();
         }

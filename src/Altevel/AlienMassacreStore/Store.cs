@@ -155,12 +155,12 @@ namespace Altevel.AlienMassacreStore
 
         public int GetSoftBalance()
         {
-            return StoreInfo.GetItemByItemId(this.GetCurrencyId(TypeOfCurrency.Soft)).GetBalance();
+            return this.GetCurrency(TypeOfCurrency.Soft).GetBalance();
         }
 
         public int GetHardBalance()
         {
-            return StoreInfo.GetItemByItemId(this.GetCurrencyId(TypeOfCurrency.Hard)).GetBalance();
+            return this.GetCurrency(TypeOfCurrency.Hard).GetBalance();
         }
 
         public bool CheckCurrency(VirtualCurrency currency, TypeOfCurrency typeOfCurrency)
@@ -173,7 +173,7 @@ namespace Altevel.AlienMassacreStore
         /// </summary>
         public void AddCurrency(TypeOfCurrency typeOfCurrency, int amount, bool notify)
         {
-            StoreInfo.GetItemByItemId(this.GetCurrencyId(typeOfCurrency)).Give(amount, notify);
+            this.GetCurrency(typeOfCurrency).Give(amount, notify);
         }
 
         public void AddSoft(int amount, bool notify)
@@ -183,7 +183,7 @@ namespace Altevel.AlienMassacreStore
 
         public void SpendHard(int amount, bool notify)
         {
-            StoreInfo.GetItemByItemId(this.GetCurrencyId(TypeOfCurrency.Hard)).Take(amount, notify);
+            this.GetCurrency(TypeOfCurrency.Hard).Take(amount, notify);
         }
 
         /// <summary>
@@ -192,6 +192,11 @@ namespace Altevel.AlienMassacreStore
         private string GetCurrencyId(TypeOfCurrency typeOfCurrency)
         {
             return this.assets.CurrenciesInfo.Last(x => x.TypeOfCurrency == typeOfCurrency).CurrencyID;
+        }
+
+        private VirtualItem GetCurrency(TypeOfCurrency typeOfCurrency)
+        {
+            return StoreInfo.GetItemByItemId(this.GetCurrencyId(typeOfCurrency));
         }
 
         private PurchasableVirtualItem GetItem(string id)
