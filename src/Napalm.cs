@@ -6,7 +6,7 @@ using UnityEngine;
 /// Screen-wide trap: a burst of explosions at random points around the camera view, with a camera
 /// shake.
 /// </summary>
-public class Napalm : MonoBehaviour
+public class Napalm : MonoBehaviour, IPlayerActivatable
 {
     public GameObject BazookaExplosion;
     public int Count = 10;
@@ -60,5 +60,13 @@ public class Napalm : MonoBehaviour
     public void ExplodeAll()
     {
         StartCoroutine(Explode());
+    }
+
+    /// <summary>
+    /// As a pickup's effect, the napalm goes off when the player takes it.
+    /// </summary>
+    public void Activate(Player player)
+    {
+        ExplodeAll();
     }
 }

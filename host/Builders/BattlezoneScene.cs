@@ -60,17 +60,29 @@ namespace Host
             sounds.AddComponent<AudioSource>();
             var weaponSounds = sounds.AddComponent<WeaponSoundManager>();
             sounds.AddComponent<PlayerSoundManager>().Player = playerComponent;
+            sounds.AddComponent<PickupSoundManager>().Player = playerComponent;
+            var mobSounds = sounds.AddComponent<MobSoundManager>();
+            foreach (TypeOfMob type in Enum.GetValues(typeof(TypeOfMob)))
+            {
+                mobSounds.MobAttackSounds[type] = Resources.Load<AudioClip>(type + "/Attack");
+                mobSounds.MobDamagedSounds[type] = Resources.Load<AudioClip>(type + "/Damaged");
+                mobSounds.MobKilledSounds[type] = Resources.Load<AudioClip>(type + "/Killed");
+            }
             foreach (TypeOfWeapon type in Enum.GetValues(typeof(TypeOfWeapon)))
             {
                 weapon.WeaponImagesDictionary[type] = Resources.Load<Sprite>(type.ToString());
                 weaponSounds.WeaponFireSounds[type] = Resources.Load<AudioClip>(type.ToString());
             }
 
-            BuildPause(canvas);
+            BattlezoneLoot.Build(canvas, playerComponent, BuildPause(canvas));
             BuildMobs();
         }
 
-        /// <summary>The field, the mob services, and a spawner at the camera's edge: a Greengo every 3 s, the others every 20 s.</summary>
+        /// <summary>
+        /// The field, the mob services, a spawner at the camera's edge (a Greengo every 3 s, the others every 20 s), and
+        /// the spawner of spawners: at 20 s two nests that each bring three mobs around them, at 30 s one that brings
+        /// two rushing Robots onto the screen.
+        /// </summary>
         private static void BuildMobs()
         {
             var mobs = Ui.Object("Mobs", null);
@@ -85,6 +97,29 @@ namespace Host
                 MobType = type,
                 SpawnRate = new AnimationCurve(new Keyframe(0, type == TypeOfMob.Moon_1Greengo ? 20 : 3)),
             });
+
+            var nest = Nest("MobNest");
+            var once = nest.AddComponent<MobSpawnerObjectOnceOnEnable>();
+            once.Shape = TypeOfShape.Ellipse;
+            once.Count = 3;
+            once.Delay = 1f;
+            var robots = Nest("RobotNest").AddComponent<MobSpawnerOnCamera>();
+            robots.Mob = TypeOfMob.Moon_6Robot;
+            robots.SpawnOnEnable = true;
+            robots.Count = 2;
+            var spawners = Ui.Object("SpawnerOfSpawners", null).AddComponent<SpawnerOfSpawners>();
+            spawners.Mask = LayerMask.GetMask("Obstacles", "Mobs", "PlayerFriendly");
+            Inspector.SetList(spawners, "spawnInfos",
+                new { SpawnTime = 20f, SpawnerPrefab = nest, Count = 2 },
+                new { SpawnTime = 30f, SpawnerPrefab = robots.gameObject, Count = 1 });
+        }
+
+        /// <summary>An inactive spawner prefab with the circle of clear space it needs on the field.</summary>
+        private static GameObject Nest(string name)
+        {
+            var nest = Ui.Prefab(name);
+            nest.AddComponent<CircleCollider2D>().radius = 1f;
+            return nest;
         }
 
         /// <summary>A stick at its rest position on the screen.</summary>
@@ -100,7 +135,7 @@ namespace Host
         /// The Pause button pauses and opens the popup (which holds the pause); Return closes it and starts the
         /// countdown that resumes; Menu leaves. Escape and the app going to the background act through them.
         /// </summary>
-        private static void BuildPause(Transform canvas)
+        private static Afterpause BuildPause(Transform canvas)
         {
             var root = Ui.Object("PauseGui", canvas);
             var pause = root.AddComponent<GUI_Pause>();
@@ -124,6 +159,7 @@ namespace Host
             pause.PauseButton.onClick.AddListener(() => popup.SetActive(true));
             pause.ReturnButton.onClick.AddListener(() => popup.SetActive(false));
             pause.ReturnButton.onClick.AddListener(afterpause.Show);
+            return afterpause;
         }
     }
 }

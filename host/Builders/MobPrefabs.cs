@@ -6,30 +6,29 @@ namespace Host
 {
     /// <summary>
     /// One mob prefab per TypeOfMob, named after it: a trigger collider on the Mobs layer, the modules, and the
-    /// mover and rotator that the type moves with (paired as MobMovementModuleOld pairs its functions).
+    /// mover and rotator that the type moves with (paired as MobMovementModuleOld pairs its functions, but the
+    /// Sponge and the Veget take the movers that only the new system has, and the Robot rushes).
     /// </summary>
     public static class MobPrefabs
     {
         public static void Register()
         {
-            Add<ConstantSpeedMover, Cos2Rotator>(TypeOfMob.Moon_1Greengo, 30, 1.5f, 5);
-            Add<DecelerationMover, SinRotator>(TypeOfMob.Moon_2Mozg, 40, 1f, 8);
-            Add<SquareWaveMover, Cos2Rotator>(TypeOfMob.Moon_3Sponge, 50, 1.2f, 8);
-            Add<SquareWaveMover, SinRotator>(TypeOfMob.Moon_4Crabs, 40, 1.5f, 6);
-            Add<SinMover, DrunkRotator>(TypeOfMob.Moon_5Roller, 30, 1.5f, 6);
-            Add<SquareWaveMover, ModRotator>(TypeOfMob.Moon_6Robot, 60, 1.2f, 10);
-            Add<ConstantSpeedMover, TanRotator>(TypeOfMob.Moon_7Veget, 40, 1f, 8);
-            Add<AccelerationMover, StraightRotator>(TypeOfMob.Moon_8Worm, 50, 0.8f, 10);
+            Add(TypeOfMob.Moon_1Greengo, 30, 1.5f, 5, typeof(ConstantSpeedMover), typeof(Cos2Rotator));
+            Add(TypeOfMob.Moon_2Mozg, 40, 1f, 8, typeof(DecelerationMover), typeof(SinRotator));
+            Add(TypeOfMob.Moon_3Sponge, 50, 1.2f, 8, typeof(ExpMover), typeof(SuperDrunkRotator));
+            Add(TypeOfMob.Moon_4Crabs, 40, 1.5f, 6, typeof(SquareWaveMover), typeof(SinRotator));
+            Add(TypeOfMob.Moon_5Roller, 30, 1.5f, 6, typeof(SinMover), typeof(DrunkRotator));
+            Add(TypeOfMob.Moon_6Robot, 60, 1.2f, 10, typeof(RushMovement));
+            Add(TypeOfMob.Moon_7Veget, 40, 1f, 8, typeof(ConstantSpeedMover), typeof(DemoRotator));
+            Add(TypeOfMob.Moon_8Worm, 50, 0.8f, 10, typeof(AccelerationMover), typeof(StraightRotator));
         }
 
-        private static void Add<TMover, TRotator>(TypeOfMob type, float health, float speed, float damage)
-            where TMover : MoverBase where TRotator : RotatorBase
+        private static void Add(TypeOfMob type, float health, float speed, float damage, params System.Type[] movement)
         {
-            EngineHost.RegisterResource(type.ToString(), () => Build<TMover, TRotator>(type, health, speed, damage));
+            EngineHost.RegisterResource(type.ToString(), () => Build(type, health, speed, damage, movement));
         }
 
-        private static Object Build<TMover, TRotator>(TypeOfMob type, float health, float speed, float damage)
-            where TMover : MoverBase where TRotator : RotatorBase
+        private static Object Build(TypeOfMob type, float health, float speed, float damage, System.Type[] movement)
         {
             var name = type.ToString();
             var root = Ui.Prefab(name);
@@ -58,11 +57,13 @@ namespace Host
             mob.DamageModule.Damage = damage;
             mob.DamageModule.AttackDelay = 1f;
             root.AddComponent<MobMovementModule>().Speed = speed;
-            root.AddComponent<TMover>();
-            var rotator = root.AddComponent<TRotator>() as PeriodRotator;
-            if (rotator != null)
+            foreach (var part in movement)
             {
-                rotator.Period = 1f;
+                var rotator = root.AddComponent(part) as PeriodRotator;
+                if (rotator != null)
+                {
+                    rotator.Period = 1f;
+                }
             }
             root.SetActive(true);
             return root;

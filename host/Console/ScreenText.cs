@@ -75,7 +75,7 @@ namespace Host
             {
                 line += toggle.isOn ? " [toggle on]" : " [toggle off]";
             }
-            if (button != null && image != null && image.sprite != null)
+            if (image != null && image.sprite != null)
             {
                 line += " <" + image.sprite.name + ">";
             }
@@ -92,7 +92,7 @@ namespace Host
             {
                 line += string.Format(CultureInfo.InvariantCulture, " [bar {0:0.##}]", image.fillAmount);
             }
-            if (!ui && text == null && button == null && toggle == null && bar == null)
+            if (!ui && text == null && button == null && toggle == null && bar == null && (image == null || image.sprite == null))
             {
                 lines.RemoveRange(at, lines.Count - at);
                 return false;
@@ -116,6 +116,9 @@ namespace Host
                 weapon != null ? weapon.WeaponType.ToString() : "none", weapon != null ? weapon.Ammo.Value + (weapon.IsReloading ? " (reloading)" : "") : "-",
                 Tidy(player.transform.position.x), Tidy(player.transform.position.y),
                 Tidy(-player.RotatableGraphics.up.x), Tidy(-player.RotatableGraphics.up.y)));
+            output.WriteLine(string.Format(CultureInfo.InvariantCulture, "stats: speed {0:0.##}, damage {1:0.##}, fire rate {2:0.##}{3}{4}",
+                player.Speed.Amount, player.Damage.Amount, weapon != null ? weapon.CurrentFireRate : 0,
+                player.IsInvulnerable ? ", invulnerable" : "", player.IsBulletsPenetrating ? ", penetrating bullets" : ""));
             var health = Object.FindObjectOfType<GUI_Health>();
             var hud = Object.FindObjectOfType<GUI_Weapon>();
             if (health != null && hud != null)
@@ -127,6 +130,16 @@ namespace Host
             {
                 output.WriteLine(string.Format(CultureInfo.InvariantCulture, "mob: {0} at ({1:0.##}, {2:0.##}), health {3:0.#}",
                     mob.name, Tidy(mob.transform.position.x), Tidy(mob.transform.position.y), Mathf.Max(mob.LifeModule.CurrentHealth, 0)));
+            }
+            foreach (var loot in Object.FindObjectsOfType<LootPickup>())
+            {
+                output.WriteLine(string.Format(CultureInfo.InvariantCulture, "loot: {0} at ({1:0.##}, {2:0.##})",
+                    loot.name.Replace("(Clone)", ""), Tidy(loot.transform.position.x), Tidy(loot.transform.position.y)));
+            }
+            foreach (var bonus in Object.FindObjectsOfType<GUI_Bonus>())
+            {
+                output.WriteLine(string.Format(CultureInfo.InvariantCulture, "bonus: {0} <{1}>, bar {2:0.##}",
+                    bonus.Bonus.GetName(), bonus.BonusImage.sprite.name, bonus.BonusBar.fillAmount));
             }
         }
 

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using GameSystems;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

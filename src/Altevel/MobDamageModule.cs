@@ -37,6 +37,7 @@ namespace Altevel
             lastAttackTime = Time.time;
             var amount = Damage;
             target.ReceiveDamage(this, ref amount);
+            Singleton<MobEventListener>.Instance.NotifyMobAtack(cachedComponent, target, amount);
             OnDamageDone(target, amount);
         }
 

@@ -10,6 +10,7 @@ namespace Altevel
     {
         public event TypedEventHandler<MobEventListener, MobComponent, IDamageDealer> Killed;
         public event Action<MobEventListener, MobComponent, IDamageDealer, float> Damaged;
+        public event Action<MobEventListener, MobComponent, IDamageReceiver, float> Atack;
 
         public void NotifyMobKilled(MobComponent mob, IDamageDealer dealer)
         {
@@ -21,6 +22,12 @@ namespace Altevel
         {
             var handler = Damaged;
             if (handler != null) handler(this, mob, dealer, amount);
+        }
+
+        public void NotifyMobAtack(MobComponent mob, IDamageReceiver target, float amount)
+        {
+            var handler = Atack;
+            if (handler != null) handler(this, mob, target, amount);
         }
     }
 }

@@ -1,6 +1,6 @@
 namespace GameSystems
 {
-	using Singleton;
+	using Altevel;
 	using UnityEngine;
 
 	/// <summary>

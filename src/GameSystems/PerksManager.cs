@@ -2,8 +2,7 @@ namespace GameSystems
 {
 	using System;
 	using System.Collections.Generic;
-	using GameSystems.Effects;
-	using Singleton;
+	using Altevel;
 	using UnityEngine;
 
 	/// <summary>
@@ -19,7 +18,7 @@ namespace GameSystems
 		/// </summary>
 		public int SelectionVariants = 2;
 
-        public PlayerComponent Player;
+        public Player Player;
 
         public List<Perk> Perks;
 

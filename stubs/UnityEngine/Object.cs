@@ -254,6 +254,13 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>()
+        {
+            var list = new List<T>();
+            foreach (Component c in components) if (c is T found) list.Add(found);
+            return list.ToArray();
+        }
+
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;

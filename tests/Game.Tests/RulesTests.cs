@@ -410,6 +410,8 @@ namespace Game.Tests
             using (var game = Battlezone(ESkinType.Human))
             {
                 Player.Instance.IsInvulnerable = true;
+                // Only the timed spawner: the nests of the spawner of spawners stay away.
+                Object.Destroy(Object.FindObjectOfType<SpawnerOfSpawners>());
                 // The curve runs in minutes: 20 a minute through the first minute, more after it.
                 Object.FindObjectOfType<MobSpawnerObject>().spawnDatas[0].SpawnRate = new AnimationCurve(new Keyframe(0, 20), new Keyframe(1, 20), new Keyframe(2, 60));
                 game.Run("wait 61");

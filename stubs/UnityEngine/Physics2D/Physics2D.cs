@@ -120,6 +120,11 @@ namespace UnityEngine
             return Overlapping(Circle(point, radius), layerMask).FirstOrDefault();
         }
 
+        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask = ~0)
+        {
+            return Overlapping(Circle(point, radius), layerMask).ToArray();
+        }
+
         public static int OverlapCircleNonAlloc(Vector2 point, float radius, Collider2D[] results, int layerMask)
         {
             return Fill(Overlapping(Circle(point, radius), layerMask), results);

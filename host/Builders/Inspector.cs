@@ -1,0 +1,28 @@
+using System;
+using System.Collections;
+using System.Reflection;
+
+namespace Host
+{
+    /// <summary>Sets a private serialized field the way the engine's inspector does.</summary>
+    public static class Inspector
+    {
+        /// <summary>Fills a list field of structs; each entry gives the struct's field values by name.</summary>
+        public static void SetList(object target, string field, params object[] entries)
+        {
+            var info = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            var list = (IList)Activator.CreateInstance(info.FieldType);
+            var itemType = info.FieldType.GetGenericArguments()[0];
+            foreach (var entry in entries)
+            {
+                var item = Activator.CreateInstance(itemType);
+                foreach (var value in entry.GetType().GetProperties())
+                {
+                    itemType.GetField(value.Name).SetValue(item, value.GetValue(entry));
+                }
+                list.Add(item);
+            }
+            info.SetValue(target, list);
+        }
+    }
+}
