@@ -14,38 +14,63 @@ namespace Host
     /// </summary>
     public static class BattlezoneLoot
     {
+        private static readonly string[] BonusLoot =
+        {
+            "LootSpeed", "LootDamage", "LootFireRate", "LootPenetration", "LootInvulnerability", "LootSuperShield", "LootNapalm",
+        };
+
+        /// <summary>The pickup prefabs (each carrying its effect), loaded by name as the drop groups reference them.</summary>
+        public static void Register()
+        {
+            EngineHost.RegisterResource("LootSpeed", () => Pickup(StatBonus("Speed", TypeOfStat.Speed, 50)));
+            EngineHost.RegisterResource("LootDamage", () => Pickup(StatBonus("Damage", TypeOfStat.Damage, 100)));
+            EngineHost.RegisterResource("LootFireRate", () => Pickup(StatBonus("FireRate", TypeOfStat.FireRate, 100)));
+            EngineHost.RegisterResource("LootPenetration", () => Pickup(Bonus<PenetratingBullets>(null, "Penetration", 10)));
+            EngineHost.RegisterResource("LootInvulnerability", () => Pickup(Bonus<Invulnerability>(null, "Invulnerability", 3)));
+            EngineHost.RegisterResource("LootSuperShield", () =>
+            {
+                var shield = Bonus<SuperShield>(null, "SuperShield", 10);
+                shield.GetComponent<CircleCollider2D>().isTrigger = true;
+                shield.GetComponent<CircleCollider2D>().radius = 2f;
+                shield.Power = 3f;
+                return Pickup(shield);
+            });
+            // The napalm is active in its pickup, so that it has found the camera before it goes off.
+            EngineHost.RegisterResource("LootNapalm", () =>
+            {
+                var napalm = Ui.Object("Napalm", Ui.Prefab("LootNapalm").transform).AddComponent<Napalm>();
+                napalm.BazookaExplosion = Resources.Load<GameObject>("BazookaExplosion");
+                return Pickup(napalm);
+            });
+            EngineHost.RegisterResource("BazookaExplosion", Explosion);
+            foreach (TypeOfWeapon type in Enum.GetValues(typeof(TypeOfWeapon)))
+            {
+                // A weapon pickup is its own effect.
+                var weapon = type;
+                EngineHost.RegisterResource("Loot" + type, () =>
+                {
+                    var pickup = Ui.Prefab("Loot" + weapon);
+                    pickup.AddComponent<WeaponSwitcher>().WeaponType = weapon;
+                    return Pickup(pickup, pickup);
+                });
+            }
+        }
+
         public static void Build(Transform canvas, Player player, Afterpause afterpause)
         {
+            // The bonus that the game grants by itself (after a revive).
             var bonuses = Ui.Object("Bonuses", null);
             bonuses.AddComponent<BonusManager>();
-            var pickups = new List<ILootable>
-            {
-                Pickup(StatBonus(bonuses.transform, "Speed", TypeOfStat.Speed, 50)),
-                Pickup(StatBonus(bonuses.transform, "Damage", TypeOfStat.Damage, 100)),
-                Pickup(StatBonus(bonuses.transform, "FireRate", TypeOfStat.FireRate, 100)),
-                Pickup(Bonus<PenetratingBullets>(bonuses.transform, "Penetration", 10)),
-                Pickup(Bonus<Invulnerability>(bonuses.transform, "Invulnerability", 3)),
-            };
-            var shield = Bonus<SuperShield>(bonuses.transform, "SuperShield", 10);
-            shield.GetComponent<CircleCollider2D>().isTrigger = true;
-            shield.GetComponent<CircleCollider2D>().radius = 2f;
-            shield.Power = 3f;
-            pickups.Add(Pickup(shield));
-            var napalm = Ui.Object("Napalm", bonuses.transform).AddComponent<Napalm>();
-            napalm.BazookaExplosion = Explosion();
-            pickups.Add(Pickup(napalm));
+            Bonus<Invulnerability>(bonuses.transform, "Invulnerability", 3);
 
             var loot = Ui.Object("Loot", null);
             var weapons = new List<LootPickup>();
             foreach (TypeOfWeapon type in Enum.GetValues(typeof(TypeOfWeapon)))
             {
-                // A weapon pickup is its own effect.
-                var pickup = Ui.Prefab("Loot" + type);
-                pickup.AddComponent<WeaponSwitcher>().WeaponType = type;
-                weapons.Add(Pickup(pickup, pickup));
+                weapons.Add(Resources.Load<LootPickup>("Loot" + type));
             }
             var grouped = loot.AddComponent<DropManagerGrouped>();
-            grouped.Groups.Add(Group(loot.transform, "BonusLoot", 0.15f, pickups));
+            grouped.Groups.Add(Group(loot.transform, "BonusLoot", 0.15f, new List<ILootable>(Array.ConvertAll(BonusLoot, Resources.Load<LootPickup>))));
             var weaponGroup = Group(loot.transform, "WeaponLoot", 0.02f, weapons.ConvertAll(p => (ILootable)p));
             grouped.Groups.Add(weaponGroup);
             loot.AddComponent<DropManager>().WeaponPickups = weapons;
@@ -60,40 +85,40 @@ namespace Host
             BuildPerks(canvas, player, afterpause);
         }
 
-        /// <summary>An inactive bonus object with its duration and its icon for the HUD.</summary>
+        /// <summary>An inactive bonus object with its duration and its icon for the HUD (in a new pickup when no parent is given).</summary>
         private static T Bonus<T>(Transform parent, string name, float duration) where T : Component
         {
-            var go = Ui.Object(name, parent);
+            var go = Ui.Object(name, parent != null ? parent : Ui.Prefab("Loot" + name).transform);
             go.SetActive(false);
             go.AddComponent<TimedActivator>().Duration = duration;
             go.AddComponent<GUIContainer>().IcoUI = Resources.Load<Sprite>("Bonus" + name);
             return go.AddComponent<T>();
         }
 
-        private static StatModifier StatBonus(Transform parent, string name, TypeOfStat stat, float percent)
+        private static StatModifier StatBonus(string name, TypeOfStat stat, float percent)
         {
-            var modifier = Bonus<StatModifier>(parent, name, 10);
+            var modifier = Bonus<StatModifier>(null, name, 10);
             modifier.Name = name;
             modifier.Stat = stat;
             modifier.Magnitude = percent;
             return modifier;
         }
 
-        /// <summary>A pickup prefab lying on the ground that activates the bonus.</summary>
-        private static LootPickup Pickup(Component bonus)
+        /// <summary>The pickup prefab that carries the effect.</summary>
+        private static GameObject Pickup(Component effect)
         {
-            return Pickup(Ui.Prefab("Loot" + bonus.name), bonus.gameObject);
+            return Pickup(effect.transform.parent.gameObject, effect.gameObject);
         }
 
-        private static LootPickup Pickup(GameObject go, GameObject effect)
+        private static GameObject Pickup(GameObject go, GameObject effect)
         {
-            go.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(go.name);
+            go.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(go.name + "/Sprite");
             var collider = go.AddComponent<CircleCollider2D>();
             collider.isTrigger = true;
             collider.radius = 0.3f;
-            var pickup = go.AddComponent<LootPickup>();
-            pickup.Effect = effect;
-            return pickup;
+            go.AddComponent<LootPickup>().Effect = effect;
+            go.SetActive(true);
+            return go;
         }
 
         private static LootProbabilityGroup Group(Transform parent, string name, float probability, List<ILootable> loot)
@@ -105,7 +130,7 @@ namespace Host
         }
 
         /// <summary>The napalm's blast: a shell standing still that blows up on the first mob it touches.</summary>
-        private static GameObject Explosion()
+        private static Object Explosion()
         {
             var go = Ui.Prefab("BazookaExplosion");
             go.layer = LayerMask.NameToLayer("Bullets");
@@ -119,6 +144,7 @@ namespace Host
             blast.Damage = 100;
             blast.Radius = 1.5f;
             blast.TTL = 1f;
+            go.SetActive(true);
             return go;
         }
 

@@ -21,6 +21,7 @@ namespace Host
             SkinPrefabs.Register();
             StorePrefabs.Register();
             MobPrefabs.Register();
+            BattlezoneLoot.Register();
         }
     }
 }

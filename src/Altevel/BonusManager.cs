@@ -3,8 +3,9 @@ using UnityEngine;
 namespace Altevel
 {
     /// <summary>
-    /// Holds the bonus objects of the battle zone as its children and activates them on the
-    /// player: each IPlayerActivatable of the object acts, and its TimedActivator starts again.
+    /// Activates bonus objects on the player: the object is turned on, its TimedActivator starts
+    /// again and each of its IPlayerActivatable components acts. The bonuses that the game grants
+    /// by itself (the invulnerability after a revive) are its children.
     /// </summary>
     public class BonusManager : Singleton<BonusManager>
     {
@@ -15,6 +16,8 @@ namespace Altevel
 
         public void ActivateBonus(GameObject bonus, Player player)
         {
+            // Active before the effects act, so that the HUD finds the bonus running.
+            bonus.SetActive(true);
             var timer = bonus.GetComponent<TimedActivator>();
             if (timer != null)
             {
@@ -24,7 +27,6 @@ namespace Altevel
             {
                 activatable.Activate(player);
             }
-            bonus.SetActive(true);
         }
     }
 }

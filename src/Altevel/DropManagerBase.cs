@@ -12,7 +12,7 @@ namespace Altevel
 
         protected void Drop(ILootable loot, Vector2 position)
         {
-            Instantiate(loot.gameObject, position, Quaternion.identity).SetActive(true);
+            Instantiate(loot.gameObject, position, Quaternion.identity);
             if (Droped != null)
             {
                 Droped(loot);

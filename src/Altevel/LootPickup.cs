@@ -4,14 +4,14 @@ namespace Altevel
 {
     /// <summary>
     /// Loot lying on the field. When the living player walks over it, its effect is activated on
-    /// him through the BonusManager and the pickup is gone.
+    /// him through the BonusManager and the pickup is gone; an effect that is its child outlives it.
     /// </summary>
     [RequireComponent(typeof(CircleCollider2D))]
     public class LootPickup : MonoBehaviour, ILootable
     {
         /// <summary>
-        /// The object whose IPlayerActivatable components act on the player: a bonus under the
-        /// BonusManager, or this pickup itself (a weapon).
+        /// The object whose IPlayerActivatable components act on the player: a bonus carried as an
+        /// inactive child, an effect in the scene, or this pickup itself (a weapon).
         /// </summary>
         public GameObject Effect;
 
@@ -21,6 +21,10 @@ namespace Altevel
             if (player == null || !player.IsAlive)
                 return;
 
+            if (Effect.transform.parent == transform)
+            {
+                Effect.transform.SetParent(null);
+            }
             Singleton<BonusManager>.Instance.ActivateBonus(Effect, player);
             Destroy(gameObject);
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Altevel
 {
     /// <summary>
-    /// The duration of a bonus: once restarted, the bonus object stays active for Duration seconds
+    /// The duration of a bonus: once started, the bonus object stays active for Duration seconds
     /// of game time and is then turned off, which takes its effect off the player.
     /// </summary>
     public class TimedActivator : MonoBehaviour
