@@ -45,6 +45,8 @@ namespace Host
             targeter.JoystickBackground = fireBackground;
             var playerComponent = player.AddComponent<Player>();
             follower.Target = player.transform;
+            // What follows the death is not in the game yet: the start prints it.
+            playerComponent.Died += (sender, killer) => Debug.Log("player died");
 
             var health = Ui.Object("Health", canvas).AddComponent<GUI_Health>();
             health.HealthBar = Ui.Object("HealthBar", health.transform).AddComponent<Image>();
@@ -144,6 +146,8 @@ namespace Host
             var popup = Ui.Object("PausePopup", root.transform);
             popup.SetActive(false);
             popup.AddComponent<PauseLock>();
+            popup.AddComponent<GuiAdBanner>().Position = TypeOfBannerPosition.Bottom;
+            popup.AddComponent<GuiAdInterstitial>().Delay = 1f;
             pause.PausePopup = popup;
             pause.ReturnButton = Ui.Button("Return", popup.transform);
             Ui.Button("Menu", popup.transform).gameObject.AddComponent<GuiLoadMenuButton>();

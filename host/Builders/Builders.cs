@@ -22,6 +22,7 @@ namespace Host
             StorePrefabs.Register();
             MobPrefabs.Register();
             BattlezoneLoot.Register();
+            AdPrefabs.Register();
         }
     }
 }

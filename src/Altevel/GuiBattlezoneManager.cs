@@ -13,5 +13,11 @@ namespace Altevel
 			// Passing true also finds Afterpause while its object is inactive.
 			AfterpauseGui = GetComponentInChildren<Afterpause>(true);
 		}
+
+		protected virtual void Start()
+		{
+			// At zero health the revive offer opens before the player dies.
+			Singleton<Player>.Instance.Killed += (sender, killer) => Singleton<SecondBreath>.Instance.Show();
+		}
 	}
 }

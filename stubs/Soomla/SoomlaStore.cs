@@ -1,4 +1,5 @@
-// Stand-in for the Soomla Store library: catalogue, inventory and events; a market (real-money) purchase answers unpaid.
+// Stand-in for the Soomla Store library: catalogue, inventory and events; a market (real-money) purchase answers unpaid
+// (only a test's own call can make it pay).
 using System;
 using System.Collections.Generic;
 
@@ -27,11 +28,23 @@ namespace Soomla.Store
 		}
 
 		/// <summary>
-		/// No market here: the purchase is cancelled and nothing is given.
+		/// Set only by a test's own call: the market then answers paid. The start never sets it.
+		/// </summary>
+		public static bool MarketPaysInTests;
+
+		/// <summary>
+		/// No market here: the purchase is cancelled and nothing is given, unless a test made the market pay.
 		/// </summary>
 		internal static void BuyMarketItem(PurchasableVirtualItem item)
 		{
-			UnityEngine.Debug.Log("market purchase " + item.ItemId + ": unpaid");
+			if (!MarketPaysInTests)
+			{
+				UnityEngine.Debug.Log("market purchase " + item.ItemId + ": unpaid");
+				return;
+			}
+			UnityEngine.Debug.Log("market purchase " + item.ItemId + ": paid");
+			item.Give(1);
+			StoreEvents.OnItemPurchased(item, "");
 		}
 	}
 

@@ -20,6 +20,7 @@ namespace UnityEngine
         public static float time { get { return (float)(inFixedStep ? fixedTimeD : now); } }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : delta; } }
         public static float unscaledDeltaTime { get { return unscaledDelta; } }
+        public static float unscaledTime { get { return (float)unscaledNow; } }
         public static float timeSinceLevelLoad { get { return (float)(now - levelLoadTime); } }
         public static float fixedDeltaTime { get { return 0.02f; } }
         public static float timeScale { get; set; } = 1;
@@ -119,6 +120,8 @@ namespace UnityEngine
         public static void OpenURL(string url) { EngineHost.Print("url: " + url); }
         public static void Quit() { EngineHost.Print("quit"); }
     }
+
+    public enum LogType { Error, Assert, Warning, Log, Exception }
 
     public static class Debug
     {

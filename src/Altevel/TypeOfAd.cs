@@ -1,0 +1,8 @@
+namespace Altevel
+{
+    public enum TypeOfAd
+    {
+        Interstitial,
+        Rewarded
+    }
+}

@@ -1,0 +1,9 @@
+namespace Altevel
+{
+    public enum TypeOfBannerPosition
+    {
+        Top,
+        Center,
+        Bottom
+    }
+}

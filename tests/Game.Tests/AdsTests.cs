@@ -1,0 +1,127 @@
+using Altevel;
+using Altevel.AlienMassacreStore;
+using Soomla.Store;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    /// <summary>The jobs of the ads, the revive offer at death, the buy-back and premium, through the typed commands.</summary>
+    public class AdsTests
+    {
+        private static GameFixture Battlezone(params string[] before)
+        {
+            var game = new GameFixture();
+            game.Run(before);
+            Assert.Contains("scene: L1Battlezone", game.Run("tap Play", "tap Battlezone"));
+            Object.Destroy(Object.FindObjectOfType<MobSpawnerObject>());
+            Object.Destroy(Object.FindObjectOfType<SpawnerOfSpawners>());
+            return game;
+        }
+
+        /// <summary>A mob comes to the player at his last point of health; gives what was printed until the offer opened.</summary>
+        private static string Fall(GameFixture game)
+        {
+            Player.Instance.Health.SetValue(1);
+            MobsManager.Instance.Spawn(TypeOfMob.Moon_1Greengo, new Vector3(1.5f, 0, 0));
+            var printed = game.Run("wait 1.5");
+            Assert.Contains("popup opened: [Popup]SecondBreath", printed);
+            return printed;
+        }
+
+        [Fact]
+        public void ThePausePopupShowsABannerWhileOpenAndAnInterstitialAfterItsDelayThatTheCooldownHoldsBack()
+        {
+            using (var game = Battlezone())
+            {
+                Player.Instance.IsInvulnerable = true;
+                game.Run("wait 31");
+                Assert.Contains("log: ad shown: banner", game.Run("tap Pause"));
+                var printed = game.Run("wait 1.2", "wait 1");
+                Assert.Contains("log: ad shown: interstitial", printed);
+                Assert.Contains("log: ad closed: interstitial", printed);
+                Assert.Contains("log: ad closed: banner", game.Run("tap Return", "wait 3.2"));
+                Assert.DoesNotContain("interstitial", game.Run("tap Pause", "wait 2"));
+            }
+        }
+
+        [Fact]
+        public void AtZeroHealthTheReviveOfferPausesAndDecliningOrTheCountdownKills()
+        {
+            using (var game = Battlezone())
+            {
+                Fall(game);
+                Assert.Equal(0, Time.timeScale);
+                Assert.Contains("Timer: \"4\"", game.Run("wait 0.5", "show"));
+                Assert.Contains("log: player died", game.Run("wait 5"));
+                Assert.False(Player.Instance.PlayerCollider.enabled);
+                Assert.Equal(1, Time.timeScale);
+            }
+            using (var game = Battlezone())
+            {
+                Fall(game);
+                var printed = game.Run("tap Decline");
+                Assert.Contains("log: player died", printed);
+                Assert.Contains("popup closed: [Popup]SecondBreath", printed);
+            }
+        }
+
+        [Fact]
+        public void ReviveForAnAdShowsTheVideoAndGivesHalfTheHealthAndAShortInvulnerabilityOnce()
+        {
+            using (var game = Battlezone())
+            {
+                Fall(game);
+                var printed = game.Run("wait 0.2", "tap ReviveAd", "show");
+                Assert.Contains("log: ad shown: rewarded video", printed);
+                Assert.Contains("player: health 50/100", printed);
+                Assert.Contains("invulnerable", printed);
+                Assert.Contains("bonus: Invulnerability", printed);
+                Assert.Contains("log: ad closed: rewarded video", game.Run("wait 1"));
+                Assert.DoesNotContain("invulnerable", game.Run("wait 2.5", "show"));
+
+                Fall(game);
+                Assert.Contains("no button ReviveAd", game.Run("wait 0.2", "tap ReviveAd"));
+            }
+        }
+
+        [Fact]
+        public void BuyBackSpendsBarsAndDoublesItsPriceAndTooFewBarsOfferTheSmallPackWhoseRefusalEndsTheRun()
+        {
+            using (var game = Battlezone())
+            {
+                Store.Instance.AddCurrency(TypeOfCurrency.Hard, 3, true);
+                Fall(game);
+                Assert.Contains("player: health 50/100", game.Run("tap BuyBack", "show"));
+                Assert.Equal(1, Store.Instance.GetHardBalance());
+
+                game.Run("wait 3.5");
+                Fall(game);
+                Assert.Contains("Price: \"<color=#FF0000FF>4</color>\"", game.Run("show"));
+                Assert.Contains("popup opened: [Popup]BuySmallPack", game.Run("tap BuyBack"));
+                Assert.Contains("log: player died", game.Run("tap NoThanks"));
+            }
+        }
+
+        [Fact]
+        public void PremiumFromAPaidMarketPurchaseStopsBannersAndInterstitials()
+        {
+            SoomlaStore.MarketPaysInTests = true;
+            try
+            {
+                using (var game = Battlezone("tap Store", "wait 0.2", "toggle Hard", "tap BuyBars10"))
+                {
+                    Assert.Equal(10, Store.Instance.GetHardBalance());
+                    Player.Instance.IsInvulnerable = true;
+                    game.Run("wait 31");
+                    Assert.DoesNotContain("ad shown", game.Run("tap Pause", "wait 2"));
+                }
+            }
+            finally
+            {
+                SoomlaStore.MarketPaysInTests = false;
+            }
+        }
+    }
+}
