@@ -45,8 +45,6 @@ namespace Host
             targeter.JoystickBackground = fireBackground;
             var playerComponent = player.AddComponent<Player>();
             follower.Target = player.transform;
-            // What follows the death is not in the game yet: the start prints it.
-            playerComponent.Died += (sender, killer) => Debug.Log("player died");
 
             var health = Ui.Object("Health", canvas).AddComponent<GUI_Health>();
             health.HealthBar = Ui.Object("HealthBar", health.transform).AddComponent<Image>();
@@ -76,7 +74,9 @@ namespace Host
                 weaponSounds.WeaponFireSounds[type] = Resources.Load<AudioClip>(type.ToString());
             }
 
-            BattlezoneLoot.Build(canvas, playerComponent, BuildPause(canvas));
+            var afterpause = BuildPause(canvas);
+            BattlezoneLoot.Build(canvas, playerComponent, afterpause);
+            StatisticsPrefabs.BuildBattlezoneParts(canvas, afterpause.transform.parent);
             BuildMobs();
         }
 

@@ -23,6 +23,7 @@ namespace Host
             MobPrefabs.Register();
             BattlezoneLoot.Register();
             AdPrefabs.Register();
+            StatisticsPrefabs.Register();
         }
     }
 }

@@ -19,6 +19,7 @@ namespace Host
             Ui.Button("Play", canvas).gameObject.AddComponent<GuiPlayButton>();
             Ui.Button("Settings", canvas).onClick.AddListener(() => Singleton<SettingsPopup>.Instance.Show());
             Ui.Text("Tip", canvas, "").gameObject.AddComponent<GuiTipText>();
+            Ui.Text("Progress", canvas, "").gameObject.AddComponent<GUI_GameProgressText>().PreText = "Progress";
             MenuStoreParts.Build(canvas);
         }
     }

@@ -34,6 +34,9 @@ namespace Host
 
             BuildWeaponShop(Window(canvas, "Weapons"));
             BuildSkins(Window(canvas, "Skins"));
+            // The mark of a character opened by the game progress, on the Skins button until it is pressed.
+            var skinsButton = canvas.GetChild(canvas.childCount - 1);
+            Ui.Object("NewCharacter", skinsButton).AddComponent<Image>().gameObject.AddComponent<GuiNewCharacterWarning>();
         }
 
         /// <summary>A button that opens an inactive window "[Popup]NAME", which has its own "Close".</summary>
@@ -110,6 +113,11 @@ namespace Host
                 toggle.group = group;
                 toggle.gameObject.AddComponent<GuiAmSkin>().SkinType = Skins[i];
             }
+            // Human is open from the start (no progress needed), Astro is bought.
+            toggles.transform.GetChild(0).gameObject.AddComponent<GUI_ProgressSkinSelector>().Skin = ESkinType.Human;
+            var astro = toggles.transform.GetChild(1).gameObject.AddComponent<GUI_BuyableSkinSelector>();
+            astro.Skin = ESkinType._CharAstro;
+            astro.Cost = 1000;
             toggles.AddComponent<GuiSkinToggleGroupController>();
 
             var character = Ui.Object("Character", window);

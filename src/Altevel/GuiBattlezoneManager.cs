@@ -6,18 +6,23 @@ namespace Altevel
 	{
 		[HideInInspector]
 		public Afterpause AfterpauseGui;
+		[HideInInspector]
+		public GUI_GameOver GameOverGui;
 
 		protected override void Awake()
 		{
 			base.Awake();
 			// Passing true also finds Afterpause while its object is inactive.
 			AfterpauseGui = GetComponentInChildren<Afterpause>(true);
+			GameOverGui = GetComponentInChildren<GUI_GameOver>(true);
 		}
 
 		protected virtual void Start()
 		{
 			// At zero health the revive offer opens before the player dies.
 			Singleton<Player>.Instance.Killed += (sender, killer) => Singleton<SecondBreath>.Instance.Show();
+			// After the death the run's result shows.
+			Singleton<Player>.Instance.Died += (sender, killer) => GameOverGui.gameObject.SetActive(true);
 		}
 	}
 }

@@ -41,6 +41,8 @@ namespace Altevel
             }
 
             ObjectPool.GetComponent(prefab, position, Quaternion.identity, true, true);
+            var spawned = Singleton<GameStatManager>.Instance.SessionStatistic.SpawnedMobs;
+            spawned[(int)typeOfMob] = spawned.GetSafe((int)typeOfMob) + 1;
         }
 
         public void SpawnOnCameraRect(TypeOfMob typeOfMob)

@@ -1,4 +1,3 @@
-using Singleton;
 using SQLite4Unity3d;
 using System;
 using System.Collections.Generic;

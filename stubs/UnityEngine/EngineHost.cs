@@ -32,7 +32,7 @@ namespace UnityEngine
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         private static readonly List<Object> pendingDestroy = new List<Object>();
         private static readonly List<MonoBehaviour> startQueue = new List<MonoBehaviour>();
-        private static readonly List<KeyValuePair<string, Action>> sceneBuilders = new List<KeyValuePair<string, Action>>();
+        internal static readonly List<KeyValuePair<string, Action>> sceneBuilders = new List<KeyValuePair<string, Action>>();
         private static readonly Dictionary<string, Func<Object>> resourceBuilders = new Dictionary<string, Func<Object>>();
         internal static readonly Dictionary<string, Object> resourceCache = new Dictionary<string, Object>();
         private static readonly Dictionary<(Type, string, int), KeyValuePair<MethodInfo, int>> methods = new Dictionary<(Type, string, int), KeyValuePair<MethodInfo, int>>();

@@ -117,6 +117,12 @@ namespace UnityEngine
     {
         public static string companyName { get { return "DefaultCompany"; } }
         public static string bundleIdentifier { get { return "com.Company.ProductName"; } }
+        /// <summary>The game's own folder (what it ships with).</summary>
+        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+        public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
+        public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
+        /// <summary>Where the game keeps its saved data.</summary>
+        public static string persistentDataPath { get { return EngineHost.DataFolder; } }
         public static void OpenURL(string url) { EngineHost.Print("url: " + url); }
         public static void Quit() { EngineHost.Print("quit"); }
     }
@@ -237,6 +243,8 @@ namespace UnityEngine.SceneManagement
         private EngineHost.SceneInfo Info { get { int h = handle; return EngineHost.scenes.Find(s => s.handle == h); } }
         public string name { get { return handle == EngineHost.DontDestroyHandle ? "DontDestroyOnLoad" : Info?.name; } }
         public bool IsValid() { return handle != 0; }
+        /// <summary>The scene's place in the build: the order in which the start registered the scenes.</summary>
+        public int buildIndex { get { string n = name; return EngineHost.sceneBuilders.FindIndex(s => s.Key == n); } }
         public GameObject[] GetRootGameObjects() { int h = handle; return EngineHost.RootObjects().Where(g => g.sceneHandle == h).ToArray(); }
     }
 

@@ -97,6 +97,8 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value; }
         public void SetFloat(string name, float value) { parameters[StringToHash(name)] = value; }
         public void SetInteger(string name, int value) { parameters[StringToHash(name)] = value; }
+        public void SetBool(int id, bool value) { parameters[id] = value; }
+        public void Play(string stateName) { }
     }
 
     public class AudioSource : Behaviour

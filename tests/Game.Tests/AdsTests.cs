@@ -12,12 +12,7 @@ namespace Game.Tests
     {
         private static GameFixture Battlezone(params string[] before)
         {
-            var game = new GameFixture();
-            game.Run(before);
-            Assert.Contains("scene: L1Battlezone", game.Run("tap Play", "tap Battlezone"));
-            Object.Destroy(Object.FindObjectOfType<MobSpawnerObject>());
-            Object.Destroy(Object.FindObjectOfType<SpawnerOfSpawners>());
-            return game;
+            return GameFixture.Battlezone(before);
         }
 
         /// <summary>A mob comes to the player at his last point of health; gives what was printed until the offer opened.</summary>
@@ -54,7 +49,7 @@ namespace Game.Tests
                 Fall(game);
                 Assert.Equal(0, Time.timeScale);
                 Assert.Contains("Timer: \"4\"", game.Run("wait 0.5", "show"));
-                Assert.Contains("log: player died", game.Run("wait 5"));
+                Assert.Contains("popup opened: [Popup]GameOver", game.Run("wait 5"));
                 Assert.False(Player.Instance.PlayerCollider.enabled);
                 Assert.Equal(1, Time.timeScale);
             }
@@ -62,7 +57,7 @@ namespace Game.Tests
             {
                 Fall(game);
                 var printed = game.Run("tap Decline");
-                Assert.Contains("log: player died", printed);
+                Assert.Contains("popup opened: [Popup]GameOver", printed);
                 Assert.Contains("popup closed: [Popup]SecondBreath", printed);
             }
         }
@@ -100,7 +95,7 @@ namespace Game.Tests
                 Fall(game);
                 Assert.Contains("Price: \"<color=#FF0000FF>4</color>\"", game.Run("show"));
                 Assert.Contains("popup opened: [Popup]BuySmallPack", game.Run("tap BuyBack"));
-                Assert.Contains("log: player died", game.Run("tap NoThanks"));
+                Assert.Contains("popup opened: [Popup]GameOver", game.Run("tap NoThanks"));
             }
         }
 

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using Altevel;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -43,6 +45,32 @@ namespace Game.Tests
             var from = this.output.ToString().Length;
             this.commands.RunAll(lines);
             return this.output.ToString().Substring(from);
+        }
+
+        /// <summary>The battle zone with only the mobs a test brings: the spawners are gone.</summary>
+        public static GameFixture Battlezone(params string[] before)
+        {
+            var game = new GameFixture();
+            game.Run(before);
+            Assert.Contains("scene: L1Battlezone", game.Run("tap Play", "tap Battlezone"));
+            UnityEngine.Object.Destroy(UnityEngine.Object.FindObjectOfType<MobSpawnerObject>());
+            UnityEngine.Object.Destroy(UnityEngine.Object.FindObjectOfType<SpawnerOfSpawners>());
+            return game;
+        }
+
+        /// <summary>A mob of the type placed at (x, y).</summary>
+        public static MobComponent Spawn(TypeOfMob type, float x, float y)
+        {
+            var before = UnityEngine.Object.FindObjectsOfType<MobComponent>();
+            MobsManager.Instance.Spawn(type, new Vector3(x, y, 0));
+            return UnityEngine.Object.FindObjectsOfType<MobComponent>().Except(before).Single();
+        }
+
+        /// <summary>Kills the mob as a hit of its own kind would.</summary>
+        public static void Kill(MobComponent mob)
+        {
+            float amount = 1000;
+            mob.LifeModule.ReceiveDamage(mob.DamageModule, ref amount);
         }
 
         public void Dispose()

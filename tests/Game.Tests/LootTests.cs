@@ -14,9 +14,7 @@ namespace Game.Tests
     {
         private static GameFixture Battlezone()
         {
-            var game = new GameFixture();
-            Assert.Contains("scene: L1Battlezone", game.Run("tap Play", "tap Battlezone"));
-            Object.Destroy(Object.FindObjectOfType<MobSpawnerObject>());
+            var game = GameFixture.Battlezone();
             Player.Instance.IsInvulnerable = true;
             return game;
         }
@@ -24,20 +22,6 @@ namespace Game.Tests
         private static LootProbabilityGroup Group(string name)
         {
             return DropManagerGrouped.Instance.Groups.Single(g => g.name == name);
-        }
-
-        /// <summary>Kills the mob as a hit of its own kind would.</summary>
-        private static void Kill(MobComponent mob)
-        {
-            float amount = 1000;
-            mob.LifeModule.ReceiveDamage(mob.DamageModule, ref amount);
-        }
-
-        private static MobComponent Spawn(TypeOfMob type, float x, float y)
-        {
-            var before = Object.FindObjectsOfType<MobComponent>();
-            MobsManager.Instance.Spawn(type, new Vector3(x, y, 0));
-            return Object.FindObjectsOfType<MobComponent>().Except(before).Single();
         }
 
         /// <summary>The pickup of that name dropped under the player, as a drop manager places it.</summary>
@@ -54,12 +38,12 @@ namespace Game.Tests
             using (var game = Battlezone())
             {
                 Group("BonusLoot").Probability = 0;
-                Kill(Spawn(TypeOfMob.Moon_1Greengo, 3, 0));
+                GameFixture.Kill(GameFixture.Spawn(TypeOfMob.Moon_1Greengo, 3, 0));
                 Assert.DoesNotContain("loot:", game.Run("wait 0.1", "show"));
 
                 Group("BonusLoot").Probability = 1;
                 Group("BonusLoot").LootCollection.RemoveAll(l => l.gameObject.name != "LootSpeed");
-                Kill(Spawn(TypeOfMob.Moon_1Greengo, 3, 0.5f));
+                GameFixture.Kill(GameFixture.Spawn(TypeOfMob.Moon_1Greengo, 3, 0.5f));
                 Assert.Contains("loot: LootSpeed at (3, 0.5)", game.Run("wait 0.1", "show"));
 
                 var shown = game.Run("move 1 0", "wait 1.5", "move 0 0", "show");
@@ -92,7 +76,7 @@ namespace Game.Tests
                 Player.Instance.IsInvulnerable = false;
                 DropOnPlayer(game, "LootPenetration");
                 DropOnPlayer(game, "LootInvulnerability");
-                var mob = Spawn(TypeOfMob.Moon_1Greengo, 1.5f, 0);
+                var mob = GameFixture.Spawn(TypeOfMob.Moon_1Greengo, 1.5f, 0);
                 DropOnPlayer(game, "LootSuperShield");
                 var shown = game.Run("show");
                 Assert.Contains("invulnerable, penetrating bullets", shown);
@@ -117,7 +101,7 @@ namespace Game.Tests
                 MobEventListener.Instance.Killed += (listener, mob, dealer) => killed.Add(mob);
                 for (int i = 0; i < 10; i++)
                 {
-                    Spawn(TypeOfMob.Moon_1Greengo, -4 + i, 2);
+                    GameFixture.Spawn(TypeOfMob.Moon_1Greengo, -4 + i, 2);
                 }
                 DropOnPlayer(game, "LootNapalm");
                 game.Run("wait 3");
@@ -150,10 +134,10 @@ namespace Game.Tests
             {
                 for (int i = 0; i < 4; i++)
                 {
-                    Kill(Spawn(TypeOfMob.Moon_8Worm, 3, i));
+                    GameFixture.Kill(GameFixture.Spawn(TypeOfMob.Moon_8Worm, 3, i));
                 }
                 Assert.DoesNotContain("popup opened: [Popup]Perks", game.Run("wait 0.1"));
-                Kill(Spawn(TypeOfMob.Moon_8Worm, 3, 5));
+                GameFixture.Kill(GameFixture.Spawn(TypeOfMob.Moon_8Worm, 3, 5));
                 var shown = game.Run("wait 0.1", "show");
                 Assert.Contains("popup opened: [Popup]Perks", shown);
                 Assert.Equal(0, Time.timeScale);
@@ -182,8 +166,11 @@ namespace Game.Tests
         [Fact]
         public void TheSpawnerOfSpawnersPlacesNestsThatBringTheirMobsAndARobotRushesThePlayer()
         {
-            using (var game = Battlezone())
+            using (var game = new GameFixture())
             {
+                game.Run("tap Play", "tap Battlezone");
+                Object.Destroy(Object.FindObjectOfType<MobSpawnerObject>());
+                Player.Instance.IsInvulnerable = true;
                 game.Run("wait 19");
                 Assert.Empty(Object.FindObjectsOfType<MobComponent>());
                 game.Run("wait 3");
@@ -194,13 +181,11 @@ namespace Game.Tests
                 Assert.Single(Object.FindObjectsOfType<MobSpawnerOnCamera>());
                 Assert.Equal(robots + 2, Object.FindObjectsOfType<MobComponent>().Count(m => m.TypeOfMob == TypeOfMob.Moon_6Robot));
             }
-            using (var game = Battlezone())
+            using (var game = GameFixture.Battlezone())
             {
-                Object.Destroy(Object.FindObjectOfType<SpawnerOfSpawners>());
-                Player.Instance.IsInvulnerable = false;
                 var hits = new List<IDamageDealer>();
                 Player.Instance.DamageReceived += (player, dealer, amount) => hits.Add(dealer);
-                var robot = Spawn(TypeOfMob.Moon_6Robot, 4, 0);
+                var robot = GameFixture.Spawn(TypeOfMob.Moon_6Robot, 4, 0);
                 game.Run("wait 6");
                 Assert.NotEqual(new Vector3(4, 0, 0), robot.Position);
                 Assert.Empty(hits);
@@ -221,14 +206,14 @@ namespace Game.Tests
                 Player.Instance.Fortune.SkinCoef = 0;
                 for (int i = 0; i < 10; i++)
                 {
-                    Kill(Spawn(TypeOfMob.Moon_1Greengo, 3, i));
+                    GameFixture.Kill(GameFixture.Spawn(TypeOfMob.Moon_1Greengo, 3, i));
                 }
                 Assert.DoesNotContain("loot:", game.Run("wait 0.1", "show"));
 
                 Player.Instance.Fortune.SkinCoef = 1;
                 Group("BonusLoot").Probability = 0;
                 Group("WeaponLoot").Probability = 1;
-                Kill(Spawn(TypeOfMob.Moon_1Greengo, -3, 0));
+                GameFixture.Kill(GameFixture.Spawn(TypeOfMob.Moon_1Greengo, -3, 0));
                 Assert.Equal(0.02f, Group("WeaponLoot").Probability);
             }
         }

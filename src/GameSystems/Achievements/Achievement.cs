@@ -1,7 +1,7 @@
 using GameSystems.Achievements.Data;
 using GameSystems.Statistics;
 using Newtonsoft.Json;
-using Singleton;
+using Altevel;
 using System;
 using UnityEngine;
 
@@ -13,7 +13,7 @@ namespace GameSystems.Achievements
         private AchievUberView uberView;
 
         public int ID = -1;
-        protected PlayerComponent Player;
+        protected Player Player;
 
         public event TypedEventHandler<IAchievement> Unlocked;
         public AchievUberView UberView
@@ -63,7 +63,7 @@ namespace GameSystems.Achievements
 
         protected virtual void Awake()
         {
-            uberView = AchievUberView.GetUberView(ID, LocalizationInfo.CurrentCulture);
+            uberView = AchievUberView.GetUberView(ID, Lean.LocalizationInfo.CurrentCulture);
         }
         protected virtual void Start()
         {
@@ -74,7 +74,7 @@ namespace GameSystems.Achievements
 
         protected virtual void OnBattlezoneStarted()
         {
-            Player = FindObjectOfType<PlayerComponent>();
+            Player = FindObjectOfType<Player>();
         }
 
         public TypeOfBadge GetBadge()
@@ -120,6 +120,21 @@ namespace GameSystems.Achievements
             var handler = Unlocked;
             if (handler != null)
                 handler(this);
+        }
+
+        /// <summary>
+        /// Raises the badge while the measured value reaches the next tier's limit (a limit of 0:
+        /// the achievement has no such tier), and keeps the progress toward the next one.
+        /// </summary>
+        protected void CheckLimit(float value)
+        {
+            var limit = GetNextBadgeLimit();
+            while (limit > 0 && limit < float.MaxValue && value >= limit)
+            {
+                Unlock();
+                limit = GetNextBadgeLimit();
+            }
+            uberView.UserData.CurrentProgress = limit > 0 && limit < float.MaxValue ? Mathf.Clamp01(value / limit) : 1;
         }
 
         public float GetNextBadgeLimit()

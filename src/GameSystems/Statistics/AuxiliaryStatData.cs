@@ -1,7 +1,7 @@
 namespace GameSystems.Statistics
 {
 	using Newtonsoft.Json;
-	using Singleton;
+	using Altevel;
 
 	/// <summary>
 	/// The stored row of lifetime totals. SessionEnded adds each run's values to it.

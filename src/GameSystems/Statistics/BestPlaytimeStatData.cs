@@ -4,7 +4,7 @@ namespace GameSystems.Statistics
 	using System.Collections.Generic;
 	using System.Linq;
 	using Newtonsoft.Json;
-	using Singleton;
+	using Altevel;
 
 	/// <summary>
 	/// One row per run with its play time, written by UpdateBestPlaytimeStat.

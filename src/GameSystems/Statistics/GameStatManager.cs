@@ -1,10 +1,9 @@
-namespace GameSystems.Statistics
+namespace Altevel
 {
 	using System;
     using System.Linq;
-    using Achievements;
-	using GameSystems;
-    using Singleton;
+    using GameSystems.Achievements;
+	using GameSystems.Statistics;
 
     /// <summary>
     /// Collects per-run statistics in a battle scene and merges them into the lifetime totals when
@@ -16,7 +15,7 @@ namespace GameSystems.Statistics
 
         private GlobalStat globalStatistic;
 
-        private PlayerComponent player;
+        private Player player;
 
          /// <summary>
          /// Loaded lazily, because Update may read it before Start has filled it.
@@ -57,18 +56,18 @@ namespace GameSystems.Statistics
             Singleton<AchievementManager>.Instance.AchievementUnlocked += this.Instance_AchievementUnlocked;
             Singleton<MobEventListener>.Instance.Killed += this.MobListener_Killed;
             this.globalStatistic = GlobalStat.GetGlobalStat();
-            this.SessionStatistic.IsAutotargetingEnabled = PlayerGameSettings.IsAutoAimOn;
+            this.SessionStatistic.IsAutotargetingEnabled = Singleton<AmSettings>.Instance.IsAutoAimOn;
 
-            this.player = FindObjectOfType<PlayerComponent>();
+            this.player = FindObjectOfType<Player>();
             this.player.WeaponShooted += this.Player_WeaponShooted;
             this.player.BonusPicked += this.Player_BonusPicked;
             this.player.PerkPicked += this.Player_PerkPicked;
             this.player.DamageReceived += this.Player_DamageReceived;
             this.player.HealReceived += this.Player_HealReceived;
-            this.player.Killed += this.Player_Killed;
+            this.player.Died += this.Player_Died;
         }
 
-        private void Instance_AchievementUnlocked(AchievementManager sender, IAchievement args)
+        private void Instance_AchievementUnlocked(IAchievement args)
         {
             // An achievement unlocked more than once in a run is counted once.
             var list = this.SessionStatistic.SessionUnlockedAchievementsIDs;
@@ -100,7 +99,7 @@ namespace GameSystems.Statistics
             this.SessionStatistic.UpdateCoveredDisatence(this.player.transform.position);
         }
 
-        private void Player_Killed(IKillable sender, IDamageDealer args)
+        private void Player_Died(Player sender, IDamageDealer args)
         {
             this.SessionEnded();
         }
@@ -115,26 +114,26 @@ namespace GameSystems.Statistics
             this.SessionStatistic.DamageReceivedAmount += args1;
         }
 
-        private void Player_PerkPicked(PlayerComponent sender, GameSystems.Effects.IPerk args)
+        private void Player_PerkPicked(Player sender, IPerk args)
         {
             this.SessionStatistic.PerksUnlockedCount++;
         }
 
-        private void Player_BonusPicked(PlayerComponent sender, GameSystems.Effects.IBonus args)
+        private void Player_BonusPicked(Player sender, IBonus args, bool contains)
         {
             this.SessionStatistic.BonusesPickedCount++;
         }
 
-        private void Player_WeaponShooted(PlayerComponent sender, WeaponComponent args0, BulletComponent args1)
+        private void Player_WeaponShooted(Player sender, WeaponComponent args0, BulletComponent args1)
         {
-            this.SessionStatistic.ShotsCount++;
+            this.SessionStatistic.BulletShots++;
         }
 
         private void MobListener_Killed(MobEventListener sender, MobComponent args0, IDamageDealer args1)
         {
             this.SessionStatistic.KilledMobs[args0.TypeOfMob]++;
             // A kill made by a bonus is not credited to the player's current weapon.
-            if (!(args1 is GameSystems.Effects.IBonus))
+            if (!(args1 is IBonus))
             {
                 this.SessionStatistic.UsedWeaponDeadshots[this.player.Weapon.WeaponType] += 1;
             }
@@ -155,7 +154,7 @@ namespace GameSystems.Statistics
             global.Auxiliary.TotalKilledMobs += session.KilledMobsCount;
             global.Auxiliary.TotalPlayTime += session.PlayTime;
             global.Auxiliary.TotalPlayedSessions++;
-            global.Auxiliary.TotalShotsMade += session.ShotsCount;
+            global.Auxiliary.TotalShotsMade += session.BulletShots;
             global.Auxiliary.TotalBonusesPicked += session.BonusesPickedCount;
             global.Auxiliary.TotalPerksUnlocked += session.PerksUnlockedCount;
 
@@ -183,7 +182,7 @@ namespace GameSystems.Statistics
             }
 
             // Обновляем статистику по прогрессу.
-            var achievs = Achievements.AchievUberView.GetAllUberView(LocalizationInfo.CurrentCulture);
+            var achievs = AchievUberView.GetAllUberView(Lean.LocalizationInfo.CurrentCulture);
             // Starts from the achievements unlocked this run and adds each achievement's stored
             // badge level.
             var progressCounter = (float)this.SessionStatistic.SessionUnlockedAchievementsIDs.Count;
@@ -211,9 +210,9 @@ namespace GameSystems.Statistics
             global.UpdateBestPlaytimeStat(session.PlayTime);
             // The cached totals are replaced so that GlobalStatistic reflects the saved state.
             this.globalStatistic = global;
-            Altevel.Logger.Log(" ============= Database saving {0}", DateTime.Now);
+            Logger.Log(" ============= Database saving {0}", DateTime.Now);
             this.globalStatistic.Save(); // перезаписываем в базу данных.
-            Altevel.Logger.Log(" ============= Database saved {0}", DateTime.Now);
+            Logger.Log(" ============= Database saved {0}", DateTime.Now);
         }
 	}
 }

@@ -4,7 +4,7 @@ using System.Linq;
 using Newtonsoft.Json;
 using SQLite4Unity3d;
 using UnityEngine;
-using Singleton;
+using Altevel;
 
 namespace GameSystems.Statistics
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SQLite4Unity3d;
-using Singleton;
+using Altevel;
 
 namespace GameSystems.Statistics
 {

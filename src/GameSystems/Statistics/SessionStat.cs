@@ -4,7 +4,7 @@ using System.Linq;
 using Data;
 using UnityEngine;
 
-namespace GameSystems.Statistics
+namespace Altevel
 {
 	/// <summary>
 	/// Статистика за текующую игровую сессию.
@@ -18,7 +18,8 @@ namespace GameSystems.Statistics
 
 		public float CoveredDistance;	// Пройденный дистанция.
 		public float PlayTime;	// Время, проваденное в игре.
-		public int ShotsCount;	// Количество произведенных выстрелов.
+		public int BulletShots;	// Количество произведенных выстрелов.
+		public int HitsCount;	// Попадания пуль.
 		public float DamageReceivedAmount;	// Урон, полученный игроком.
 		public float HealReceivedAmount;	// Колличество полученного здоровья.
 		public int PerksUnlockedCount;	// Количество открытых перков.
@@ -50,6 +51,7 @@ namespace GameSystems.Statistics
 
 		public XDictionary<TypeOfMob, int> KilledMobs { get; protected set; } // Полученные зомби.
 		public XDictionary<TypeOfWeapon, int> UsedWeaponDeadshots { get; protected set; } // Использованное оружие.
+		public XDictionary<int, int> SpawnedMobs = new XDictionary<int, int>(); // Spawned mobs by the TypeOfMob value.
 
 		public int KilledMobsCount
 		{

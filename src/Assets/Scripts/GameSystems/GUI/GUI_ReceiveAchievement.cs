@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using GameSystems;
 using UnityEngine;
 using UnityEngine.UI;
-using AMF.Helpers;
 using GameSystems.Achievements;
-using Singleton;
+using Altevel;
 
 
 namespace Assets.Scripts.GameSystems.GUI
@@ -64,7 +63,7 @@ namespace Assets.Scripts.GameSystems.GUI
         /// </summary>
         /// <param name="sender">Отправитель.</param>
         /// <param name="args">Новое достижение.</param>
-        private void Instance_AchievementUnlocked(AchievementManager sender, IAchievement args)
+        private void Instance_AchievementUnlocked(IAchievement args)
         {
             this.achievQueue.Enqueue(args);
 
