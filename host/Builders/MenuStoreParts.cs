@@ -36,7 +36,9 @@ namespace Host
             BuildSkins(Window(canvas, "Skins"));
             // The mark of a character opened by the game progress, on the Skins button until it is pressed.
             var skinsButton = canvas.GetChild(canvas.childCount - 1);
-            Ui.Object("NewCharacter", skinsButton).AddComponent<Image>().gameObject.AddComponent<GuiNewCharacterWarning>();
+            var mark = Ui.Object("NewCharacter", skinsButton).AddComponent<Image>();
+            mark.sprite = Resources.Load<Sprite>("NewCharacter");
+            mark.gameObject.AddComponent<GuiNewCharacterWarning>();
         }
 
         /// <summary>A button that opens an inactive window "[Popup]NAME", which has its own "Close".</summary>
