@@ -57,10 +57,11 @@ namespace Host
             // Declining, or the countdown running out, ends the run and closes the offer.
             var decline = Ui.Button("Decline", root.transform);
             var window = decline.gameObject.AddComponent<GuiWindowManager>();
-            OnClick.Add(decline, secondBreath, "Kill");
+            // The offer closes first, so that what the death opens stays open.
             OnClick.Add(decline, window, "Hide");
-            OnClick.Add(timer, "TimerDone", secondBreath, "Kill");
+            OnClick.Add(decline, secondBreath, "Kill");
             OnClick.Add(timer, "TimerDone", window, "Hide");
+            OnClick.Add(timer, "TimerDone", secondBreath, "Kill");
             root.SetActive(true);
             return root;
         }

@@ -8,11 +8,20 @@ namespace Host
 {
     /// <summary>
     /// The battle zone of a location: the camera, the player (the skin and the Arsenal come from their prefabs),
-    /// the two sticks, the HUD, the sounds and the pause with its popup and countdown.
+    /// the two sticks, the HUD, the sounds and the pause with its popup and countdown; the run's statistics and
+    /// result, and the spawner of spawners. A mission's scene is built on the same play parts.
     /// </summary>
     public static class BattlezoneScene
     {
         public static void Build()
+        {
+            var canvas = BuildPlay();
+            StatisticsPrefabs.BuildBattlezoneParts(canvas, canvas.GetComponentInChildren<GuiBattlezoneManager>().transform);
+            BuildSpawnerOfSpawners();
+        }
+
+        /// <summary>The play parts: camera, player, sticks, HUD, sounds, pause, loot and perks, mobs; gives the canvas.</summary>
+        public static Transform BuildPlay()
         {
             // The project's physics settings: bullets pass through the player and through each other.
             int friendly = LayerMask.NameToLayer("PlayerFriendly"), bullets = LayerMask.NameToLayer("Bullets");
@@ -74,17 +83,12 @@ namespace Host
                 weaponSounds.WeaponFireSounds[type] = Resources.Load<AudioClip>(type.ToString());
             }
 
-            var afterpause = BuildPause(canvas);
-            BattlezoneLoot.Build(canvas, playerComponent, afterpause);
-            StatisticsPrefabs.BuildBattlezoneParts(canvas, afterpause.transform.parent);
+            BattlezoneLoot.Build(canvas, playerComponent, BuildPause(canvas));
             BuildMobs();
+            return canvas;
         }
 
-        /// <summary>
-        /// The field, the mob services, a spawner at the camera's edge (a Greengo every 3 s, the others every 20 s), and
-        /// the spawner of spawners: at 20 s two nests that each bring three mobs around them, at 30 s one that brings
-        /// two rushing Robots onto the screen.
-        /// </summary>
+        /// <summary>The field, the mob services, and a spawner at the camera's edge: a Greengo every 3 s, the others every 20 s.</summary>
         private static void BuildMobs()
         {
             var mobs = Ui.Object("Mobs", null);
@@ -99,7 +103,14 @@ namespace Host
                 MobType = type,
                 SpawnRate = new AnimationCurve(new Keyframe(0, type == TypeOfMob.Moon_1Greengo ? 20 : 3)),
             });
+        }
 
+        /// <summary>
+        /// The spawner of spawners: at 20 s two nests that each bring three mobs around them, at 30 s one that brings
+        /// two rushing Robots onto the screen.
+        /// </summary>
+        private static void BuildSpawnerOfSpawners()
+        {
             var nest = Nest("MobNest");
             var once = nest.AddComponent<MobSpawnerObjectOnceOnEnable>();
             once.Shape = TypeOfShape.Ellipse;

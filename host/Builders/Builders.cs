@@ -9,7 +9,6 @@ namespace Host
         public static void RegisterAll()
         {
             EngineHost.RegisterScene(AmSceneManager.MainMenuScene, MainMenuScene.Build);
-            EngineHost.RegisterScene(AmSceneManager.MapScene, MapScene.Build);
             foreach (var location in MissionManagerPrefab.Locations)
             {
                 EngineHost.RegisterScene(location[0] + AmSceneManager.BattlezoneSuffix, BattlezoneScene.Build);
@@ -24,6 +23,7 @@ namespace Host
             BattlezoneLoot.Register();
             AdPrefabs.Register();
             StatisticsPrefabs.Register();
+            MissionScenes.Register();
         }
     }
 }

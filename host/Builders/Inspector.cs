@@ -7,6 +7,21 @@ namespace Host
     /// <summary>Sets a private serialized field the way the engine's inspector does.</summary>
     public static class Inspector
     {
+        /// <summary>Sets the field of that name, private ones too, on the object or its base classes.</summary>
+        public static void Set(object target, string field, object value)
+        {
+            for (var type = target.GetType(); type != null; type = type.BaseType)
+            {
+                var info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (info != null)
+                {
+                    info.SetValue(target, value);
+                    return;
+                }
+            }
+            throw new MissingFieldException(target.GetType().Name, field);
+        }
+
         /// <summary>Fills a list field of structs; each entry gives the struct's field values by name.</summary>
         public static void SetList(object target, string field, params object[] entries)
         {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Altevel;
+using Altevel.AlienMassacreStore;
 using UnityEngine;
 
 namespace Host
@@ -12,7 +12,14 @@ namespace Host
         public static readonly string[][] Locations =
         {
             new[] { "L1", "M1", "M2", "M3" },
-            new[] { "L2", "M1", "M2", "M3" },
+            new[] { "L2", "M1", "M2", "M3", "M4" },
+        };
+
+        /// <summary>Each mission's kind, in the order of Locations.</summary>
+        public static readonly TypeOfMission[][] Types =
+        {
+            new[] { TypeOfMission._KillMobs, TypeOfMission._CollectItems, TypeOfMission._DestroySpawners },
+            new[] { TypeOfMission._KillBosses, TypeOfMission._StayAlive, TypeOfMission._ProtectObjects, TypeOfMission._RecoverObjects },
         };
 
         public static Object Build()
@@ -20,17 +27,25 @@ namespace Host
             var manager = new GameObject("[Resource]MissionManager").AddComponent<MissionManager>();
             manager.IsDontDestroyable = true;
             var locations = new List<Location>();
-            foreach (var names in Locations)
+            for (int l = 0; l < Locations.Length; l++)
             {
+                var names = Locations[l];
                 var location = new Location { Name = names[0] };
                 for (int i = 1; i < names.Length; i++)
                 {
-                    location.Infos.Add(new MissionInfo(names[0], names[i]));
+                    // Rewards in coins that grow along the map; the last mission of a location pays bars.
+                    var info = new MissionInfo(names[0], names[i]) { MissionType = Types[l][i - 1], Count = 5 };
+                    bool last = i == names.Length - 1;
+                    info.TypeOfCurrency = last ? TypeOfCurrency.Hard : TypeOfCurrency.Soft;
+                    Inspector.Set(info, "RewardCount", last ? 5 : 100 * (l + 1) + 50 * i);
+                    location.Infos.Add(info);
                 }
                 locations.Add(location);
             }
             locations[0].Infos[0].Progress = 0;
-            typeof(MissionManager).GetField("locations", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager, locations);
+            // Both locations are open on the map; a mission opens when the one before it is won.
+            locations[1].IsUnlocked = true;
+            Inspector.Set(manager, "locations", locations);
             return manager.gameObject;
         }
     }

@@ -21,22 +21,25 @@ namespace Host
             Add(TypeOfMob.Moon_6Robot, 60, 1.2f, 10, typeof(RushMovement));
             Add(TypeOfMob.Moon_7Veget, 40, 1f, 8, typeof(ConstantSpeedMover), typeof(DemoRotator));
             Add(TypeOfMob.Moon_8Worm, 50, 0.8f, 10, typeof(AccelerationMover), typeof(StraightRotator));
+            // The boss of the boss missions: a big, slow Worm.
+            EngineHost.RegisterResource("Boss", () => Build<BossMobComponent>("Boss", TypeOfMob.Moon_8Worm, 300, 0.8f, 20,
+                new[] { typeof(ConstantSpeedMover), typeof(StraightRotator) }));
         }
 
         private static void Add(TypeOfMob type, float health, float speed, float damage, params System.Type[] movement)
         {
-            EngineHost.RegisterResource(type.ToString(), () => Build(type, health, speed, damage, movement));
+            EngineHost.RegisterResource(type.ToString(), () => Build<MobComponent>(type.ToString(), type, health, speed, damage, movement));
         }
 
-        private static Object Build(TypeOfMob type, float health, float speed, float damage, System.Type[] movement)
+        private static Object Build<TMob>(string name, TypeOfMob type, float health, float speed, float damage, System.Type[] movement)
+            where TMob : MobComponent
         {
-            var name = type.ToString();
             var root = Ui.Prefab(name);
             root.layer = LayerMask.NameToLayer("Mobs");
             var collider = root.AddComponent<CircleCollider2D>();
             collider.isTrigger = true;
             collider.radius = 0.4f;
-            var mob = root.AddComponent<MobComponent>();
+            var mob = root.AddComponent<TMob>();
             mob.TypeOfMob = type;
             mob.MobCollider = collider;
 

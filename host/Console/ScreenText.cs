@@ -136,11 +136,27 @@ namespace Host
                 output.WriteLine(string.Format(CultureInfo.InvariantCulture, "loot: {0} at ({1:0.##}, {2:0.##})",
                     loot.name.Replace("(Clone)", ""), Tidy(loot.transform.position.x), Tidy(loot.transform.position.y)));
             }
+            // The objects a mission's tasks watch.
+            var things = Object.FindObjectsOfType<CollectionItem>().Select(i => Thing(i, i.IsCollected ? "carried" : null))
+                .Concat(Object.FindObjectsOfType<CollectionTarget>().Select(t => Thing(t, null)))
+                .Concat(Object.FindObjectsOfType<KillableMobSpawnerObject>().Select(n => Thing(n, "health " + n.Health)))
+                .Concat(Object.FindObjectsOfType<ProtectedObject>().Select(p => Thing(p, "health " + p.Health.Value)))
+                .Concat(Object.FindObjectsOfType<RecoverableObject>().Select(r => Thing(r, "health " + (int)r.Health)));
+            foreach (var thing in things)
+            {
+                output.WriteLine(thing);
+            }
             foreach (var bonus in Object.FindObjectsOfType<GUI_Bonus>())
             {
                 output.WriteLine(string.Format(CultureInfo.InvariantCulture, "bonus: {0} <{1}>, bar {2:0.##}",
                     bonus.Bonus.GetName(), bonus.BonusImage.sprite.name, bonus.BonusBar.fillAmount));
             }
+        }
+
+        private static string Thing(Component thing, string state)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "object: {0} at ({1:0.##}, {2:0.##}){3}",
+                thing.name, Tidy(thing.transform.position.x), Tidy(thing.transform.position.y), state == null ? "" : ", " + state);
         }
 
         /// <summary>Rounded to two places, without a negative zero.</summary>

@@ -22,7 +22,11 @@ namespace Altevel
 			// At zero health the revive offer opens before the player dies.
 			Singleton<Player>.Instance.Killed += (sender, killer) => Singleton<SecondBreath>.Instance.Show();
 			// After the death the run's result shows.
-			Singleton<Player>.Instance.Died += (sender, killer) => GameOverGui.gameObject.SetActive(true);
+			// (A mission's end is its MissionController's.)
+			if (GameOverGui != null)
+			{
+				Singleton<Player>.Instance.Died += (sender, killer) => GameOverGui.gameObject.SetActive(true);
+			}
 		}
 	}
 }

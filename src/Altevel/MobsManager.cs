@@ -45,6 +45,11 @@ namespace Altevel
             spawned[(int)typeOfMob] = spawned.GetSafe((int)typeOfMob) + 1;
         }
 
+        public void SpawnOnField(TypeOfMob typeOfMob)
+        {
+            Spawn(typeOfMob, Singleton<Field>.Instance.GetRandomPositionOnField());
+        }
+
         public void SpawnOnCameraRect(TypeOfMob typeOfMob)
         {
             Spawn(typeOfMob, Singleton<Field>.Instance.GetRandomPositionOnCamera(Vector2.one * 2));

@@ -51,6 +51,8 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // The application ends: every live behaviour gets its OnDestroy, as at quit.
+            foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.awoken && !mb.destroyed) Send(mb, "OnDestroy", null, false);
             foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear();
             pendingDestroy.Clear(); startQueue.Clear(); resourceCache.Clear(); scenes.Clear();

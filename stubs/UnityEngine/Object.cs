@@ -254,6 +254,8 @@ namespace UnityEngine
             return default(T);
         }
 
+        public GameObject gameObject { get { return this; } }
+
         public T[] GetComponents<T>()
         {
             var list = new List<T>();

@@ -307,6 +307,7 @@ namespace Game.Tests
             using (var game = new GameFixture())
             {
                 var missions = MissionManager.Instance;
+                missions.GetLocation("L2").IsUnlocked = false;
                 var first = missions.GetLocation("L1");
                 var opened = new List<Location>();
                 missions.LocationUnlocked += opened.Add;
