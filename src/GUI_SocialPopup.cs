@@ -1,4 +1,4 @@
-using Singleton;
+using Altevel;
 using UnityEngine;
 
 public class GUI_SocialPopup : MonoBehaviour

@@ -5,8 +5,8 @@ using UnityEngine;
 /// <summary>
 /// Created from the named prefab resource on first access to Instance.
 /// </summary>
-[Singleton.SingletonPrefab("[Resource]Socials")]
-public class GUI_Socials : Singleton.Singleton<GUI_Socials>
+[Altevel.SingletonPrefab("[Resource]Socials")]
+public class GUI_Socials : Altevel.Singleton<GUI_Socials>
 {
 	public GameObject Popup;
 	public GameObject PopupConnecting;

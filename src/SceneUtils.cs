@@ -15,6 +15,12 @@ public static class SceneUtils
 	}
 
 	/// <summary>
+	/// The scene of the run's result in the older version; here the result is a window of the battle
+	/// zone (GUI_GameOver), so no scene has this name.
+	/// </summary>
+	public const string GameOverScene = "GameOver";
+
+	/// <summary>
 	/// True while the loaded scene is a location's battle zone.
 	/// </summary>
 	public static bool IsBattlezone

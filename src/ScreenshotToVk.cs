@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using com.playGenesis.VkUnityPlugin;
-using Singleton;
 using System.Collections.Generic;
 using System;
 using Altevel;

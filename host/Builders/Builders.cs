@@ -24,6 +24,7 @@ namespace Host
             AdPrefabs.Register();
             StatisticsPrefabs.Register();
             MissionScenes.Register();
+            SocialPrefabs.Register();
         }
     }
 }

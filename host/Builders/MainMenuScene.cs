@@ -21,6 +21,7 @@ namespace Host
             Ui.Text("Tip", canvas, "").gameObject.AddComponent<GuiTipText>();
             Ui.Text("Progress", canvas, "").gameObject.AddComponent<GUI_GameProgressText>().PreText = "Progress";
             MenuStoreParts.Build(canvas);
+            SocialPrefabs.BuildMenuButtons(canvas);
         }
     }
 }

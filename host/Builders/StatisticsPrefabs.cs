@@ -72,6 +72,7 @@ namespace Host
             Ui.Text("Reward", gameOver.transform, "").gameObject.AddComponent<GuiKillMobsRewardText>();
             Ui.Button("Menu", gameOver.transform).gameObject.AddComponent<GuiLoadMenuButton>();
             Ui.Button("PlayAgain", gameOver.transform).gameObject.AddComponent<GuiLoadBattlezoneButton>();
+            SocialPrefabs.BuildResultParts(gameOver.transform);
         }
     }
 }

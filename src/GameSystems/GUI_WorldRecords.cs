@@ -1,4 +1,4 @@
-using Singleton;
+using Altevel;
 using SocialPlatforms;
 using UnityEngine;
 

@@ -1,8 +1,7 @@
 namespace GameSystems
 {
 	using UnityEngine;
-	using GameSystems.Statistics;
-	using Singleton;
+	using Altevel;
 
 	public class MassacreSocialPlatformContoller : MonoBehaviour
 	{

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Singleton;
+using Altevel;
 using System;
 using GooglePlayGames.BasicApi;
 using UnityEngine.SocialPlatforms;

@@ -175,6 +175,7 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static float Min(float a, float b) { return a < b ? a : b; }
+        public static float Floor(float f) { return (float)Math.Floor(f); }
         public static float Exp(float p) { return (float)Math.Exp(p); }
         public static float Log(float f) { return (float)Math.Log(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }

@@ -10,13 +10,19 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
 
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+
         public Coroutine StartCoroutine(string methodName, object value)
         {
             var routine = EngineHost.Send(this, methodName, value, value != null) as IEnumerator;
-            return routine == null ? null : EngineHost.StartCoroutine(this, routine);
+            var coroutine = routine == null ? null : EngineHost.StartCoroutine(this, routine);
+            if (coroutine != null) coroutine.method = methodName;
+            return coroutine;
         }
 
         public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, c => c.root == routine); }
+        /// <summary>Stops the coroutines started by that method's name.</summary>
+        public void StopCoroutine(string methodName) { EngineHost.StopCoroutines(this, c => c.method == methodName); }
         public void StopAllCoroutines() { EngineHost.StopCoroutines(this, c => true); }
 
         public void Invoke(string methodName, float time) { EngineHost.invokes.Add(new EngineHost.Invocation(this, methodName, time, 0)); }
@@ -30,6 +36,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator root;
+        internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal double waitUntil;
         internal bool realtime, endOfFrame, done;

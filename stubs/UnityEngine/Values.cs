@@ -63,15 +63,6 @@ namespace UnityEngine
 
     public enum TextureFormat { RGB24 = 3 }
 
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) { }
-
-        public void ReadPixels(Rect source, int destX, int destY) { }
-        public void Apply() { }
-        public byte[] EncodeToPNG() { return new byte[0]; }
-    }
-
     public class RenderTexture : Texture { }
 
     public static class Graphics

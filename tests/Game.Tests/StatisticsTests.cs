@@ -111,7 +111,7 @@ namespace Game.Tests
                 Assert.Equal(2, AchievUberView.GetUberView(1).UserData.Badge);
                 game.Restart();
                 Assert.Equal((int)TypeOfBadge.Silver, AchievUberView.GetUberView(1).UserData.Badge);
-                Assert.Contains("Progress: \"Progress 50%\"", game.Run("show"));
+                Assert.Contains("Progress: \"Progress 40%\"", game.Run("show"));
             }
         }
 
@@ -151,7 +151,7 @@ namespace Game.Tests
                 Player.Instance.IsInvulnerable = true;
                 game.Run("wait 125");
                 Assert.Equal(1, AchievUberView.GetUberView(2).UserData.Badge);
-                Assert.Equal(0.25f, AchievementManager.Instance.GameProgress);
+                Assert.Equal(0.2f, AchievementManager.Instance.GameProgress);
             }
         }
     }
