@@ -117,6 +117,7 @@ namespace Host
             collider.isTrigger = true;
             collider.radius = 0.3f;
             go.AddComponent<LootPickup>().Effect = effect;
+            go.AddComponent<RotationRandomizer>();
             go.SetActive(true);
             return go;
         }

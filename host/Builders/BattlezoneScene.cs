@@ -32,7 +32,7 @@ namespace Host
             camera.AddComponent<Camera>();
             camera.transform.position = new Vector3(0, 0, -10);
             var follower = camera.AddComponent<CameraFollower2D>();
-            Ui.Object("GameStatManager", null).AddComponent<GameStatManager>();
+            var stats = Ui.Object("GameStatManager", null).AddComponent<GameStatManager>();
 
             var canvas = Ui.Object("Canvas", null).transform;
             var moveStick = Stick("MoveJoystick", canvas, new Vector3(150, 150, 0));
@@ -83,8 +83,13 @@ namespace Host
                 weaponSounds.WeaponFireSounds[type] = Resources.Load<AudioClip>(type.ToString());
             }
 
-            BattlezoneLoot.Build(canvas, playerComponent, BuildPause(canvas));
+            BattlezoneLoot.Build(canvas, playerComponent, BuildPause(canvas, stats));
             BuildMobs();
+
+            // Developer tools: the frame rate on the HUD; G brings five Greengos, V reloads the scene.
+            var fps = Ui.Text("Fps", canvas, "");
+            fps.gameObject.AddComponent<PerformanceTest.FpsMeter>().OutputText = fps;
+            Ui.Object("TestSpawner", null).AddComponent<TestSpawner>().Mobs = new[] { new SpawnStruct { Mob = TypeOfMob.Moon_1Greengo, Count = 5, Key = KeyCode.G } };
             return canvas;
         }
 
@@ -148,7 +153,7 @@ namespace Host
         /// The Pause button pauses and opens the popup (which holds the pause); Return closes it and starts the
         /// countdown that resumes; Menu leaves. Escape and the app going to the background act through them.
         /// </summary>
-        private static Afterpause BuildPause(Transform canvas)
+        private static Afterpause BuildPause(Transform canvas, GameStatManager stats)
         {
             var root = Ui.Object("PauseGui", canvas);
             var pause = root.AddComponent<GUI_Pause>();
@@ -158,6 +163,12 @@ namespace Host
             popup.SetActive(false);
             popup.AddComponent<PauseLock>();
             popup.AddComponent<GuiAdBanner>().Position = TypeOfBannerPosition.Bottom;
+            // Developer panels of the pause: this run's statistics, and a tip picked at random.
+            Ui.Text("Statistics", popup.transform, "").gameObject.AddComponent<GuiStatistics>().Stats = stats;
+            var tips = Ui.Object("Tips", popup.transform);
+            Ui.Text("TipMove", tips.transform, "Keep moving while you shoot.");
+            Ui.Text("TipLoot", tips.transform, "Walk over the loot to take it.");
+            tips.AddComponent<GuiTipManager>();
             popup.AddComponent<GuiAdInterstitial>().Delay = 1f;
             pause.PausePopup = popup;
             pause.ReturnButton = Ui.Button("Return", popup.transform);

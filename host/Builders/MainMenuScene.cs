@@ -12,6 +12,7 @@ namespace Host
         public static void Build()
         {
             new GameObject("AmSettings").AddComponent<AmSettings>();
+            new GameObject("TimeScaleInitializer").AddComponent<TimeScaleInitializer>();
             var tips = new GameObject("TipsManager").AddComponent<TipsManager>();
             tips.Tips = new[] { Tip };
 

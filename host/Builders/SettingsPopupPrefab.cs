@@ -17,6 +17,11 @@ namespace Host
             Ui.Toggle("Vibration", t).gameObject.AddComponent<GUI_VibroToggle>();
             Ui.Toggle("Autoaim", t).gameObject.AddComponent<GuiAutoaimToggle>();
             Ui.Toggle("Blood", t).gameObject.AddComponent<GuiBloodToggle>();
+            foreach (var toggle in root.GetComponentsInChildren<UnityEngine.UI.Toggle>(true))
+            {
+                toggle.gameObject.AddComponent<Animator>();
+                toggle.gameObject.AddComponent<ToggleStateAnimator>();
+            }
             var language = Ui.Button("Language", t).gameObject.AddComponent<GUI_LanguageSwitcher>();
             language.Languages = new List<GUI_LanguageSwitcher.LanguagePair>();
             foreach (var code in new[] { "English", "Russian" })

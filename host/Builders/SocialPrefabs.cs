@@ -64,6 +64,8 @@ namespace Host
         public static void BuildResultParts(Transform result)
         {
             var share = Ui.Button("Share", result);
+            // One share at a time: the button rests a second after a tap.
+            share.gameObject.AddComponent<GuiInteractionDisabler>().DisableTime = 1;
             var popup = share.gameObject.AddComponent<GUI_SocialPopup>();
             popup.ScreenshotType = ScreenshotType.Session;
             share.onClick.AddListener(() => popup.PopupSetActive(true));

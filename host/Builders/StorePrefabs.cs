@@ -87,15 +87,44 @@ namespace Host
             root.AddComponent<StorePopup>();
             var tabs = Ui.Object("Tabs", root.transform).AddComponent<ToggleGroup>();
             Page(root.transform, tabs, StorePage.Stuff, true,
-                Tile("Medkit", "medkit", false), Tile("MedkitPack", "medkit_pack", true), Tile("Grenade", "grenade", false));
-            Page(root.transform, tabs, StorePage.Soft, false, Tile("Coins100", "coins_100", true), Tile("Coins500", "coins_500", true));
+                Tile("Medkit", "medkit", false), Tile("MedkitPack", "medkit_pack", true), Tile("Grenade", "grenade", false), WeaponTile("Bazooka", "_WeaponBazooka"));
+            var soft = Page(root.transform, tabs, StorePage.Soft, false, Tile("Coins100", "coins_100", true), Tile("Coins500", "coins_500", true));
+            Offer(soft, "coins_500");
             Page(root.transform, tabs, StorePage.Hard, false, Tile("Bars10", "bars_10", true));
             Close(root.transform);
             return root;
         }
 
+        /// <summary>A lifetime item's tile: its price, its lock until it is owned, the owned count and its buy button.</summary>
+        private static GameObject WeaponTile(string name, string id)
+        {
+            var tile = Ui.Toggle(name, null).gameObject;
+            Ui.Text("Price", tile.transform, "");
+            Ui.Object("Lock", tile.transform).AddComponent<Image>().sprite = Resources.Load<Sprite>("Lock");
+            Ui.Text("Owned", tile.transform, "").gameObject.AddComponent<GuiLtvgInfo>().Id = id;
+            var ltvg = tile.AddComponent<GuiPurchaseLtvg>();
+            ltvg.PurchaseId = id;
+            ltvg.GuiPricePrefix = "";
+            Ui.Button("Buy" + name, tile.transform).gameObject.AddComponent<GuiMarketPurchaseButton>().MarketID = id;
+            return tile;
+        }
+
+        /// <summary>A pack on offer: its amount and price, and a button that buys it at once.</summary>
+        private static void Offer(Transform page, string id)
+        {
+            var offer = Ui.Object("Offer", page);
+            Ui.Text("Count", offer.transform, "");
+            Ui.Text("Price", offer.transform, "");
+            offer.AddComponent<GuiCurrencyPurchase>().PurchaseId = id;
+            Ui.Text("OfferAmount", offer.transform, "").gameObject.AddComponent<GuiPurchaseCountText>().PurchaseId = id;
+            Ui.Text("OfferCost", offer.transform, "").gameObject.AddComponent<GuiPurchaseCostText>().PurchaseId = id;
+            var buy = Ui.Button("BuyOffer", offer.transform);
+            Ui.Text("Label", buy.transform, "Buy");
+            buy.gameObject.AddComponent<GuiPurchaseButton>().PurchaseID = id;
+        }
+
         /// <summary>A page toggle (named after the page) and its page of tiles; the first tile is selected.</summary>
-        private static void Page(Transform root, ToggleGroup tabs, StorePage page, bool on, params GameObject[] tiles)
+        private static Transform Page(Transform root, ToggleGroup tabs, StorePage page, bool on, params GameObject[] tiles)
         {
             var tab = Ui.Toggle(page.ToString(), tabs.transform);
             tab.group = tabs;
@@ -117,6 +146,7 @@ namespace Host
             controller.Name = Ui.Text("Name", list.transform, "");
             controller.Cost = Ui.Text("Cost", list.transform, "");
             controller.ButtonsOutline = Ui.Object("Outline", list.transform);
+            return pageObject.transform;
         }
 
         /// <summary>A tile: a Toggle with the price, the owned count (and a pack's size) and its buy button "Buy" + name.</summary>

@@ -74,7 +74,7 @@ namespace Altevel
 			{
 				// The key indexes the TypeOfMob name array. Mob values must therefore run 0, 1, 2…
 				// with no gaps, or the wrong name prints or the index goes out of range.
-				sb.AppendLine(names[killedMob.Key] + "  " + killedMob.Value);
+				sb.AppendLine(names[(int)killedMob.Key] + "  " + killedMob.Value);
 			}
 			sb.AppendLine("TOTAL:  " + ss.KilledMobsCount);
 			sb.AppendLine("********************");

@@ -199,9 +199,9 @@ namespace UnityEngine
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
         };
 
-        public static string ToJson(object obj)
+        public static string ToJson(object obj, bool prettyPrint = false)
         {
-            return obj == null ? "" : JsonConvert.SerializeObject(obj, Formatting.None, settings);
+            return obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
         }
 
         public static T FromJson<T>(string json) { return JsonConvert.DeserializeObject<T>(json, settings); }
