@@ -7,7 +7,8 @@ namespace Host
     /// <summary>
     /// One mob prefab per TypeOfMob, named after it: a trigger collider on the Mobs layer, the modules, and the
     /// mover and rotator that the type moves with (paired as MobMovementModuleOld pairs its functions, but the
-    /// Sponge and the Veget take the movers that only the new system has, and the Robot rushes).
+    /// Sponge takes the mover and rotator that only the new system has, the Crabs the Robot's rotator, and the Robot
+    /// rushes); the boss spins with the demo rotator.
     /// </summary>
     public static class MobPrefabs
     {
@@ -16,14 +17,14 @@ namespace Host
             Add(TypeOfMob.Moon_1Greengo, 30, 1.5f, 5, typeof(ConstantSpeedMover), typeof(Cos2Rotator));
             Add(TypeOfMob.Moon_2Mozg, 40, 1f, 8, typeof(DecelerationMover), typeof(SinRotator));
             Add(TypeOfMob.Moon_3Sponge, 50, 1.2f, 8, typeof(ExpMover), typeof(SuperDrunkRotator));
-            Add(TypeOfMob.Moon_4Crabs, 40, 1.5f, 6, typeof(SquareWaveMover), typeof(SinRotator));
+            Add(TypeOfMob.Moon_4Crabs, 40, 1.5f, 6, typeof(SquareWaveMover), typeof(ModRotator));
             Add(TypeOfMob.Moon_5Roller, 30, 1.5f, 6, typeof(SinMover), typeof(DrunkRotator));
             Add(TypeOfMob.Moon_6Robot, 60, 1.2f, 10, typeof(RushMovement));
-            Add(TypeOfMob.Moon_7Veget, 40, 1f, 8, typeof(ConstantSpeedMover), typeof(DemoRotator));
+            Add(TypeOfMob.Moon_7Veget, 40, 1f, 8, typeof(ConstantSpeedMover), typeof(TanRotator));
             Add(TypeOfMob.Moon_8Worm, 50, 0.8f, 10, typeof(AccelerationMover), typeof(StraightRotator));
-            // The boss of the boss missions: a big, slow Worm.
+            // The boss of the boss missions: a big, slow Worm that spins ever faster.
             EngineHost.RegisterResource("Boss", () => Build<BossMobComponent>("Boss", TypeOfMob.Moon_8Worm, 300, 0.8f, 20,
-                new[] { typeof(ConstantSpeedMover), typeof(StraightRotator) }));
+                new[] { typeof(ConstantSpeedMover), typeof(DemoRotator) }));
         }
 
         private static void Add(TypeOfMob type, float health, float speed, float damage, params System.Type[] movement)
