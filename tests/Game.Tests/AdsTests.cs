@@ -10,11 +10,6 @@ namespace Game.Tests
     /// <summary>The jobs of the ads, the revive offer at death, the buy-back and premium, through the typed commands.</summary>
     public class AdsTests
     {
-        private static GameFixture Battlezone(params string[] before)
-        {
-            return GameFixture.Battlezone(before);
-        }
-
         /// <summary>A mob comes to the player at his last point of health; gives what was printed until the offer opened.</summary>
         private static string Fall(GameFixture game)
         {
@@ -28,7 +23,7 @@ namespace Game.Tests
         [Fact]
         public void ThePausePopupShowsABannerWhileOpenAndAnInterstitialAfterItsDelayThatTheCooldownHoldsBack()
         {
-            using (var game = Battlezone())
+            using (var game = GameFixture.Battlezone())
             {
                 Player.Instance.IsInvulnerable = true;
                 game.Run("wait 31");
@@ -44,7 +39,7 @@ namespace Game.Tests
         [Fact]
         public void AtZeroHealthTheReviveOfferPausesAndDecliningOrTheCountdownKills()
         {
-            using (var game = Battlezone())
+            using (var game = GameFixture.Battlezone())
             {
                 Fall(game);
                 Assert.Equal(0, Time.timeScale);
@@ -53,7 +48,7 @@ namespace Game.Tests
                 Assert.False(Player.Instance.PlayerCollider.enabled);
                 Assert.Equal(1, Time.timeScale);
             }
-            using (var game = Battlezone())
+            using (var game = GameFixture.Battlezone())
             {
                 Fall(game);
                 var printed = game.Run("tap Decline");
@@ -65,7 +60,7 @@ namespace Game.Tests
         [Fact]
         public void ReviveForAnAdShowsTheVideoAndGivesHalfTheHealthAndAShortInvulnerabilityOnce()
         {
-            using (var game = Battlezone())
+            using (var game = GameFixture.Battlezone())
             {
                 Fall(game);
                 var printed = game.Run("wait 0.2", "tap ReviveAd", "show");
@@ -84,7 +79,7 @@ namespace Game.Tests
         [Fact]
         public void BuyBackSpendsBarsAndDoublesItsPriceAndTooFewBarsOfferTheSmallPackWhoseRefusalEndsTheRun()
         {
-            using (var game = Battlezone())
+            using (var game = GameFixture.Battlezone())
             {
                 Store.Instance.AddCurrency(TypeOfCurrency.Hard, 3, true);
                 Fall(game);
@@ -105,7 +100,7 @@ namespace Game.Tests
             SoomlaStore.MarketPaysInTests = true;
             try
             {
-                using (var game = Battlezone("tap Store", "wait 0.2", "toggle Hard", "tap BuyBars10"))
+                using (var game = GameFixture.Battlezone("tap Store", "wait 0.2", "toggle Hard", "tap BuyBars10"))
                 {
                     Assert.Equal(10, Store.Instance.GetHardBalance());
                     Player.Instance.IsInvulnerable = true;
