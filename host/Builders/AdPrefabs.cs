@@ -54,13 +54,8 @@ namespace Host
             buyback.gameObject.AddComponent<SecondBreatheBuyback>();
             timer.DisablingTimerButtons = new System.Collections.Generic.List<Button> { ad, buyback };
 
-            // Declining, or the countdown running out, ends the run and closes the offer.
-            var decline = Ui.Button("Decline", root.transform);
-            var window = decline.gameObject.AddComponent<GuiWindowManager>();
-            // The offer closes first, so that what the death opens stays open.
-            OnClick.Add(decline, window, "Hide");
-            OnClick.Add(decline, secondBreath, "Kill");
-            OnClick.Add(timer, "TimerDone", window, "Hide");
+            // Declining, or the countdown running out, ends the run (Kill closes the offer).
+            OnClick.Add(Ui.Button("Decline", root.transform), secondBreath, "Kill");
             OnClick.Add(timer, "TimerDone", secondBreath, "Kill");
             root.SetActive(true);
             return root;

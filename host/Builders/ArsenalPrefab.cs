@@ -61,7 +61,7 @@ namespace Host
         }
 
         /// <summary>A bullet prefab on the Bullets layer, hitting mobs and obstacles.</summary>
-        private static T BulletPrefab<T>(string name) where T : BulletComponent
+        internal static T BulletPrefab<T>(string name) where T : BulletComponent
         {
             var go = Ui.Prefab(name);
             go.layer = LayerMask.NameToLayer("Bullets");

@@ -133,20 +133,14 @@ namespace Host
         /// <summary>The napalm's blast: a shell standing still that blows up on the first mob it touches.</summary>
         private static Object Explosion()
         {
-            var go = Ui.Prefab("BazookaExplosion");
-            go.layer = LayerMask.NameToLayer("Bullets");
-            go.AddComponent<Rigidbody2D>();
-            var collider = go.AddComponent<CircleCollider2D>();
-            collider.isTrigger = true;
-            collider.radius = 1f;
-            go.AddComponent<Animator>();
-            var blast = go.AddComponent<ExplosiveBulletComponent>();
+            var blast = ArsenalPrefab.BulletPrefab<ExplosiveBulletComponent>("BazookaExplosion");
+            blast.GetComponent<CircleCollider2D>().radius = 1f;
             blast.HitMask = LayerMask.GetMask("Mobs", "FlyMobs");
             blast.Damage = 100;
             blast.Radius = 1.5f;
             blast.TTL = 1f;
-            go.SetActive(true);
-            return go;
+            blast.gameObject.SetActive(true);
+            return blast.gameObject;
         }
 
         /// <summary>Four panels, each an icon with a draining bar, shown while a timed bonus lasts.</summary>
@@ -167,7 +161,7 @@ namespace Host
 
         /// <summary>
         /// The perks with their manager, and the popup that offers two of them: the button that opens it (pressed
-        /// by the code), a button per offered perk with its icon and level bar, and the auto-select.
+        /// by the code, hidden once pressed) and a button per offered perk with its icon and level bar.
         /// </summary>
         private static void BuildPerks(Transform canvas, Player player, Afterpause afterpause)
         {
@@ -186,10 +180,10 @@ namespace Host
             var button = Ui.Button("PerkButton", gui.transform);
             button.gameObject.SetActive(false);
             button.onClick.AddListener(gui.ShowPerksButton);
+            button.onClick.AddListener(() => button.gameObject.SetActive(false));
             gui.PerkSelectionButton = button.gameObject;
             var popup = Ui.Object("[Popup]Perks", gui.transform);
             popup.SetActive(false);
-            popup.AddComponent<GuiPerksAutoSelect>();
             gui.PerkSelectionPopup = popup;
             gui.PerkPanels = new GameObject[2];
             for (int i = 0; i < gui.PerkPanels.Length; i++)

@@ -69,7 +69,6 @@ namespace Host
             sounds.AddComponent<AudioSource>();
             var weaponSounds = sounds.AddComponent<WeaponSoundManager>();
             sounds.AddComponent<PlayerSoundManager>().Player = playerComponent;
-            sounds.AddComponent<PickupSoundManager>().Player = playerComponent;
             var mobSounds = sounds.AddComponent<MobSoundManager>();
             foreach (TypeOfMob type in Enum.GetValues(typeof(TypeOfMob)))
             {
@@ -163,8 +162,8 @@ namespace Host
             popup.SetActive(false);
             popup.AddComponent<PauseLock>();
             popup.AddComponent<GuiAdBanner>().Position = TypeOfBannerPosition.Bottom;
-            // Developer panels of the pause: this run's statistics, and a tip picked at random.
-            Ui.Text("Statistics", popup.transform, "").gameObject.AddComponent<GuiStatistics>().Stats = stats;
+            // Developer panels: this run's statistics on the HUD (redrawn while playing), a tip picked at random in the pause.
+            Ui.Text("Statistics", canvas, "").gameObject.AddComponent<GuiStatistics>().Stats = stats;
             var tips = Ui.Object("Tips", popup.transform);
             Ui.Text("TipMove", tips.transform, "Keep moving while you shoot.");
             Ui.Text("TipLoot", tips.transform, "Walk over the loot to take it.");

@@ -90,6 +90,9 @@ namespace Host
             OnClick.Add(post, post.gameObject.AddComponent<GuiWindowManager>(), "Show", socials.PopupConnecting);
             OnClick.Add(post, socials, "PostScreenshot", "Vk");
             OnClick.Add(Ui.Button("Close", socials.Popup.transform), socials, "PopupSetActive", "false");
+            var cancel = Ui.Button("Cancel", socials.PopupConnecting.transform);
+            OnClick.Add(cancel, poster, "AbortPost");
+            OnClick.Add(cancel, cancel.gameObject.AddComponent<GuiWindowManager>(), "Hide", socials.PopupConnecting);
 
             var repeat = Ui.Button("Repeat", socials.PopupResultFail.transform);
             var windows = repeat.gameObject.AddComponent<GuiWindowManager>();

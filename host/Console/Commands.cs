@@ -94,8 +94,13 @@ namespace Host
                     this.Fire(arg == "on");
                     break;
                 case "wait":
-                    EngineHost.Run(Number(arg));
-                    this.CheckWindows();
+                    float seconds;
+                    if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+                    {
+                        this.Print("usage: wait SECONDS");
+                        break;
+                    }
+                    EngineHost.Run(seconds, this.CheckWindows);
                     break;
                 case "show":
                     ScreenText.Show(this.output);

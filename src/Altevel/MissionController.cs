@@ -9,7 +9,7 @@ namespace Altevel
     /// Runs the mission of its scene: starts the scene's tasks and shows the main task's progress.
     /// When every main task is completed it pays the reward, records the result (one more point for
     /// each additional task done) and shows the win popup; a failed task or the player's death shows
-    /// the lose popup. Either way each task ends.
+    /// the lose popup. Either way each task ends and play stops.
     /// </summary>
     public class MissionController : MonoBehaviour
     {
@@ -54,6 +54,7 @@ namespace Altevel
                 return;
 
             isEnded = true;
+            Singleton<TimeManager>.Instance.SetPause();
             foreach (var task in tasks)
             {
                 task.MissionEnd();

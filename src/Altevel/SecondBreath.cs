@@ -81,6 +81,7 @@ namespace Altevel
         
         public void Kill()
         {
+            Singleton<WindowManager>.Instance.Hide(gameObject);
             Singleton<Player>.Instance.Die();
             OnSecondBreatheUsed(false);
         }

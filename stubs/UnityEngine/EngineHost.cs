@@ -92,9 +92,9 @@ namespace UnityEngine
             return objects.Where(g => !g.destroyed && g.transform.parent == null && g.sceneHandle != 0).ToList();
         }
 
-        public static void Run(float seconds)
+        public static void Run(float seconds, Action afterFrame = null)
         {
-            for (int n = Mathf.RoundToInt(seconds / FrameTime); n > 0; n--) Frame();
+            for (int n = Mathf.RoundToInt(seconds / FrameTime); n > 0; n--) { Frame(); afterFrame?.Invoke(); }
         }
 
         public static void PressKey(KeyCode k) { Input.Press(k); }

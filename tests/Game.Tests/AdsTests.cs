@@ -58,6 +58,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWaitPrintsTheOfferOpeningAndClosingWithinItAndAMistypedWaitGoesOn()
+        {
+            using (var game = GameFixture.Battlezone())
+            {
+                Assert.Contains("usage: wait SECONDS", game.Run("wait", "wait x"));
+                Player.Instance.Health.SetValue(1);
+                GameFixture.Spawn(TypeOfMob.Moon_1Greengo, 1.5f, 0);
+                var printed = game.Run("wait 60");
+                Assert.Contains("popup opened: [Popup]SecondBreath", printed);
+                Assert.Contains("popup closed: [Popup]SecondBreath", printed);
+            }
+        }
+
+        [Fact]
         public void ReviveForAnAdShowsTheVideoAndGivesHalfTheHealthAndAShortInvulnerabilityOnce()
         {
             using (var game = GameFixture.Battlezone())
@@ -90,7 +104,13 @@ namespace Game.Tests
                 Fall(game);
                 Assert.Contains("Price: \"<color=#FF0000FF>4</color>\"", game.Run("show"));
                 Assert.Contains("popup opened: [Popup]BuySmallPack", game.Run("tap BuyBack"));
-                Assert.Contains("popup opened: [Popup]GameOver", game.Run("tap NoThanks"));
+                var printed = game.Run("tap NoThanks");
+                Assert.Contains("popup opened: [Popup]GameOver", printed);
+                Assert.Contains("popup closed: [Popup]SecondBreath", printed);
+                var paid = Store.Instance.GetSoftBalance();
+                Assert.Contains("no button Decline", game.Run("wait 6", "tap Decline"));
+                Assert.Equal(paid, Store.Instance.GetSoftBalance());
+                Assert.Equal(1, GameSystems.Statistics.GlobalStat.GetGlobalStat().Auxiliary.TotalPlayedSessions);
             }
         }
 

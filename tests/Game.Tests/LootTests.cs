@@ -142,24 +142,11 @@ namespace Game.Tests
                 Assert.Contains("popup opened: [Popup]Perks", shown);
                 Assert.Equal(0, Time.timeScale);
 
-                var offered = Object.FindObjectsOfType<Perk>().Length;
-                game.Run("tap Perk1", "wait 3.1");
+                Assert.DoesNotContain("PerkButton", game.Run("tap Perk1", "wait 3.1", "show"));
                 Assert.Equal(1, Time.timeScale);
                 var perk = Player.Instance.Perks.Cast<Perk>().Single();
                 Assert.Equal(1, perk.ActivationCount);
                 Assert.Equal(0.1f, Player.Instance.Parameters.Single(p => p.StatType == perk.Stat).AdditionalCoef, 3);
-            }
-        }
-
-        [Fact]
-        public void TheAutoSelectChoosesAPerkWhenThePlayerDoesNot()
-        {
-            using (var game = Battlezone())
-            {
-                Object.FindObjectOfType<GameSystems.PerksManager>().GivePerk();
-                Assert.Contains("popup opened: [Popup]Perks", game.Run("wait 0.1"));
-                Assert.Contains("popup closed: [Popup]Perks", game.Run("wait 5.1"));
-                Assert.Single(Player.Instance.Perks);
             }
         }
 

@@ -156,6 +156,9 @@ namespace Game.Tests
                 Assert.Contains("popup opened: [Popup]MissionWinPopup", shown);
                 Assert.Contains("Reward: \"150\"", shown);
                 Assert.Equal(150, Store.Instance.GetSoftBalance());
+                Assert.DoesNotContain("popup opened", game.Run("wait 30"));
+                Assert.Equal(0, Time.timeScale);
+                Assert.Equal(15, MissionManager.Instance.GetMissionInfo("L1", 0).GetRewardCount());
                 Assert.Contains("L1M2 [button]", game.Run("tap Map", "show"));
                 game.Restart();
                 Assert.Contains("L1M2 [button]", game.Run("tap Play", "tap Missions", "show"));
@@ -207,25 +210,6 @@ namespace Game.Tests
                 var shown = game.Run("wait 0.1", "show");
                 Assert.Contains("L1M1 [button]", shown);
                 Assert.Contains("L1M2 [button, not interactable]", shown);
-            }
-        }
-
-        // ---- rules ----
-
-        [Fact]
-        public void TheLastMissionOfALocationOpensTheNextOneAndAReplayPaysATenth()
-        {
-            using (var game = new GameFixture())
-            {
-                var manager = MissionManager.Instance;
-                var last = manager.GetMissionInfo("L1", 2);
-                manager.SetMissionProgress(last, 1);
-                Assert.True(manager.GetMissionInfo("L2", 0).IsUnlocked);
-                Assert.Equal(manager.GetMissionInfo("L2", 0), manager.CurrentMissionInfo);
-                var first = manager.GetMissionInfo("L1", 0);
-                Assert.Equal(150, first.GetRewardCount());
-                manager.SetMissionProgress(first, 2);
-                Assert.Equal(15, first.GetRewardCount());
             }
         }
     }

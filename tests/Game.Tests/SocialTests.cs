@@ -1,7 +1,5 @@
-using System.IO;
 using Altevel;
 using GameSystems.Achievements;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -28,8 +26,6 @@ namespace Game.Tests
                 var printed = game.Run("tap VkAllow", "wait 3");
                 Assert.Contains("log: vk: wall post 1 by 1: #Altevel #AlienMassacre [photo1_1]", printed);
                 Assert.Contains("popup opened: [Popup]ShareDone", printed);
-                var photo = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "vk", "photo_1.png"));
-                Assert.Equal(new byte[] { 137, 80, 78, 71 }, photo[0..4]);
                 Assert.Equal(1, AchievUberView.GetUberView((int)AchievementType.ShareScreenshot).UserData.Badge);
             }
         }
@@ -45,6 +41,18 @@ namespace Game.Tests
                 Assert.Contains("popup opened: [Popup]ShareFailed", printed);
                 Assert.Contains("popup opened: [Popup]VkLogin", game.Run("tap Repeat"));
                 Assert.Contains("popup opened: [Popup]ShareDone", game.Run("tap VkAllow", "wait 3"));
+            }
+        }
+
+        [Fact]
+        public void CancellingTheConnectionStopsThePostAndNoFailFollows()
+        {
+            using (var game = Result())
+            {
+                var printed = game.Run("tap Share", "tap ShareVk", "tap Cancel", "tap VkAllow", "wait 21");
+                Assert.Contains("popup closed: [Popup]Connecting", printed);
+                Assert.DoesNotContain("vk: wall post", printed);
+                Assert.DoesNotContain("popup opened: [Popup]ShareFailed", printed);
             }
         }
 

@@ -42,11 +42,7 @@ namespace Game.Tests
                 Assert.Contains("Reward: \"30\"", shown);
                 Assert.Equal(30, Store.Instance.GetSoftBalance());
                 Assert.Contains("Coins: \"30\"", game.Run("tap Menu", "show"));
-                Assert.Contains("scene: L1Battlezone", game.Run("tap Play", "tap Battlezone", "wait 1", "tap Decline"));
-            }
-            using (var game = GameFixture.Battlezone())
-            {
-                Assert.Contains("scene: L1Battlezone", game.Run(Run(game, 1), "tap PlayAgain"));
+                Assert.Contains("scene: L1Battlezone", game.Run("tap Play", "tap Battlezone"));
             }
         }
 

@@ -18,12 +18,13 @@ namespace Game.Tests
             {
                 Player.Instance.IsInvulnerable = true;
                 Assert.Contains("Fps: \"50:50:50\"", game.Run("wait 11", "show"));
-                game.Run("key G");
+                game.Run("key G", "wait 0.3");
                 Assert.Equal(5, Object.FindObjectsOfType<MobComponent>().Length);
                 var shown = game.Run("tap Pause", "show");
                 Assert.Contains("Moon_1Greengo  5", shown);
                 Assert.Contains("TIME PLAYED: 11", shown);
                 Assert.Matches("Tips\\s+Tip(Move|Loot): ", shown);
+                Assert.Contains("TIME PLAYED: 13", game.Run("tap Return", "wait 3.2", "wait 2", "tap Pause", "show"));
                 Assert.Contains("scene: L1Battlezone", game.Run("tap Return", "wait 3.2", "key V"));
             }
         }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.SocialPlatforms: the social platform, local user and achievement interfaces.
+// Stand-in for UnityEngine.SocialPlatforms: the social platform and local user interfaces.
 using System;
 
 namespace UnityEngine.SocialPlatforms
@@ -7,8 +7,6 @@ namespace UnityEngine.SocialPlatforms
     {
         bool authenticated { get; }
     }
-
-    public interface IAchievement { }
 
     public interface ISocialPlatform
     {

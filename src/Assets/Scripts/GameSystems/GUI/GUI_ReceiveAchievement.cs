@@ -61,7 +61,6 @@ namespace Assets.Scripts.GameSystems.GUI
         /// <summary>
         /// Событие получения достижения.
         /// </summary>
-        /// <param name="sender">Отправитель.</param>
         /// <param name="args">Новое достижение.</param>
         private void Instance_AchievementUnlocked(IAchievement args)
         {
