@@ -37,6 +37,10 @@ namespace Altevel
 
         public void ReceiveDamage(IDamageDealer dealer, ref float amount)
         {
+            // A corpse waiting for its pool return takes no more hits and dies only once.
+            if (!IsAlive)
+                return;
+
             var originalDamage = amount;
             // Handlers may lower or raise amount through the ref, and originalDamage keeps the
             // unmodified value for them.

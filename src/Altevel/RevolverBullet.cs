@@ -39,8 +39,8 @@ namespace Altevel
 
 			if (!IsPenetrating && penetrationsLeft <= 0)
 			{
-				this.penetrationsLeft = this.PenetrationCount;
 				gameObject.SetActive(false);
+				this.penetrationsLeft = this.PenetrationCount;
 			}
 		}
 	}

@@ -379,11 +379,30 @@ namespace Game.Tests
                 corpse.LifeModule.ReceiveDamage(new GameObject("Dealer").AddComponent<MobDamageModule>(), ref hit);
                 Assert.Equal(30, hit);
                 Assert.False(corpse.MobCollider.enabled);
+                // A second hit on the corpse during its death delay neither kills nor reports again.
+                hit = 50;
+                corpse.LifeModule.ReceiveDamage(new GameObject("Dealer").AddComponent<MobDamageModule>(), ref hit);
 
                 Player.Instance.SetWeapon(TypeOfWeapon._WeaponBazooka);
                 game.Run("aim 1 0", "fire on", "fire off", "wait 0.5");
                 Assert.Equal(new[] { corpse, live }, killed);
                 Assert.Equal(new[] { 30f, 30f }, damaged);
+            }
+        }
+
+        [Fact]
+        public void ARevolverBulletThatSpendsItsPenetrationsOnTwoMobsCountsOneHit()
+        {
+            using (var game = Battlezone(ESkinType.Human))
+            {
+                var killed = new List<MobComponent>();
+                MobEventListener.Instance.Killed += (listener, mob, dealer) => killed.Add(mob);
+                SpawnMob(2.5f, 0);
+                SpawnMob(3.5f, 0);
+                Player.Instance.SetWeapon(TypeOfWeapon._WeaponRevolver);
+                game.Run("aim 1 0", "fire on", "fire off", "wait 0.5");
+                Assert.Equal(2, killed.Count);
+                Assert.Equal(1, GameStatManager.Instance.SessionStatistic.HitsCount);
             }
         }
 
