@@ -37,7 +37,10 @@ public class AtlasGraphicsComponent : GraphicsComponentBase
 
 	protected virtual void Awake()
 	{
-		RenderMaterial.hideFlags = HideFlags.DontSaveInEditor;
+		if (RenderMaterial != null)
+		{
+			RenderMaterial.hideFlags = HideFlags.DontSaveInEditor;
+		}
 	}
 
 	protected virtual void Update()
@@ -74,12 +77,14 @@ public class AtlasGraphicsComponent : GraphicsComponentBase
 			CurrentGlobalFrame++;
 		}
 
-		// After the last frame, playback jumps to LoopStartFrame, not to 0.
+		// After the last frame, playback jumps to LoopStartFrame, or to 0 when that lies beyond the
+		// sheet.
 		if (CurrentGlobalFrame >= TotalFramesCount)
 		{
-			CurrentGlobalFrame = LoopStartFrame;
+			CurrentGlobalFrame = LoopStartFrame < TotalFramesCount ? LoopStartFrame : 0;
 		}
-		if (!IsLooped && CurrentGlobalFrame == TotalFramesCount)
+		// A non-looping animation stops once it reaches its last frame.
+		if (!IsLooped && CurrentGlobalFrame == TotalFramesCount - 1)
 		{
 			IsFinished = true;
 		}
