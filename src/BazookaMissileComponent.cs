@@ -36,9 +36,9 @@ public class BazookaMissileComponent : BulletComponent
     protected override void BulletHitLogic(Collider2D collision)
     {
         BulletAnimator.SetBool("isDamage", true);
-        Velocity = Vector2.zero;
         BulletCollider.enabled = false;
         Explode();
+        Velocity = Vector2.zero;
         Invoke("Deinitialize", DestroyDelay);
         SmokeParticleSystem.emissionRate = 0;
     }

@@ -12,7 +12,7 @@ public class DynamicGraphicsComponent : DynamicIngameComponent
 
 	/// <summary>
 	/// Copies the material and builds the mesh from the atlas component. Any exception, such as an
-	/// unassigned reference, goes to the console and the object is left without graphics.
+	/// unassigned reference, is logged as an error and the object is left without graphics.
 	/// </summary>
 	protected virtual void Awake()
 	{
@@ -23,7 +23,7 @@ public class DynamicGraphicsComponent : DynamicIngameComponent
 		}
 		catch (Exception ex)
 		{
-			Console.WriteLine(ex);
+			Debug.LogError(ex);
 		}
 	}
 

@@ -50,6 +50,11 @@ public class LimitedF : LimitedValue<float>
     }
     public static float Normalize(float value, LimitedF r)
     {
+        if (r.GetRange() <= 0f)
+        {
+            return 0f;
+        }
+
         value = Mathf.Clamp(value, r.Min, r.Max);
         value -= r.Min;
 

@@ -13,7 +13,7 @@ public class Shotgun : WeaponComponent
     protected override void DoShot()
     {
         // The fan step is Scatter/BulletsPerShoot. With 15 and 5 the step is 3°, giving offsets
-        // -7.5, -4.5, -1.5, 1.5 and 4.5.
+        // -6, -3, 0, 3 and 6, centred on the aim.
         var angle = Scatter / BulletsPerShoot;
         for (int i = 0; i < BulletsPerShoot; i++)
         {
@@ -24,7 +24,7 @@ public class Shotgun : WeaponComponent
                 break;
             }
 
-            var a = (i - BulletsPerShoot / 2.0f) * angle;
+            var a = (i - (BulletsPerShoot - 1) / 2.0f) * angle;
             // Jitter is ±0.2·BulletsPerShoot/Scatter degrees, about ±0.067° with 15 and 5.
             var b = BulletsPerShoot / Scatter * Random.Range(-0.2f, 0.2f);
 

@@ -164,8 +164,19 @@ public abstract class WeaponComponent : MonoBehaviour
     }
 
     /// <summary>
+    /// A reload that deactivation cut short starts again, so an empty weapon does not fire.
+    /// </summary>
+    protected virtual void OnEnable()
+    {
+        if (Ammo.IsValueMinimal())
+        {
+            Reload();
+        }
+    }
+
+    /// <summary>
     /// Subscribers are dropped so a returned weapon never notifies old listeners. Unity stops the
-    /// reload coroutine on deactivation, so IsReloading is cleared here.
+    /// reload coroutine on deactivation, so IsReloading is cleared here and OnEnable reloads again.
     /// </summary>
     protected virtual void OnDisable()
     {

@@ -61,6 +61,11 @@ namespace Altevel
 
         public static float Normalize(float value, LimitedF r)
         {
+            if (r.GetRange() <= 0f)
+            {
+                return 0f;
+            }
+
             value = Mathf.Clamp(value, r.Min, r.Max);
             value -= r.Min;
             value /= r.GetRange();

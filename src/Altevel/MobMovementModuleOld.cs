@@ -127,8 +127,8 @@ namespace Altevel
             var angle = (float)Math.Atan2(dir.y, dir.x);
 
             // Atan2 measures from +x, and subtracting PI/2 turns the up axis along dir. When dir.x
-            // is within 1e-5 of zero the base angle is forced to 0.
-            var rot_z = Math.Abs(dir.x) < 1e-5 ? 0 : angle - Mathf.PI / 2;
+            // is within 1e-5 of zero and the target is not below, the base angle is forced to 0.
+            var rot_z = Math.Abs(dir.x) < 1e-5 && dir.y >= 0 ? 0 : angle - Mathf.PI / 2;
             // The type's rotation function adds a time-varying offset in radians.
             rot_z += RotationFunction();
             QuaternionExt.Quaternion2DFromRotation(ref rotation, rot_z);

@@ -29,6 +29,9 @@ namespace Altevel
 		/// </summary>
 		protected virtual void OnDisable()
 		{
+			if (Owner == null)
+				return;
+
 			Owner.Remove(this);
 			Owner = null;
 		}

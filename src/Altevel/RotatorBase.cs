@@ -27,7 +27,7 @@ namespace Altevel
 
             // Atan2 measures from +x, and subtracting PI/2 turns the up axis toward the target.
             // The offset adds radians.
-            var rot_z = Math.Abs(x) < 1e-5 ? 0 : (float)angle - Mathf.PI / 2;
+            var rot_z = Math.Abs(x) < 1e-5 && y >= 0 ? 0 : (float)angle - Mathf.PI / 2;
             rot_z += RotationFunction(MovementModule.Speed);
             // Rebuilt from identity each frame, so only the z angle survives.
             var rotation = Quaternion.identity;

@@ -14,8 +14,8 @@ namespace Altevel
 
 		protected override void DoShot()
 		{
-			// Example: Scatter 15 and 5 pellets give 3 degree steps and base angles -7.5, -4.5,
-			// -1.5, 1.5, 4.5.
+			// Example: Scatter 15 and 5 pellets give 3 degree steps and base angles -6, -3, 0, 3,
+			// 6, centred on the aim.
 			float scatterAnglePerBullet = Scatter/BulletsPerShoot;
 			for (int i = 0; i < BulletsPerShoot; i++)
 			{
@@ -27,7 +27,7 @@ namespace Altevel
 					break;
 				}
 
-				float scatterAngle = (i - BulletsPerShoot/2f)*scatterAnglePerBullet;
+				float scatterAngle = (i - (BulletsPerShoot - 1)/2f)*scatterAnglePerBullet;
 				float randomness = BulletsPerShoot/Scatter*Random.Range(-0.2f, 0.2f);
 				scatterAngle += randomness;
 
