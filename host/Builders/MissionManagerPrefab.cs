@@ -34,7 +34,8 @@ namespace Host
                 for (int i = 1; i < names.Length; i++)
                 {
                     // Rewards in coins that grow along the map; the last mission of a location pays bars.
-                    var info = new MissionInfo(names[0], names[i]) { MissionType = Types[l][i - 1], Count = 5 };
+                    // The location name is hidden from the inspector: the manager sets it.
+                    var info = new MissionInfo { MissionName = names[i], MissionType = Types[l][i - 1], Count = 5 };
                     bool last = i == names.Length - 1;
                     info.TypeOfCurrency = last ? TypeOfCurrency.Hard : TypeOfCurrency.Soft;
                     Inspector.Set(info, "RewardCount", last ? 5 : 100 * (l + 1) + 50 * i);

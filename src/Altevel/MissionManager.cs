@@ -44,11 +44,22 @@ namespace Altevel
 
         private void InitializePrefs()
         {
+            // Every mission gets its location name, which Scene, GetIndexOf and UnlockNext look up
+            // by.
+            foreach (Location location in locations)
+            {
+                foreach (MissionInfo missionInfo in location.Infos)
+                {
+                    missionInfo.LocationName = location.Name;
+                }
+            }
+
             var data = EncryptedPrefs.GetString(PREFS_KEY, string.Empty);
             // "{}" counts as no save. The locations configured in the inspector are written out as
-            // the first save.
+            // the first save, their first missions unlocked.
             if (string.IsNullOrEmpty(data) || data == "{}")
             {
+                UnlockFirstMissions();
                 Save();
             }
             else
@@ -123,6 +134,9 @@ namespace Altevel
             }
 
 
+            // A save written before the first missions were unlocked leaves them locked; they are
+            // unlocked here, so that there is a furthest unlocked mission.
+            UnlockFirstMissions();
             // If the furthest unlocked mission already has progress, the mission after it is
             // unlocked as well.
             var lastOpenedMission = GetLastOpenedMission();
@@ -135,17 +149,6 @@ namespace Altevel
             if (serverVersionIsOver)
             {
                 Save();
-            }
-
-
-            // Every mission gets its location name, which Scene, GetIndexOf and UnlockNext look up
-            // by.
-            foreach (Location location in locations)
-            {
-                foreach (MissionInfo missionInfo in location.Infos)
-                {
-                    missionInfo.LocationName = location.Name;
-                }
             }
         }
 

@@ -15,8 +15,8 @@ namespace Altevel
         {
             base.Initialize();
             timeLeft = MissionTime;
-            StopCoroutine(InvokeProgressChanged());
-            StartCoroutine(InvokeProgressChanged());
+            StopCoroutine("InvokeProgressChanged");
+            StartCoroutine("InvokeProgressChanged");
         }
 
         private IEnumerator InvokeProgressChanged()

@@ -126,6 +126,12 @@ namespace Game.Tests
                 Assert.Contains("TaskProgress: \"00:19:", game.Run("wait 10", "show"));
                 Assert.Contains("popup opened: [Popup]MissionWinPopup", game.Run("wait 20.2"));
             }
+            using (var game = Mission("L2M2"))
+            {
+                // Started again, the count restarts and runs at one speed.
+                Object.FindObjectOfType<StayAliveTask>().Initialize();
+                Assert.Contains("TaskProgress: \"00:19:", game.Run("wait 10", "show"));
+            }
             using (var game = Mission("L2M3"))
             {
                 Assert.Contains("popup opened: [Popup]MissionWinPopup", game.Run("wait 30.2"));
@@ -163,6 +169,23 @@ namespace Game.Tests
                 game.Restart();
                 Assert.Contains("L1M2 [button]", game.Run("tap Play", "tap Missions", "show"));
                 Assert.Contains("Coins: \"150\"", game.Run("tap Menu", "show"));
+            }
+        }
+
+        [Fact]
+        public void ASaveWithNoMissionOpenOrTheLastMissionWonLoadsOnTheNextStart()
+        {
+            using (var game = new GameFixture())
+            {
+                // A save written before the first mission was opened.
+                MissionManager.Instance.GetMissionInfo("L1", 0).Progress = -1;
+                MissionManager.Instance.Save();
+                game.Restart();
+                Assert.Contains("L1M1 [button]", game.Run("tap Play", "tap Missions", "show"));
+                // The last mission of the map won.
+                MissionManager.Instance.SetMissionProgress(MissionManager.Instance.GetMissionInfo("L2", 3), 1);
+                game.Restart();
+                Assert.Contains("scene: L2M4", game.Run("tap Play", "tap Missions", "tap L2M4"));
             }
         }
 
