@@ -91,6 +91,11 @@ namespace Altevel
 				FireJoystick.AutoTarget = true;
 				JoystickBackground.enabled = false;
 			}
+			else
+			{
+				FireJoystick.AutoTarget = false;
+				JoystickBackground.enabled = true;
+			}
 		}
 
 		private IEnumerator SmootheRotate(Vector3 targetDirection)
@@ -151,7 +156,7 @@ namespace Altevel
 				if (distance < minSqrDist)
 				{
 					var targ = nearestEnemies[eCount].GetComponent<IKillable>();
-					if (targ.IsAlive)
+					if (targ != null && targ.IsAlive)
 					{
 						minSqrDist = distance;
 						targCollider = nearestEnemies[eCount];

@@ -89,9 +89,8 @@ namespace Altevel
 			{
 				Afterpause.Show();
 				StartCoroutine(DisableDelayed());
+				Singleton<EscapeKey>.Instance.ActivateEscapeKey();
 			}
-
-			Singleton<EscapeKey>.Instance.ActivateEscapeKey();
 		}
 
 		public IEnumerator DisableDelayed()

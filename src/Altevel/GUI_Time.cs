@@ -62,10 +62,14 @@ namespace Altevel
 		}
 
 		/// <summary>
-		/// minutes must be 0..99 and seconds 0..59, or the digit lookup goes out of range.
+		/// seconds must be 0..59, or the digit lookup goes out of range; 100 minutes or more
+		/// widen the label past two minute digits.
 		/// </summary>
 		public static string ToTimeString(int minutes, int seconds, int milliseconds)
 		{
+			if (minutes > 99)
+				return string.Format("{0:00}:{1:00}:{2:000}", minutes, seconds, milliseconds);
+
 			int m1 = minutes / 10;
 			int m2 = minutes - m1 * 10;
 

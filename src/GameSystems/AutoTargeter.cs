@@ -60,6 +60,9 @@ namespace GameSystems
 
         protected virtual void OnDisable()
         {
+            FireJoystick.AutoTarget = false;
+            PlayerInput.AutoTarget = false;
+            JoystickBackground.enabled = true;
         }
 
         protected virtual void Update()

@@ -86,9 +86,9 @@ namespace GameSystems
                 this.PerkPanels[i].SetActive(true);
                 Text perkText = this.PerkPanels[i].GetComponentsInChildren<Text>(true).FirstOrDefault();
 
-                perkText.text = supposedPerks[i].Name;
                 if (supposedPerk != null)
                 {
+                    perkText.text = supposedPerks[i].Name;
                     // Negative magnitudes already carry their sign. Zero shows with no sign.
                     var prefix = supposedPerk.Magnitude > 0 ? "+" : string.Empty;
                     

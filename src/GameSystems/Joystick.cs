@@ -37,6 +37,10 @@ namespace Altevel
         public void Start()
         {
             m_StartPos = transform.position;
+        }
+
+        void OnEnable()
+        {
             CreateVirtualAxes();
         }
 
@@ -137,8 +141,7 @@ namespace Altevel
         }
 
         /// <summary>
-        /// Axes are removed on disable but only created in Start, so re-enabling leaves them
-        /// unregistered.
+        /// Axes are removed on disable and created again in OnEnable.
         /// </summary>
         void OnDisable()
         {

@@ -46,9 +46,20 @@ namespace Game.Tests
                 game.Run("move 1 0", "wait 1", "move 0 0", "aim 0 1");
                 Assert.InRange(Player.Instance.transform.position.x, 1.9f, 2.2f);
                 AssertFacing(0, 1);
+                // A stick disabled and enabled again still drives its axes.
+                var stick = UnityEngine.Object.FindObjectsOfType<Joystick>().First(s => s.horizontalAxisName == "Horizontal");
+                stick.enabled = false;
+                stick.enabled = true;
+                game.Run("move -1 0", "wait 1", "move 0 0");
+                Assert.InRange(Player.Instance.transform.position.x, -0.2f, 0.2f);
             }
             using (var game = Battlezone("tap Settings", "toggle Autoaim", "tap Close"))
             {
+                // A collider on the mobs' layer that is not killable is passed over.
+                var rock = new GameObject("Rock");
+                rock.layer = LayerMask.NameToLayer("Mobs");
+                rock.AddComponent<CircleCollider2D>();
+                rock.transform.position = new Vector3(1, 1, 0);
                 MobsManager.Instance.Spawn(TypeOfMob.Moon_1Greengo, new Vector3(-6, 0, 0));
                 MobsManager.Instance.Spawn(TypeOfMob.Moon_1Greengo, new Vector3(3, 0, 0));
                 game.Run("wait 0.5");
@@ -56,6 +67,10 @@ namespace Game.Tests
                 var facing = -(Vector2)Player.Instance.RotatableGraphics.up;
                 Assert.True(Vector2.Dot(facing, ((Vector2)nearest.Position).normalized) > 0.999f, "facing " + facing);
                 Assert.True(nearest.Position.x > 0);
+                // Switched off, the aiming stick turns the player again.
+                Player.Instance.Autotargeter.SetActiveAutoTarget(false);
+                game.Run("aim 0 1");
+                AssertFacing(0, 1);
             }
         }
 
@@ -95,6 +110,16 @@ namespace Game.Tests
                 game.Run("wait 1");
                 Assert.Equal(12, weapon.Ammo.Value);
                 Assert.InRange(ammoBar.fillAmount, 0.95f, 1f);
+            }
+        }
+
+        [Fact]
+        public void TheHudTimeGoesOnPastNinetyNineMinutes()
+        {
+            using (var game = Battlezone())
+            {
+                GameStatManager.Instance.SessionStatistic.PlayTime = 100 * 60;
+                Assert.Contains("Time: \"100:00:", game.Run("wait 0.1", "show"));
             }
         }
 
