@@ -32,8 +32,15 @@ public class GuiPlayButtonDisabler : Altevel.AutocacheBehaviour<UnityEngine.UI.B
 		cachedComponent.interactable = isUnlocked;
 	}
 
-	public void OnDestoy()
+	public void OnDestroy()
 	{
-		Altevel.Singleton<Altevel.AlienMassacreStore.Store>.Instance.ItemPurchased -= Instance_ItemPurchased;
+		if (Altevel.Singleton<Altevel.SkinSelection>.IsExist())
+		{
+			Altevel.Singleton<Altevel.SkinSelection>.Instance.SelectedChanged -= Instance_SelectedChanged;
+		}
+		if (Altevel.Singleton<Altevel.AlienMassacreStore.Store>.IsExist())
+		{
+			Altevel.Singleton<Altevel.AlienMassacreStore.Store>.Instance.ItemPurchased -= Instance_ItemPurchased;
+		}
 	}
 }

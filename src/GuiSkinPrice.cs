@@ -39,6 +39,14 @@ public class GuiSkinPrice : MonoBehaviour
         this.ApplySkinPrice(Altevel.Singleton<Altevel.SkinSelection>.Instance.SelectedSkin);
     }
 
+    private void OnDestroy()
+    {
+        if (Altevel.Singleton<Altevel.SkinSelection>.IsExist())
+        {
+            Altevel.Singleton<Altevel.SkinSelection>.Instance.SelectedChanged -= new Action<Altevel.ESkinType>(this.ApplySkinPrice);
+        }
+    }
+
     private void ApplySkinPrice(Altevel.ESkinType skinType)
     {
         // The default skin has no price; text and icon keep whatever they last showed.

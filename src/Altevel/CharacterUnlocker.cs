@@ -52,6 +52,14 @@ namespace Altevel
 			}
 		}
 
+		void OnDestroy()
+		{
+			if (Singleton<AchievementManager>.IsExist())
+			{
+				Singleton<AchievementManager>.Instance.AchievementUnlocked -= Instance_AchievementUnlocked;
+			}
+		}
+
 		void Instance_AchievementUnlocked(IAchievement obj)
 		{
 			TryUnlock();

@@ -47,6 +47,10 @@ namespace Altevel {
             StoreEvents.OnGoodBalanceChanged += OnGoodBalanceChanged;
         }
 
+        protected virtual void OnDestroy() {
+            StoreEvents.OnGoodBalanceChanged -= OnGoodBalanceChanged;
+        }
+
         private void UpdateGui() {
             if (GuiPrice == null) {
                 return;

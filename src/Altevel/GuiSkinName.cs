@@ -15,6 +15,14 @@ namespace Altevel
 			Singleton<SkinSelection>.Instance.SelectedChanged += Instance_SelectedChanged;
 		}
 
+		private void OnDestroy()
+		{
+			if (Singleton<SkinSelection>.IsExist())
+			{
+				Singleton<SkinSelection>.Instance.SelectedChanged -= Instance_SelectedChanged;
+			}
+		}
+
 		private void Instance_SelectedChanged(ESkinType obj)
 		{
 			SetText(Singleton<SkinSelection>.Instance.SelectedSkin);

@@ -1,8 +1,12 @@
+using System;
+using System.Reflection;
 using Altevel;
 using Altevel.AlienMassacreStore;
 using Lean;
+using Soomla.Store;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
@@ -26,6 +30,20 @@ namespace Game.Tests
                 Assert.Contains("Bars: \"4\"", screen);
                 Store.Instance.SpendHard(1, true);
                 Assert.Contains("Bars: \"3\"", game.Run("show"));
+            }
+        }
+
+        [Fact]
+        public void LeavingTheMenuLeavesNoDestroyedWidgetOnTheStoreEvents()
+        {
+            using (var game = new GameFixture())
+            {
+                game.Run("tap Store", "wait 0.2", "tap Close", "tap Play", "tap Battlezone", "tap Pause", "tap Menu");
+                var purchased = typeof(Store).GetField("ItemPurchased", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Store.Instance);
+                foreach (var handlers in new Delegate[] { StoreEvents.OnGoodBalanceChanged, StoreEvents.OnCurrencyBalanceChanged, (Delegate)purchased })
+                {
+                    Assert.DoesNotContain(handlers.GetInvocationList(), d => d.Target is Object o && !o);
+                }
             }
         }
 

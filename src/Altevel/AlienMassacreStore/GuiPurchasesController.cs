@@ -44,6 +44,15 @@ namespace Altevel.AlienMassacreStore
             Singleton<Store>.Instance.ItemPurchased += this.OnItemPurchased;
         }
 
+        protected virtual void OnDestroy()
+        {
+            StoreEvents.OnCurrencyBalanceChanged -= this.OnCurrencyBalanceChanged;
+            if (Singleton<Store>.IsExist())
+            {
+                Singleton<Store>.Instance.ItemPurchased -= this.OnItemPurchased;
+            }
+        }
+
         private void OnCurrencyBalanceChanged(VirtualCurrency virtualCurrency, int i, int amountAdded)
         {
             this.UpdateGui();

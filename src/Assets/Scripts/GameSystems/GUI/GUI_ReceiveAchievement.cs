@@ -58,6 +58,14 @@ namespace Assets.Scripts.GameSystems.GUI
             this.Hide();
         }
 
+        private void OnDestroy()
+        {
+            if (Singleton<AchievementManager>.IsExist())
+            {
+                Singleton<AchievementManager>.Instance.AchievementUnlocked -= this.Instance_AchievementUnlocked;
+            }
+        }
+
         /// <summary>
         /// Событие получения достижения.
         /// </summary>
