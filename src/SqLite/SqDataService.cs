@@ -61,8 +61,15 @@ namespace SqLite {
                     while (!loadDb.isDone) {
                         Thread.Sleep(10);
                     }
-                    File.WriteAllBytes(dbPath, loadDb.bytes);
-                    Logger.Log("Database written");
+                    // A failed load leaves the file as it was.
+                    if (string.IsNullOrEmpty(loadDb.error)) {
+                        File.WriteAllBytes(dbPath, loadDb.bytes);
+                        Logger.Log("Database written");
+                    }
+                    else {
+                        Logger.LogError(loadDb.error);
+                    }
+                    loadDb.Dispose();
                 }
             }
             return dbPath;

@@ -1,8 +1,10 @@
+using System.IO;
 using System.Linq;
 using Altevel;
 using Altevel.AlienMassacreStore;
 using GameSystems.Achievements;
 using GameSystems.Statistics;
+using SqLite;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -81,8 +83,22 @@ namespace Game.Tests
                 Assert.Equal(4, global.Auxiliary.TotalKilledMobs);
                 Assert.Equal(3, global.GetKilledMobsCount(TypeOfMob.Moon_3Sponge));
                 Assert.Equal(3, global.GetWeaponDedshotsCount(TypeOfWeapon._WeaponRifle));
+                Assert.Equal(3, MobsKilledData.GetMobsKilledData(TypeOfMob.Moon_3Sponge).Count);
+                Assert.Equal(3, WeaponDeadshotsData.GetWeaponDeadshotsData(TypeOfWeapon._WeaponRifle).Count);
                 Assert.InRange(global.Auxiliary.MaxPlayTime, 5, 6.5f);
                 Assert.Equal(global.Auxiliary.MaxPlayTime, global.BestPlaytimes.Max(b => b.Playtime));
+            }
+        }
+
+        [Fact]
+        public void ADatabaseTheGameDoesNotShipLeavesTheSavedFileAsItWas()
+        {
+            using (var game = new GameFixture())
+            {
+                var saved = Path.Combine(Application.persistentDataPath, "saved.db");
+                File.Copy(Path.Combine(Application.persistentDataPath, Globals.LOCAL_DB_NAME), saved);
+                var db = SqDataService.Instance.GetConnection("saved.db", true);
+                Assert.NotEmpty(db.Table<MobsKilledData>().ToList());
             }
         }
 

@@ -18,8 +18,10 @@ namespace GameSystems.Statistics
 		public static MobsKilledData GetMobsKilledData(TypeOfMob mobType)
 		{
 			var db = Singleton<SqLite.SqDataService>.Instance.GetConnection(Globals.LOCAL_DB_NAME, false);
+			// The name is taken outside the query, which passes it as a parameter.
+			var mob = mobType.ToStringInvariant();
 			// First throws when there is no row for the type.
-			var result = db.Table<MobsKilledData>().Where(i => i.Mob == mobType.ToStringInvariant()).First();
+			var result = db.Table<MobsKilledData>().Where(i => i.Mob == mob).First();
 			return result;
 		}
 

@@ -19,8 +19,10 @@ namespace GameSystems.Statistics
 		public static WeaponDeadshotsData GetWeaponDeadshotsData(TypeOfWeapon weaponType)
 		{
 			var db = Singleton<SqLite.SqDataService>.Instance.GetConnection(Globals.LOCAL_DB_NAME, false);
+			// The name is taken outside the query, which passes it as a parameter.
+			var weapon = weaponType.ToStringInvariant();
 			// First throws when there is no row for the type.
-			var result = db.Table<WeaponDeadshotsData>().Where(i => i.Weapon == weaponType.ToStringInvariant()).First();
+			var result = db.Table<WeaponDeadshotsData>().Where(i => i.Weapon == weapon).First();
 			return result;
 		}
 
