@@ -67,11 +67,15 @@ public class TextButton : Button
 	}
 
 	/// <summary>
-	/// Leaving always restores NormalColor, even when the button is not interactable.
+	/// Leaving restores NormalColor, unless the button is not interactable.
 	/// </summary>
 	public override void OnPointerExit(PointerEventData eventData)
 	{
 		base.OnPointerExit(eventData);
+		if (!isInteractable)
+		{
+			return;
+		}
 		if (Text != null)
 		{
 			Text.color = NormalColor;

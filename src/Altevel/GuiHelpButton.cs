@@ -20,6 +20,8 @@ namespace Altevel
                 return;
             }
             base.Initialize();
+            // Initialize runs again at every OnEnable, so the listener is added once.
+            TargetButton.onClick.RemoveListener(Hide);
             TargetButton.onClick.AddListener(Hide);
         }
     }

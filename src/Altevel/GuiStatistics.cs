@@ -151,10 +151,13 @@ namespace Altevel
 						avg.KilledMobs[item.Key] /= 2;
 					}
 				}
-				foreach (var item in ss.UsedWeaponDeadshots)
+				foreach (var item in sess.UsedWeaponDeadshots)
 				{
 					avg.UsedWeaponDeadshots[item.Key] += item.Value;
-					avg.UsedWeaponDeadshots[item.Key] /= 2;
+					if (i != 0)
+					{
+						avg.UsedWeaponDeadshots[item.Key] /= 2;
+					}
 				}
 
 				avg.BonusesPickedCount += sess.BonusesPickedCount;

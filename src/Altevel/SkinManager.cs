@@ -134,7 +134,7 @@ namespace Altevel
             player.SetRotatableGraphics(instance.transform);
             instance.transform.localPosition = Vector3.zero;
             player.playerAC = instance.GetComponent<Animator>();
-            player.weaponAC = instance.GetComponentInChildren<Animator>();
+            player.weaponAC = instance.GetComponentsInChildren<Animator>().FirstOrDefault(x => x.gameObject != instance.gameObject);
 
             ApplyData(skinType, player);
         }

@@ -61,6 +61,7 @@ namespace Altevel
     	public override void OnPointerExit(PointerEventData eventData)
         {
             base.OnPointerExit(eventData);
+            if (!isInteractable) return;
     		if (Text != null)
     			Text.color = NormalColor;
         }

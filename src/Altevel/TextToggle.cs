@@ -28,8 +28,10 @@ namespace Altevel
         {
             base.Awake();
             // Runs before the first Update, while isInteractable is still false, so this call
-            // returns early and OnInteractableChanged sets the first real colour.
+            // returns early; OnInteractableChanged paints DisabledColor, and the first Update
+            // repaints once the toggle is interactable.
             ChangeColor(isOn);
+            OnInteractableChanged();
             // Added after the initial call so future value changes repaint the label.
             onValueChanged.AddListener(ChangeColor);
         }

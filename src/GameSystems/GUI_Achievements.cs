@@ -209,11 +209,11 @@ namespace GameSystems
 					{
 						width = contentRt.rect.width;
 						// Example: a 500 wide content with 100 cells and 20 spacing fits 4
-						// columns. Height is then set as if for 4 rows, using the same count.
+						// columns. Height then fits all cells in rows of 4: 10 cells need 3 rows.
 						int neededColCount = Mathf.FloorToInt(width / (Content.cellSize.x + Content.spacing.x));
 						if (neededColCount != 0)
 						{
-							height = (Content.cellSize.y + Content.spacing.y) * neededColCount - Content.spacing.y;
+							height = (Content.cellSize.y + Content.spacing.y) * Mathf.CeilToInt(GuiAchievements.Count * 1.0f / neededColCount) - Content.spacing.y;
 						}
 					}
 					else
@@ -222,7 +222,7 @@ namespace GameSystems
 						int neededRowCount = Mathf.FloorToInt(height / (Content.cellSize.y + Content.spacing.y));
 						if (neededRowCount != 0)
 						{
-							width = (Content.cellSize.x + Content.spacing.x) * neededRowCount - Content.spacing.x;
+							width = (Content.cellSize.x + Content.spacing.x) * Mathf.CeilToInt(GuiAchievements.Count * 1.0f / neededRowCount) - Content.spacing.x;
 						}
 					}
 					break;

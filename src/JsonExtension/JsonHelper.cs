@@ -70,9 +70,8 @@ namespace JsonExtension
 		{
 			String json;
 			ToJSON(obj, out json, type);
-			// ASCII encoding replaces any non-ASCII character with '?', so text outside ASCII does
-			// not survive the round trip.
-			var data = Encoding.ASCII.GetBytes(json);
+			// Written as UTF-8, so text outside ASCII survives the round trip.
+			var data = Encoding.UTF8.GetBytes(json);
 			stream.Write(data, 0, data.Length);
 		}
 
@@ -99,7 +98,7 @@ namespace JsonExtension
 			var buffer = new byte[stream.Length - stream.Position];
 			// A single Read call may return fewer bytes than requested; the result is not checked.
 			stream.Read(buffer, 0, buffer.Length);
-			String json = Encoding.ASCII.GetString(buffer);
+			String json = Encoding.UTF8.GetString(buffer);
 			FromJSON(json, out obj);
 		}
 
@@ -111,10 +110,10 @@ namespace JsonExtension
 
 		public static Object FromJSON(Stream stream, Type type)
 		{
-			// Same rules as the generic stream overload: seekable stream, ASCII only, one Read.
+			// Same rules as the generic stream overload: seekable stream, UTF-8, one Read.
 			var buffer = new byte[stream.Length - stream.Position];
 			stream.Read(buffer, 0, buffer.Length);
-			String json = Encoding.ASCII.GetString(buffer);
+			String json = Encoding.UTF8.GetString(buffer);
 			return FromJSON(json, type);
 		}
 
