@@ -76,7 +76,9 @@ namespace Host
             helpText.AddComponent<GuiHelpText>().CacheInChildren = true;
             var help = Ui.Button("Help", canvas);
             // Help shows the task's description again.
-            help.gameObject.AddComponent<ShowHelpButton>().ToActivateImmediately = new[] { description };
+            var show = help.gameObject.AddComponent<ShowHelpButton>();
+            show.ToActivateImmediately = new[] { description };
+            show.ToActivate = show.ToDeactivate = show.ToDeactivateImmediately = new GameObject[0];
             var pointer = Ui.Object("HelpPointer", canvas).AddComponent<Image>();
             pointer.gameObject.AddComponent<GuiHelpButton>().TargetButton = help;
             Ui.Button("CompleteMission", canvas).gameObject.AddComponent<GuiMissionCompleteButton>();

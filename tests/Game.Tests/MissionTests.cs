@@ -62,6 +62,7 @@ namespace Game.Tests
                 Assert.Contains("TaskProgress: \"0 / 2\"", shown);
                 Assert.Contains("Text: \"Pick up the item\"", shown);
                 Assert.Contains("HintPointer", shown);
+                Assert.DoesNotContain("error", game.Run("tap Help"));
                 // Won, the mission is played again from the map.
                 game.Run("tap CompleteMission", "tap Map", "tap L1M2");
                 shown = game.Run("show");
