@@ -70,6 +70,8 @@ public class ScreenshotToVk : MonoBehaviour {
             if (isAborted) yield break;
             yield return new WaitForSeconds(0.5f);
         }
+        // A timeout ends the post: a step answering later stops there, as after an abort.
+        isAborted = true;
         InvokePostResultCallback(false);
     }
 
@@ -184,6 +186,10 @@ public class ScreenshotToVk : MonoBehaviour {
     }
 
     private void WallPostCallback(VkResponseRaw arg1, object[] arg2) {
+        if (isAborted) {
+            StopAllCoroutines();
+            return;
+        }
         // A non-null ei means the API returned an error.
         if(arg1.ei != null) {
             Logger.Log("WallPostCallback done. Errors - " + arg1.ei.error_msg);

@@ -28,9 +28,12 @@ namespace Altevel
 
         private void OnEnable()
         {
-            // The button starts non-interactable so it cannot be clicked before availability has
-            // been checked.
-            this.button.interactable = false;
+            // A managed button starts non-interactable so it cannot be clicked before availability
+            // has been checked.
+            if (this.IsInteractionManaged)
+            {
+                this.button.interactable = false;
+            }
 
             this.adCheckRoutine = this.AdCheckCoroutine();
             this.StartCoroutine(this.adCheckRoutine);

@@ -6,7 +6,7 @@ namespace Altevel
 {
     public class ScreenshotMaker : UnityEngine.MonoBehaviour
     {
-        public void OnRenderImage(UnityEngine.RenderTexture destination, UnityEngine.RenderTexture source)
+        public void OnRenderImage(UnityEngine.RenderTexture source, UnityEngine.RenderTexture destination)
         {
             UnityEngine.Graphics.Blit(source, destination);
             // Releasing the middle mouse button writes the screen to ScreenshotTexture.png in the
@@ -39,6 +39,7 @@ namespace Altevel
             tex.Apply();
 
             var bytes = tex.EncodeToPNG();
+            Destroy(tex);
             using (var fileStream = new FileStream("ScreenshotTexture.png", FileMode.Create))
             {
                 using (var binaryWriter = new BinaryWriter(fileStream))

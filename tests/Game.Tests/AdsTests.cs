@@ -91,6 +91,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnAdButtonWhoseInteractionIsNotManagedIsNotLockedWhenEnabled()
+        {
+            using (var game = new GameFixture())
+            {
+                var ad = new GameObject("Ad");
+                ad.SetActive(false);
+                var button = ad.AddComponent<UnityEngine.UI.Button>();
+                ad.AddComponent<GuiAdManual>().IsInteractionManaged = false;
+                ad.SetActive(true);
+                game.Run("wait 0.2");
+                Assert.True(button.interactable);
+            }
+        }
+
+        [Fact]
         public void BuyBackSpendsBarsAndDoublesItsPriceAndTooFewBarsOfferTheSmallPackWhoseRefusalEndsTheRun()
         {
             using (var game = GameFixture.Battlezone())

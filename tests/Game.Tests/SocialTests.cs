@@ -45,6 +45,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ALogInAfterTheTimeoutPostsNothingAndReportsNoSuccess()
+        {
+            using (var game = Result())
+            {
+                Assert.Contains("popup opened: [Popup]ShareFailed", game.Run("tap Share", "tap ShareVk", "wait 21"));
+                var printed = game.Run("tap VkAllow", "wait 3");
+                Assert.DoesNotContain("vk: wall post", printed);
+                Assert.DoesNotContain("popup opened: [Popup]ShareDone", printed);
+            }
+        }
+
+        [Fact]
         public void CancellingTheConnectionStopsThePostAndNoFailFollows()
         {
             using (var game = Result())
