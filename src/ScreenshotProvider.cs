@@ -45,6 +45,8 @@ public class ScreenshotProvider : Singleton<ScreenshotProvider> {
         Texture2D screenshot = TextureProvider.GetScreenshotTexture(new Rect(Screen.width / 2 - Screen.height / 2, 0, Screen.height, Screen.height));
         var resised = ResizeTexture(screenshot, 700, 700);
         var bytes = resised.EncodeToPNG();
+        Destroy(screenshot);
+        Destroy(resised);
         return bytes;
     }
     /// <summary>

@@ -73,12 +73,12 @@ namespace Altevel
         }
 
         /// <summary>
-        /// The URL is built from Application.companyName and always targets the Google Play
+        /// The URL is built from the given developer id and always targets the Google Play
         /// developer page.
         /// </summary>
         public static void OpenCompanyPage(string companyId)
         {
-            string adress = AboutUs.ANDROID_DEV + Application.companyName;
+            string adress = AboutUs.ANDROID_DEV + companyId;
             Application.OpenURL(adress);
         }
 

@@ -178,12 +178,12 @@ namespace Altevel
 
 		protected virtual void OnEnable()
 		{
-			StartCoroutine(EventPoolCoroutine());
+			StartCoroutine("EventPoolCoroutine");
 		}
 
 		protected virtual void OnDisable()
 		{
-			StopCoroutine(EventPoolCoroutine());
+			StopCoroutine("EventPoolCoroutine");
 		}
 
 		/// <summary>

@@ -173,7 +173,8 @@ namespace Altevel
 
 			bool shown = Appodeal.show(adTypeInt);
 
-			if (shown)
+			// A rewarded video reports its start from onRewardedVideoShown.
+			if (shown && adType != TypeOfAd.Rewarded)
 			{
 				this.OnAdBegan(this, adType);
 			}

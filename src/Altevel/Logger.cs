@@ -180,6 +180,12 @@ namespace Altevel
             GUI.EndScrollView();
         }
 
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            AppDomain.CurrentDomain.UnhandledException -= CurrentDomain_UnhandledException;
+        }
+
         #endregion
 
         #region Private methods

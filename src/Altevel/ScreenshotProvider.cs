@@ -55,7 +55,10 @@ namespace Altevel
             // same dimensions.
             Texture2D resized = ResizeTexture(texture, 700, 700);
             
-            return resized.EncodeToPNG();  //1:1 aspect ratio
+            byte[] bytes = resized.EncodeToPNG();  //1:1 aspect ratio
+            Destroy(texture);
+            Destroy(resized);
+            return bytes;
         }
 
         public Texture2D ResizeTexture(Texture2D source, int targetWidth, int targetHeight)

@@ -19,6 +19,7 @@ namespace SocialPlatforms
 		
 		private ISocialPlatform platform;
 		private long lastScore = 0;
+		private string lastLeaderboardId;
 		private NextAction nextAction = NextAction.None;
 
 		public string LeaderboardID = "YOUR_LEADERBOARD_ID";
@@ -160,6 +161,7 @@ namespace SocialPlatforms
 		public void ReportScore(long value)
 		{
 		    lastScore = value;
+		    lastLeaderboardId = LeaderboardID;
 
 		    tryCount = 0;
 		    TryReportScore(value);
@@ -184,7 +186,7 @@ namespace SocialPlatforms
 		    
 		    tryCount++;
 		    
-            platform.ReportScore(value, LeaderboardID, ReportScoreResult);
+            platform.ReportScore(value, lastLeaderboardId, ReportScoreResult);
 		}
 		
 		/// <summary>
@@ -199,7 +201,11 @@ namespace SocialPlatforms
                 return;
 			}
 
-			platform.ReportScore(value, string.IsNullOrEmpty(leaderboardId) ? LeaderboardID : leaderboardId, ReportScoreResult);
+			lastScore = value;
+			lastLeaderboardId = string.IsNullOrEmpty(leaderboardId) ? LeaderboardID : leaderboardId;
+
+			tryCount = 0;
+			TryReportScore(value);
 		}
 
 		private void ReportScoreResult(bool success)

@@ -155,7 +155,7 @@ namespace NorreMex.ExceptionCodeNamespace
         {
             if ((object)exceptionCode == null)
             {
-                return false;
+                return true;
             }
 
             return exceptionCode.Code != value;
