@@ -12,8 +12,8 @@ namespace Altevel
         public override float MoveSpeedFunction(float speed)
         {
             float w = (speed / Period * Time.time * uniqueRotationFrequency) + uniqueRotationSeed * uniqueRotationAmplitude;
-            var cos = w % 1.5f;
-            var tan = Math.Abs(cos % (Mathf.PI / 2)) < 1e-5f ? 1f : Mathf.Tan(cos);
+            var phase = w % 1.5f;
+            var tan = Math.Abs(phase % (Mathf.PI / 2)) < 1e-5f ? 1f : Mathf.Tan(phase);
             return tan * Mathf.Sin(w % 1.5f);
         }
     }

@@ -12,7 +12,7 @@ namespace Altevel
         [SerializeField] 
         private int limit = 1;
 
-        protected virtual void Mob_Killed(MobEventListener sender, MobComponent args0, IDamageDealer args1)
+        protected virtual void Mob_Killed(MobEventListener sender, MobComponent mob, IDamageDealer dealer)
         {
             count++;
             OnProgressChanged();

@@ -131,9 +131,7 @@ namespace Altevel
 				return false;
 			}
 
-			bool hasAd = Appodeal.isLoaded(adTypeInt);
-
-			return hasAd;
+			return Appodeal.isLoaded(adTypeInt);
 		}
 
 		public override void CacheAd(TypeOfAd adType)
@@ -304,11 +302,9 @@ namespace Altevel
 			switch (adType)
 			{
 				case TypeOfAd.Interstitial:
-					// Appodeal.INTERSTITIAL;
-					return 3;
+					return Appodeal.INTERSTITIAL;
 				case TypeOfAd.Rewarded:
-					// Appodeal.REWARDED_VIDEO;
-					return 128;
+					return Appodeal.REWARDED_VIDEO;
 				default:
 					Logger.LogError("'AppodealAdProvider' ToAppodealIntHash can't convert AdType '{0}'", adType);
 					return -1;

@@ -39,17 +39,16 @@ namespace Altevel
             foreach (var weapon in Weapons)
             {
                 if (weapon.WeaponType != weaponType) continue;
-                var result = weapon;
-                result.gameObject.SetActive(true);
+                weapon.gameObject.SetActive(true);
 
                 // Each weapon needs an Animator. isFiring is cleared only when that Animator is
                 // enabled.
-                var weaponAnimator = result.GetComponent<Animator>();
+                var weaponAnimator = weapon.GetComponent<Animator>();
                 if (weaponAnimator.enabled)
                 {
                     weaponAnimator.SetBool("isFiring", false);
                 }
-                return result;
+                return weapon;
             }
 
             return null;

@@ -109,10 +109,9 @@ namespace Altevel
 
 		private void SelectTarget()
 		{
-			Collider2D targCollider = null;
-			int eCount;
-			var tr = transform;
-			Vector3 characterPosition = tr.position;
+			Collider2D targetCollider = null;
+			int i;
+			Vector3 characterPosition = transform.position;
 			int collidersCount = 0;
 
 			float cameraHeight = mainCamera.orthographicSize;
@@ -149,25 +148,25 @@ namespace Altevel
 			}
 
 			float minSqrDist = float.MaxValue;
-			for (eCount = 0; eCount < collidersCount; eCount++)
+			for (i = 0; i < collidersCount; i++)
 			{
 				// Squared distance avoids a square root, and only x and y count.
-				float distance = ((Vector2)(nearestEnemies[eCount].transform.position - characterPosition)).sqrMagnitude;
-				if (distance < minSqrDist)
+				float sqrDistance = ((Vector2)(nearestEnemies[i].transform.position - characterPosition)).sqrMagnitude;
+				if (sqrDistance < minSqrDist)
 				{
-					var targ = nearestEnemies[eCount].GetComponent<IKillable>();
-					if (targ != null && targ.IsAlive)
+					var killable = nearestEnemies[i].GetComponent<IKillable>();
+					if (killable != null && killable.IsAlive)
 					{
-						minSqrDist = distance;
-						targCollider = nearestEnemies[eCount];
+						minSqrDist = sqrDistance;
+						targetCollider = nearestEnemies[i];
 					}
 				}
 			}
-			if (targCollider == null)
+			if (targetCollider == null)
 			{
 				return;
 			}
-			target = targCollider.GetComponent<IKillable>();
+			target = targetCollider.GetComponent<IKillable>();
 
 			this.target = target.IsAlive
 				? target
@@ -179,14 +178,14 @@ namespace Altevel
 			}
 		}
 
-		private bool IsAliveKillable(Collider2D arg1)
+		private bool IsAliveKillable(Collider2D enemy)
 		{
-			var a = arg1.GetComponent<IKillable>();
-			if (a == null)
+			var killable = enemy.GetComponent<IKillable>();
+			if (killable == null)
 			{
 				return false;
 			}
-			return a.IsAlive;
+			return killable.IsAlive;
 		}
 	}
 }

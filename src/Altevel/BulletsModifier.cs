@@ -26,7 +26,7 @@ namespace Altevel
 			CurrentColor = BaseColor;
 		}
 
-		private void PlayerBonusPicked(Player sender, IPlayerActivatable args, bool contains)
+		private void PlayerBonusPicked(Player sender, IPlayerActivatable bonus, bool contains)
 		{
 			IsPenetrating = true;
 			// Blend with the powered colour when the powered flag is already on.
@@ -36,7 +36,7 @@ namespace Altevel
 				CurrentColor = PenetratingBulletColor;
 		}
 
-		private void PlayerBonusRemoved(Player sender, IPlayerActivatable args)
+		private void PlayerBonusRemoved(Player sender, IPlayerActivatable bonus)
 		{
 			IsPenetrating = false;
 			if (IsPowered)

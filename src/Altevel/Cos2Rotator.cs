@@ -9,8 +9,7 @@ namespace Altevel
             float w = GetDefaultRotationArgument(speed);
             var cos = Mathf.Cos(w);
             // Offset between 0 and 1 radian, so the mob always veers the same way.
-            var cos2 = cos * cos;
-            return cos2;
+            return cos * cos;
         }
     }
 }

@@ -12,8 +12,7 @@ namespace Altevel
             float w = (speed / Period * Time.time * uniqueRotationFrequency) + uniqueRotationSeed * uniqueRotationAmplitude;
             w = Mathf.Abs(w);
             var c = (w  / 2) % 0.999f + 0.001f;
-            float decel = -Mathf.Log(c);
-            return decel;
+            return -Mathf.Log(c);
         }
     }
 }

@@ -65,7 +65,7 @@ namespace Altevel
 		/// <summary>
 		/// Reused hit buffer; one linecast can report at most 64 colliders.
 		/// </summary>
-		readonly RaycastHit2D[] _massive = new RaycastHit2D[64];
+		readonly RaycastHit2D[] hitBuffer = new RaycastHit2D[64];
 		
 		protected override void OnEnable()
 		{
@@ -83,10 +83,10 @@ namespace Altevel
 			// clipped line. Damage happens only here, once per activation; Update only redraws.
 			BuildChain();
 			CheckCollision();
-			int count = Physics2D.LinecastNonAlloc(srcPos, dstPos, _massive, HitMask.value);
+			int count = Physics2D.LinecastNonAlloc(srcPos, dstPos, hitBuffer, HitMask.value);
 			for (var i = 0; i < count; i++)
 			{
-				var hit = _massive[i];
+				var hit = hitBuffer[i];
 				BulletHitLogic(hit.collider);
 			}
 		}

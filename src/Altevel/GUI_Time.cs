@@ -39,13 +39,13 @@ namespace Altevel
 			time = Singleton<GameStatManager>.Instance.SessionStatistic.PlayTime;
 
 			// раскладываем получившееся время по слотам GUI
-			int min = (int)time; // округленное до секунд время
+			int wholeSeconds = (int)time; // округленное до секунд время
 			// For 75.5 s this gives 01:15:499.
 			Minutes = Mathf.FloorToInt(time / SecInMin);
-			Seconds = min % SecInMin;
+			Seconds = wholeSeconds % SecInMin;
 			// Scaling by 999 instead of 1000 keeps the value below 999, so it always fits three
 			// digits.
-			Milliseconds = (int)((time - min) * 999);
+			Milliseconds = (int)((time - wholeSeconds) * 999);
 			// выводим гуище
 			TimeLabel.text = ToTimeString(Minutes, Seconds, Milliseconds);
 		}

@@ -23,7 +23,7 @@ namespace Altevel
 			}
 		}
 
-		private void Instance_SelectedChanged(ESkinType obj)
+		private void Instance_SelectedChanged(ESkinType skinType)
 		{
 			SetText(Singleton<SkinSelection>.Instance.SelectedSkin);
 		}

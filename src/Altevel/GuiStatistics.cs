@@ -192,9 +192,9 @@ namespace Altevel
 
 				i++;
 			}
-			var f = JsonUtility.ToJson(avg, true);
+			var avgJson = JsonUtility.ToJson(avg, true);
 			
-			System.IO.File.WriteAllText("Stats/AvgStats.txt", f);
+			System.IO.File.WriteAllText("Stats/AvgStats.txt", avgJson);
 		}
 	}
 }

@@ -9,8 +9,7 @@ namespace Altevel
 		/// </summary>
 		protected override float GetMaxValue()
 		{
-			float maxValue = Singleton<WeaponInfoManager>.Instance.GetMaxValue(Stat);
-			return maxValue;
+			return Singleton<WeaponInfoManager>.Instance.GetMaxValue(Stat);
 		}
 	}
 }

@@ -29,14 +29,14 @@ namespace Altevel
             WeaponImage.sprite = WeaponImagesDictionary[player.Weapon.WeaponType];
         }
 
-        private void Player_WeaponReloadStarted(Player sender, WeaponComponent args0, float args1)
+        private void Player_WeaponReloadStarted(Player sender, WeaponComponent weapon, float reloadTime)
         {
             // Only one reload animation may write the bar, so any earlier one is stopped first.
             StopAllCoroutines();
             // The duration is the base reload time divided by reload speed, e.g. 2 s at speed 1.25
             // gives 1.6 s. The coroutine is started by name, so renaming the method breaks this
             // call.
-            StartCoroutine("WeaponReloadingGuiCoroutime", args0.ReloadTime / sender.ReloadSpeed.Amount);
+            StartCoroutine("WeaponReloadingGuiCoroutime", weapon.ReloadTime / sender.ReloadSpeed.Amount);
         }
 
         private void Player_WeaponSwitched(Player sender, WeaponComponent args)

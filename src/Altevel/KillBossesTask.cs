@@ -27,7 +27,7 @@ namespace Altevel
             OnProgressChanged();
         }
 
-        private void BossMobComponent_DamageReceived(IDamageReceiver sender, IDamageDealer args0, float args1)
+        private void BossMobComponent_DamageReceived(IDamageReceiver sender, IDamageDealer dealer, float amount)
         {
             OnProgressChanged();
         }

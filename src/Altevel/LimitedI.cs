@@ -23,8 +23,7 @@ namespace Altevel
 
         protected override int GetValueNormalized()
         {
-            int normalized = LimitedI.Normalize(this.Value, this.Min, this.Max);
-            return normalized;
+            return LimitedI.Normalize(this.Value, this.Min, this.Max);
         }
 
         protected override void SetValueNormalized(int valueNormalized)

@@ -124,14 +124,12 @@ namespace Altevel
         {
             // Invariant culture keeps '.' as the decimal mark on every locale. For example, this
             // gives {"Min":0,"Max":1,"Value":0.5}.
-            string result = string.Format(
+            return string.Format(
                 CultureInfo.InvariantCulture,
                 "{{\"Min\":{0},\"Max\":{1},\"Value\":{2}}}",
                 this.Min,
                 this.Max,
                 this.Value);
-
-            return result;
         }
 
         protected virtual void OnValueChanged()

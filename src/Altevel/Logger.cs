@@ -153,13 +153,13 @@ namespace Altevel
             var yPos = ViewRect.y * Screen.height;
             var width = ViewRect.width * Screen.width;
             var height = ViewRect.height * Screen.height;
-            var stacktraceLineHeight = Style.lineHeight;
+            var lineHeight = Style.lineHeight;
 
             var source = Messages;
             var cnt = source.Count;
             // The scroll height assumes one line per message, e.g. 256 messages at a line height
             // of 16 give 4096 pixels.
-            var totalHeight = cnt * stacktraceLineHeight;
+            var totalHeight = cnt * lineHeight;
             // The content is 20 pixels narrower than the view.
             var contentRect = new Rect(0f, 0f, width - 20f, totalHeight);
             var viewRect = new Rect(xPos, yPos, width, height);

@@ -89,18 +89,18 @@ namespace Altevel
         {
             // The enum name is the translation key. Any failure is logged and an empty string is
             // returned.
-            var ret = MissionType.ToString();
-            var msg = string.Empty;
+            var key = MissionType.ToString();
+            var description = string.Empty;
             try
             {
-                msg = Lean.LeanLocalization.GetTranslation(ret).Text;
+                description = Lean.LeanLocalization.GetTranslation(key).Text;
             }
             catch (Exception e)
             {
                 Debug.Log(e.Message);
             }
 
-            return msg;
+            return description;
         }
 
         public static bool IsNullOrEmpty(MissionInfo m)

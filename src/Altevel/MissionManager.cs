@@ -86,7 +86,7 @@ namespace Altevel
         {
             // This is set when the saved data no longer lines up with the configured missions, or
             // when a follow-up mission is unlocked. Either case forces a re-save at the end.
-            bool serverVersionIsOver = false;
+            bool isSaveNeeded = false;
 
             var jsonString = EncryptedPrefs.GetString(PREFS_KEY, string.Empty);
             var missionsData = JsonUtility.FromJson<MissionsData>(jsonString);
@@ -122,12 +122,12 @@ namespace Altevel
                     }
                     else
                     {
-                        serverVersionIsOver = true;
+                        isSaveNeeded = true;
                         break;
                     }
                 }
 
-                if (serverVersionIsOver)
+                if (isSaveNeeded)
                 {
                     break;
                 }
@@ -142,11 +142,11 @@ namespace Altevel
             var lastOpenedMission = GetLastOpenedMission();
             if (lastOpenedMission.Progress > 0)
             {
-                serverVersionIsOver = true;
+                isSaveNeeded = true;
                 UnlockNext(lastOpenedMission);
             }
 
-            if (serverVersionIsOver)
+            if (isSaveNeeded)
             {
                 Save();
             }
@@ -218,8 +218,7 @@ namespace Altevel
             }
             var location = GetLocation(locationName);
             // This match ignores case, while GetIndexOf compares names exactly.
-            var info = location.Infos.First(x => string.Equals(x.MissionName, missionName, StringComparison.OrdinalIgnoreCase));
-            return info;
+            return location.Infos.First(x => string.Equals(x.MissionName, missionName, StringComparison.OrdinalIgnoreCase));
         }
 
         public int GetIndexOf(MissionInfo info)
@@ -251,8 +250,7 @@ namespace Altevel
 
         public Location GetLocation(string locationName)
         {
-            var location = locations.FirstOrDefault(x => x.Name == locationName);
-            return location;
+            return locations.FirstOrDefault(x => x.Name == locationName);
         }
 
         public void StartMission(MissionInfo mission)

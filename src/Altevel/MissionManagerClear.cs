@@ -18,8 +18,8 @@ namespace Altevel
 
         protected override void OnButtonClick()
         {
-            var sceneName = Singleton<MissionSelector>.Instance.SelectedMission.LocationName;
-            var location = Singleton<MissionManager>.Instance.GetLocation(sceneName);
+            var locationName = Singleton<MissionSelector>.Instance.SelectedMission.LocationName;
+            var location = Singleton<MissionManager>.Instance.GetLocation(locationName);
             location.IsUnlocked = true;
             foreach (MissionInfo missionInfo in location.Infos)
             {

@@ -15,8 +15,8 @@ namespace Altevel
 
         protected override void OnButtonClick()
         {
-            var sceneName = Singleton<MissionManager>.Instance.CurrentMissionInfo.LocationName;
-            var location = Singleton<MissionManager>.Instance.GetLocation(sceneName);
+            var locationName = Singleton<MissionManager>.Instance.CurrentMissionInfo.LocationName;
+            var location = Singleton<MissionManager>.Instance.GetLocation(locationName);
             location.IsUnlocked = true;
             foreach (MissionInfo missionInfo in location.Infos)
             {

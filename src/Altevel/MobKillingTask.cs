@@ -10,13 +10,13 @@ namespace Altevel
         [SerializeField] private TypeOfMob mobType;
 
 
-        protected override void Mob_Killed(MobEventListener sender, MobComponent args0, IDamageDealer args1)
+        protected override void Mob_Killed(MobEventListener sender, MobComponent mob, IDamageDealer dealer)
         {
-            if (args0.TypeOfMob != mobType)
+            if (mob.TypeOfMob != mobType)
             {
                 return;
             }
-            base.Mob_Killed(sender, args0, args1);
+            base.Mob_Killed(sender, mob, dealer);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Altevel
         public float Period = 1f;
         public float PulseRatio = 0.3f;
 
-        private Vector3 targetPostion;
+        private Vector3 waypoint;
         private bool isAvoiding;
         private IEnumerator prevCor;
 
@@ -113,11 +113,11 @@ namespace Altevel
             var target = cachedComponent.TargeterModule.Target;
             // The stop threshold is 0.1 times the squared bounds diagonal. For 2x2 bounds that is
             // 0.8, so the mob stops within about 0.89 units.
-            var playerRadius = cachedComponent.TargeterModule.TargetCollider.bounds.size.sqrMagnitude * 0.1f;
+            var sqrStopDistance = cachedComponent.TargeterModule.TargetCollider.bounds.size.sqrMagnitude * 0.1f;
 
             // While avoiding, the mob heads for the waypoint SmoothAvoid keeps moving, not for the
             // target.
-            var targetPosition = isAvoiding ? targetPostion : target.transform.position;
+            var targetPosition = isAvoiding ? waypoint : target.transform.position;
 
             var dir3 = targetPosition - position;
             Vector2 dir = new Vector2(dir3.x, dir3.y);
@@ -134,7 +134,7 @@ namespace Altevel
             QuaternionExt.Quaternion2DFromRotation(ref rotation, rot_z);
             cachedComponent.Rotation = rotation;
             // Rotation still updates inside the stop radius; only translation stops.
-            if (sqrDist < playerRadius)
+            if (sqrDist < sqrStopDistance)
             {
                 return;
             }
@@ -180,9 +180,9 @@ namespace Altevel
 
             var colliderCenter = collision.bounds.center;
             // A repeated avoidance keeps the earlier waypoint instead of re-reading the target.
-            targetPostion = isAvoiding ? targetPostion : cachedComponent.TargeterModule.Target.transform.position;
+            waypoint = isAvoiding ? waypoint : cachedComponent.TargeterModule.Target.transform.position;
 
-            var currentDirection = (targetPostion - cachedComponent.Position).normalized;
+            var currentDirection = (waypoint - cachedComponent.Position).normalized;
             var rotAngleStep = 5;
             var angleOffset = 45;
             // Desired heading: from the obstacle centre to the mob, rotated 45 degrees to the side
@@ -197,7 +197,7 @@ namespace Altevel
             while (Vector2.Angle(currentDirection, newDirection) >= rotAngleStep)
             {
                 currentDirection = Quaternion.Euler(0f, 0f, -rotAngleStep * minus) * currentDirection;
-                targetPostion = cachedComponent.Position + currentDirection * 100;
+                waypoint = cachedComponent.Position + currentDirection * 100;
                 yield return null;
             }
             Speed = initSpeed;
@@ -210,7 +210,7 @@ namespace Altevel
                                  cachedComponent.TargeterModule.Target.transform.position - cachedComponent.Position) >= rotAngleStep)
             {
                 newDirection = Quaternion.Euler(0f, 0f, rotAngleStep * minus) * newDirection;
-                targetPostion = cachedComponent.Position + newDirection * 100;
+                waypoint = cachedComponent.Position + newDirection * 100;
                 yield return null;
             }
             Speed = initSpeed;
@@ -243,9 +243,8 @@ namespace Altevel
             float w = GetDefaultRotationArgument() / 2f;
             // The first four odd terms of a square-wave Fourier series at half the argument. The
             // offset hovers near +1 or -1 radian.
-            float square = 4 * Mathf.Sin(w) / Mathf.PI + 4 * Mathf.Sin(3 * w) / (3 * Mathf.PI)
+            return 4 * Mathf.Sin(w) / Mathf.PI + 4 * Mathf.Sin(3 * w) / (3 * Mathf.PI)
                             + 4 * Mathf.Sin(5 * w) / (5 * Mathf.PI) + 4 * Mathf.Sin(7 * w) / (7 * Mathf.PI);
-            return square;
         }
 
         public float StraightFunction()
@@ -257,8 +256,7 @@ namespace Altevel
         {
             float w = GetDefaultRotationArgument();
             // Range 0 to 1 radian with its sign set by minus, so the mob veers to one side.
-            var cos2 = Mathf.Cos(w) * Mathf.Cos(w) * minus;
-            return cos2;
+            return Mathf.Cos(w) * Mathf.Cos(w) * minus;
         }
 
         public float DrunkFunction()
@@ -272,8 +270,7 @@ namespace Altevel
         {
             float w = GetDefaultRotationArgument();
             // Within ±1 radian, oscillating 1.5 times as fast as the argument.
-            float sin = Mathf.Sin(1.5f * w);
-            return sin;
+            return Mathf.Sin(1.5f * w);
         }
 
         public float ConstantSpeedFunction()
@@ -308,8 +305,8 @@ namespace Altevel
             // Sawtooth. The result climbs from 0 to about 14.1 as w % 1.5 nears 1.5, then drops
             // back. Speed only sets how fast w advances.
             float w = (Speed / Period * Time.time * uniqueRotationFrequency) + uniqueRotationSeed * uniqueRotationAmplitude;
-            var cos = w % 1.5f;
-            var tan = Math.Abs(cos % (Mathf.PI / 2)) < 1e-5f ? 1f : Mathf.Tan(cos);
+            var phase = w % 1.5f;
+            var tan = Math.Abs(phase % (Mathf.PI / 2)) < 1e-5f ? 1f : Mathf.Tan(phase);
             return tan * Mathf.Sin(w % 1.5f);
         }
 
@@ -320,8 +317,7 @@ namespace Altevel
             // c lies in [0.001, 1), so speed jumps to about 6.9 and decays toward 0, repeating
             // every 1.998 units of w.
             var c = (w  / 2) % 0.999f + 0.001f;
-            float decel = -Mathf.Log(c);
-            return decel;
+            return -Mathf.Log(c);
         }
     }
 }

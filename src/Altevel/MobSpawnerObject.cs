@@ -44,8 +44,7 @@ namespace Altevel
 
         public List<TypeOfMob> GetMobTypes()
         {
-            List<TypeOfMob> list = spawnDatas.Select(x => x.MobType).ToList();
-            return list;
+            return spawnDatas.Select(x => x.MobType).ToList();
         }
     }
 }

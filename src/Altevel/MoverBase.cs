@@ -37,8 +37,8 @@ namespace Altevel
 
             // The stop distance is the collider radius, squared to match sqrDist. A radius of 0.5
             // stops the mob within 0.5 units.
-            var playerRadius = mob.MobCollider.radius;
-            playerRadius *= playerRadius;
+            var sqrStopDistance = mob.MobCollider.radius;
+            sqrStopDistance *= sqrStopDistance;
 
             var target = mob.TargeterModule.Target;
             var targetPos = target.transform.position;
@@ -49,7 +49,7 @@ namespace Altevel
             var sqrDist = distanceX * distanceX + distanceY * distanceY;
 
             // Any of these skips translation for this frame only; no flag is reset here.
-            if (sqrDist < playerRadius || movementModule.IsFriendlyRiched || movementModule.IsAvoiding
+            if (sqrDist < sqrStopDistance || movementModule.IsFriendlyRiched || movementModule.IsAvoiding
                 || movementModule.IsStopped || !mob.LifeModule.IsAlive)
             {
                 return;

@@ -547,12 +547,12 @@ namespace Altevel
             // facing.
             if (mag > 0.01f)
             {
-                Quaternion q1 = RotatableGraphics.rotation;
-                QuaternionExt.Quaternion2DLookRotation(ref q1, ref dir);
+                Quaternion rotation = RotatableGraphics.rotation;
+                QuaternionExt.Quaternion2DLookRotation(ref rotation, ref dir);
                 // The graphics are pushed 0.2 units along their own up so the legs sit offset from
                 // the pivot.
-                RotatableGraphics.localPosition = QuaternionExt.Quaternion2DGetUp(ref q1) * legsOffset;
-                RotatableGraphics.rotation = q1;
+                RotatableGraphics.localPosition = QuaternionExt.Quaternion2DGetUp(ref rotation) * legsOffset;
+                RotatableGraphics.rotation = rotation;
             }
         }
         #endregion

@@ -79,8 +79,7 @@ namespace Altevel
         /// </summary>
         public object Clone()
         {
-            object result = this.MemberwiseClone();
-            return result;
+            return this.MemberwiseClone();
         }
 
         public virtual void From(Range<T> other)
@@ -97,13 +96,11 @@ namespace Altevel
 
         public override string ToString()
         {
-            string result = string.Format(
+            return string.Format(
                 CultureInfo.InvariantCulture,
                 "{{\"Min\":{0},\"Max\":{1}}}",
                 this.Min,
                 this.Max);
-
-            return result;
         }
 
         /// <summary>

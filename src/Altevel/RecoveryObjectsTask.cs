@@ -26,7 +26,7 @@ namespace Altevel
             }
         }
 
-        private void RecoverableObject_RecoveryProgress(RecoverableObject arg1, float arg2)
+        private void RecoverableObject_RecoveryProgress(RecoverableObject recoverableObject, float healthNormalized)
         {
             OnProgressChanged();
         }
@@ -43,10 +43,10 @@ namespace Altevel
             return string.Format("{0} / 100", progress);
         }
 
-        private void RecoverableObject_Recovered(RecoverableObject obj)
+        private void RecoverableObject_Recovered(RecoverableObject recoverableObject)
         {
             // Unsubscribes so each object is counted only once. RecoveryProgress stays subscribed.
-            obj.Recovered -= RecoverableObject_Recovered;
+            recoverableObject.Recovered -= RecoverableObject_Recovered;
             count--;
             if (count == 0)
             {

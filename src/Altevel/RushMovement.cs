@@ -143,8 +143,7 @@ namespace Altevel
         {
             // A random point on a circle of WanderRadius around the mob, clamped inside the field.
             var newPoint = (Vector2)MovementModule.Mob.Position + Field.GetRandomPositionOnCircle(WanderRadius);
-            newPoint = Singleton<Field>.Instance.ClampToFieldPoint(newPoint);
-            return newPoint;
+            return Singleton<Field>.Instance.ClampToFieldPoint(newPoint);
         }
 
         void Rotate(Vector2 point)
@@ -160,9 +159,8 @@ namespace Altevel
 
         float GetDistanceToTartget()
         {
-            float dist = Vector2.Distance(MovementModule.Mob.TargeterModule.Target.transform.position,
-                                          MovementModule.Mob.Position);
-            return dist;
+            return Vector2.Distance(MovementModule.Mob.TargeterModule.Target.transform.position,
+                                    MovementModule.Mob.Position);
         }
 
         public void Move()

@@ -69,8 +69,8 @@ namespace Altevel
             Color[] rpixels = result.GetPixels(0);
             // This simplifies to 1 / targetWidth in UV units. For a 700-wide target, column 350
             // samples u = 0.5 of the source, whatever its size.
-            float incX = (1.0f / (float)source.width) * ((float)source.width / targetWidth);
-            float incY = (1.0f / (float)source.height) * ((float)source.height / targetHeight);
+            float incX = (1.0f / source.width) * ((float)source.width / targetWidth);
+            float incY = (1.0f / source.height) * ((float)source.height / targetHeight);
             // Bilinear sampling lets the source be any size: it both shrinks and enlarges. px %
             // targetWidth gives the column and px / targetWidth the row.
             for(int px = 0; px < rpixels.Length; px++)
@@ -143,20 +143,20 @@ namespace Altevel
 
         private GameObject GetCurrentGUI(ScreenshotType screenshotType)
         {
-            GameObject currentCanvasGroup = null;
+            GameObject currentGUI = null;
             switch (screenshotType)
             {
                 case ScreenshotType.Session:
-                    currentCanvasGroup = SessionGUI;
+                    currentGUI = SessionGUI;
                     break;
                 case ScreenshotType.Records:
-                    currentCanvasGroup = RecordsGUI;
+                    currentGUI = RecordsGUI;
                     break;
                 default:
                     break;
             }
 
-            return currentCanvasGroup;
+            return currentGUI;
         }
 
         /// <summary>

@@ -54,9 +54,9 @@ namespace Altevel
             }
         }
 
-        private void Instance_RewardedCompleted(IAdProvider arg1, int arg2, string arg3)
+        private void Instance_RewardedCompleted(IAdProvider sender, int reward, string rewardInfo)
         {
-            Logger.Log("Reward added: ", arg2);
+            Logger.Log("Reward added: ", reward);
         }
 
         public void Show()
@@ -100,12 +100,12 @@ namespace Altevel
             Singleton<TimeManager>.Instance.ResetPause();
         }
         #region Events
-        protected virtual void OnSecondBreatheUsed(bool obj)
+        protected virtual void OnSecondBreatheUsed(bool isHealed)
         {
             Singleton<TimeManager>.Instance.ResetPause();
             if (SecondBreatheUsed != null)
             {
-                SecondBreatheUsed(obj);
+                SecondBreatheUsed(isHealed);
             }
         }
         #endregion

@@ -19,7 +19,7 @@ namespace Altevel
             boss.LifeModule.DamageReceived += Boss_DamageReceived;
         }
 
-        void Boss_DamageReceived(IDamageReceiver sender, IDamageDealer args0, float args1)
+        void Boss_DamageReceived(IDamageReceiver sender, IDamageDealer dealer, float amount)
         {
             HitCounts--;
             // With HitCounts 5 the hint hides on the sixth hit: counts 4 down to 0 return early,

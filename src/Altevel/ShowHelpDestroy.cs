@@ -6,7 +6,7 @@ namespace Altevel
 {
     public class ShowHelpDestroy : ShowGameplayHelpBase
     {
-        KillableMobSpawnerObject[] spawner;
+        KillableMobSpawnerObject[] spawners;
 
         protected override void Awake()
         {
@@ -15,18 +15,18 @@ namespace Altevel
             if (!Check()) return;
 
             // Every spawner in the scene shares one handler.
-            spawner = FindObjectsOfType<KillableMobSpawnerObject>();
-            foreach (var obj in spawner)
+            spawners = FindObjectsOfType<KillableMobSpawnerObject>();
+            foreach (var obj in spawners)
             {
                 obj.Killed += MobSpawnerObject_Killed;
             }
         }
 
-        void MobSpawnerObject_Killed(IKillable sender, IDamageDealer args)
+        void MobSpawnerObject_Killed(IKillable sender, IDamageDealer dealer)
         {
             // The first kill of any spawner unhooks all of them, so the follow-up message appears
             // once.
-            foreach (var obj in spawner)
+            foreach (var obj in spawners)
             {
                 obj.Killed -= MobSpawnerObject_Killed;
             }

@@ -21,7 +21,7 @@ namespace Altevel
             this.protectedObject.DamageReceived += ProtectedObject_DamageReceived;
         }
 
-        void ProtectedObject_DamageReceived(IDamageReceiver sender, IDamageDealer args0, float args1)
+        void ProtectedObject_DamageReceived(IDamageReceiver sender, IDamageDealer dealer, float amount)
         {
             // The first damage swaps the intro hint for the warning and marker, once.
             Hide();

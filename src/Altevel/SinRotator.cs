@@ -9,8 +9,7 @@ namespace Altevel
         {
             float w = GetDefaultRotationArgument(speed);
             // Within ±1 radian, 1.5 times as fast as the argument.
-            float sin = Mathf.Sin(1.5f * w);
-            return sin;
+            return Mathf.Sin(1.5f * w);
         }
     }
 }

@@ -22,15 +22,15 @@ namespace Altevel
 		/// </summary>
 		public static void Modify<T>(Parameter<T> parameter, List<StatModifier> modifiers)
 		{
-			var averageModificator = 0f;
+			var totalCoef = 0f;
 			foreach (var modifier in modifiers)
 			{
 				if (modifier.Stat != parameter.StatType)
 					continue;
 
-				averageModificator += modifier.Modify() / 100.0f;
+				totalCoef += modifier.Modify() / 100.0f;
 			}
-			parameter.AdditionalCoef = averageModificator;
+			parameter.AdditionalCoef = totalCoef;
 		}
 
 		public virtual void Activate(Player player)

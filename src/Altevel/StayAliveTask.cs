@@ -36,8 +36,7 @@ namespace Altevel
         public override float GetProgress()
         {
             // The elapsed fraction of MissionTime, so 60 s with 15 s left gives 0.75.
-            var progress = Mathf.Clamp01((MissionTime - timeLeft)/MissionTime);
-            return progress;
+            return Mathf.Clamp01((MissionTime - timeLeft)/MissionTime);
         }
 
         public override string GetFormattedProgress()

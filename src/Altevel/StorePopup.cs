@@ -23,7 +23,7 @@ namespace Altevel
             }
             set
             {
-                this.guiPageToggles = value; ;
+                this.guiPageToggles = value;
             }
         }
 

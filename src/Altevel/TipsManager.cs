@@ -20,8 +20,7 @@ namespace Altevel
             var id = Random.Range(0, Tips.Length);
             var key = Tips[id];
             // Translated on each call, so language changes take effect.
-            var result = LeanLocalization.GetTranslationText(key);
-            return result;
+            return LeanLocalization.GetTranslationText(key);
         }
     }
 }

@@ -76,13 +76,11 @@ namespace Altevel
 
             if (game.BundleId == Application.companyName)
             {
-                string orgId = Application.companyName;
-                AboutUs.OpenCompanyPage(orgId);
+                AboutUs.OpenCompanyPage(Application.companyName);
             }
             else
             {
-                string orgId = game.BundleId;
-                AboutUs.OpenBundlePage(orgId);
+                AboutUs.OpenBundlePage(game.BundleId);
             }
         }
     }

@@ -28,14 +28,14 @@ namespace Altevel
 	        player.Died += PlayerOnDied;
         }
 
-	    private void PlayerOnDied(Player sender, IDamageDealer args)
+	    private void PlayerOnDied(Player sender, IDamageDealer dealer)
 	    {
 		    gameObject.SetActive(false);
 	    }
 
-        private void Player_DamageReceived(IDamageReceiver sender, IDamageDealer args0, float args1)
+        private void Player_DamageReceived(IDamageReceiver sender, IDamageDealer dealer, float amount)
         {
-            if (args1 <= 0)
+            if (amount <= 0)
             {
                 return;
             }
