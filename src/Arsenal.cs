@@ -37,9 +37,8 @@ public class Arsenal : Singleton<Arsenal>
                 continue;
             }
 
-            var weaponInstance = weapon;
-            weaponInstance.gameObject.SetActive(true);
-            return weaponInstance;
+            weapon.gameObject.SetActive(true);
+            return weapon;
         }
         Altevel.Logger.LogErrorFormat("'{0}' can't find weapon typeof'{1}'", this, weaponType);
         return null;

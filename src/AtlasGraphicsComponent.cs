@@ -31,8 +31,7 @@ public class AtlasGraphicsComponent : GraphicsComponentBase
 
 	public override Mesh BuildMesh()
 	{
-		var mesh = MeshBuilder.BuildQuad(RectSize, Anchor, SpriteUvSize);
-		return mesh;
+		return MeshBuilder.BuildQuad(RectSize, Anchor, SpriteUvSize);
 	}
 
 	protected virtual void Awake()

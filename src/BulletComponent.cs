@@ -162,10 +162,10 @@ public class BulletComponent : MonoBehaviour, IDamageDealer, IMonoInterface
     /// </summary>
     public void DoDamage(IDamageReceiver damageReceiver)
     {
-        var initialResult = Damage;
-        OnDamageDealing(Damage, ref initialResult);
-        damageReceiver.ReceiveDamage(this, ref initialResult);
-        OnDamageDone(damageReceiver, initialResult);
+        var modifiedDamage = Damage;
+        OnDamageDealing(Damage, ref modifiedDamage);
+        damageReceiver.ReceiveDamage(this, ref modifiedDamage);
+        OnDamageDone(damageReceiver, modifiedDamage);
     }
 
     GameObject IMonoInterface.gameObject

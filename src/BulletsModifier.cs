@@ -25,7 +25,7 @@ public class BulletsModifier : MonoBehaviour
     /// <summary>
     /// Sets penetrating on every picked bonus, whatever its type. IsPowered is only read here.
     /// </summary>
-    private void PlayerBonusPicked(PlayerComponent sender, IPlayerActivatable args)
+    private void PlayerBonusPicked(PlayerComponent sender, IPlayerActivatable bonus)
     {
         IsPenetrating = true;
         if (IsPowered)
@@ -38,7 +38,7 @@ public class BulletsModifier : MonoBehaviour
         }
     }
 
-    private void PlayerBonusRemoved(PlayerComponent sender, IPlayerActivatable args)
+    private void PlayerBonusRemoved(PlayerComponent sender, IPlayerActivatable bonus)
     {
         IsPenetrating = false;
         if (IsPowered)

@@ -31,13 +31,13 @@ public class DynamicGraphicsComponent : DynamicIngameComponent
 	{
 		var view = new Vector2(x, y);
 		
-		var magnitude = view.sqrMagnitude;
+		var sqrMagnitude = view.sqrMagnitude;
 		// Directions shorter than 0.1 keep the current rotation.
-		if (magnitude > 0.01f)
+		if (sqrMagnitude > 0.01f)
 		{
-			var viewVal = RotatableGraphics.rotation;
-			QuaternionExt.Quaternion2DLookRotation(ref viewVal, ref view);
-			RotatableGraphics.rotation = viewVal;
+			var rotation = RotatableGraphics.rotation;
+			QuaternionExt.Quaternion2DLookRotation(ref rotation, ref view);
+			RotatableGraphics.rotation = rotation;
 		}
 	}
 }

@@ -67,8 +67,8 @@ public class GUI_Socials : Altevel.Singleton<GUI_Socials>
 
 	private ScreenshotType GetScreenshotType()
 	{
-		// Returns 0 on the game-over scene and 1 elsewhere, cast to ScreenshotType.
-		return (ScreenshotType) (Application.loadedLevelName == SceneUtils.GameOverScene ? 0 : 1);
+		// Session on the game-over scene and Records elsewhere.
+		return Application.loadedLevelName == SceneUtils.GameOverScene ? ScreenshotType.Session : ScreenshotType.Records;
 	}
 
 	public void SetScreenshotType(ScreenshotType screenshotType)

@@ -10,14 +10,14 @@ public class GuiNewCharacterWarning : MonoBehaviour
 	{
 		// Reads the flag that CharacterUnlocker saves; bool.Parse accepts only True or False text.
 		var value = PlayerPrefs.GetString("NewCharacterUnlocked", bool.FalseString);
-		var boolValue = bool.Parse(value);
+		var isNewCharacterUnlocked = bool.Parse(value);
 
 		// initialize
 		image = GetComponent<Image>();
 		button = GetComponentInParent<Button>();
 		gameObject.SetActive(false);
 
-		if (boolValue)
+		if (isNewCharacterUnlocked)
 		{
 			gameObject.SetActive(true);
 			// Pressing the parent button clears the flag, so the warning shows only once.

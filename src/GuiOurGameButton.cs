@@ -16,13 +16,11 @@ public class GuiOurGameButton : UIGamePreview
         // than for a single game.
         if (BundleId == Application.companyName)
         {
-            string orgId = Application.companyName;
-            AboutUs.OpenCompanyPage(orgId);
+            AboutUs.OpenCompanyPage(Application.companyName);
         }
         else
         {
-            string orgId = BundleId;
-            AboutUs.OpenBundlePage(orgId);
+            AboutUs.OpenBundlePage(BundleId);
         }
     }
 }

@@ -1,5 +1,4 @@
 using Altevel.AlienMassacreStore;
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -28,7 +27,7 @@ public class GuiSkinPrice : MonoBehaviour
 
         // Subscribed in Awake rather than OnEnable, so selection changes still reach this
         // component while it is inactive.
-        Altevel.Singleton<Altevel.SkinSelection>.Instance.SelectedChanged += new Action<Altevel.ESkinType>(this.ApplySkinPrice);
+        Altevel.Singleton<Altevel.SkinSelection>.Instance.SelectedChanged += this.ApplySkinPrice;
 
         hard = Resources.Load<Sprite>("bars");
         soft = Resources.Load<Sprite>("coins");
@@ -43,7 +42,7 @@ public class GuiSkinPrice : MonoBehaviour
     {
         if (Altevel.Singleton<Altevel.SkinSelection>.IsExist())
         {
-            Altevel.Singleton<Altevel.SkinSelection>.Instance.SelectedChanged -= new Action<Altevel.ESkinType>(this.ApplySkinPrice);
+            Altevel.Singleton<Altevel.SkinSelection>.Instance.SelectedChanged -= this.ApplySkinPrice;
         }
     }
 
@@ -56,9 +55,9 @@ public class GuiSkinPrice : MonoBehaviour
 
         string priceText = Altevel.Singleton<Altevel.AlienMassacreStore.Store>.Instance.GetPrice(data.MarketId);
         bool canAfford = Altevel.Singleton<Altevel.AlienMassacreStore.Store>.Instance.CanAfford(data.MarketId);
-        Altevel.AlienMassacreStore.TypeOfCurrency currency = Altevel.Singleton<Altevel.AlienMassacreStore.Store>.Instance.GetPurchaseCurrency(data.MarketId);
+        Altevel.AlienMassacreStore.TypeOfCurrency currencyType = Altevel.Singleton<Altevel.AlienMassacreStore.Store>.Instance.GetPurchaseCurrency(data.MarketId);
 
-        this.ApplyCurrencyImage(currency);
+        this.ApplyCurrencyImage(currencyType);
 
         Color priceColor = canAfford ? NormalColor : NotEnoughColor;
         this.price.text = priceText.Colorize(priceColor);

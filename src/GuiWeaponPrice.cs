@@ -41,8 +41,8 @@ public class GuiWeaponPrice : MonoBehaviour {
         var weaponMarketId = Singleton<Altevel.AlienMassacreStore.Store>.Instance.GetWeaponMarketId(this.Weapon);
         var priceString = Singleton<Altevel.AlienMassacreStore.Store>.Instance.GetPrice(weaponMarketId);
         var canAfford = Singleton<Altevel.AlienMassacreStore.Store>.Instance.CanAfford(weaponMarketId);
-        var currency = Singleton<Altevel.AlienMassacreStore.Store>.Instance.GetPurchaseCurrency(weaponMarketId);
-        this.ApplyCurrencyImage(currency);
+        var currencyType = Singleton<Altevel.AlienMassacreStore.Store>.Instance.GetPurchaseCurrency(weaponMarketId);
+        this.ApplyCurrencyImage(currencyType);
 
         Color targetColor = canAfford ? this.NormalColor : this.NotEnoughColor;
         if (this.price != null)

@@ -17,8 +17,7 @@ public class LimitedI : LimitedValue<int>
     /// </summary>
     protected override int GetValueNormalized()
     {
-        int s = Normalize(this.Value, this.Min, this.Max);
-        return s;
+        return Normalize(this.Value, this.Min, this.Max);
     }
     protected override void SetValueNormalized(int valueNormalized)
     {

@@ -21,13 +21,13 @@ public class MobKillPayer : MonoBehaviour
         this.cachedPayoff = 0;
     }
 
-    private void PlayerDied(Player sender, IDamageDealer args)
+    private void PlayerDied(Player sender, IDamageDealer dealer)
     {
         Singleton<Altevel.AlienMassacreStore.Store>.Instance.AddSoft(this.GetPayoff(), true);
         Debug.Log("SOFT ADDED: " + this.cachedPayoff);
     }
 
-    private void OnMobKilled(MobEventListener sender, MobComponent mob, IDamageDealer args1)
+    private void OnMobKilled(MobEventListener sender, MobComponent mob, IDamageDealer dealer)
     {
         // Every killed mob type needs an entry in MobCosts, or First throws. The float sum keeps
         // fractions until payout.

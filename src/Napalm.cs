@@ -53,8 +53,7 @@ public class Napalm : MonoBehaviour, IPlayerActivatable
     public Vector2 GetRandomPos()
     {
         Camera cam = Camera.main;
-        Vector2 res = cam.transform.position + new Vector3(UnityEngine.Random.Range(-cam.aspect * cam.orthographicSize * OutsidePercents, cam.aspect * cam.orthographicSize * OutsidePercents), UnityEngine.Random.Range(-cam.orthographicSize * OutsidePercents, cam.orthographicSize * OutsidePercents));
-        return res;
+        return cam.transform.position + new Vector3(UnityEngine.Random.Range(-cam.aspect * cam.orthographicSize * OutsidePercents, cam.aspect * cam.orthographicSize * OutsidePercents), UnityEngine.Random.Range(-cam.orthographicSize * OutsidePercents, cam.orthographicSize * OutsidePercents));
     }
 
     public void ExplodeAll()

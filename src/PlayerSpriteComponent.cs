@@ -25,7 +25,7 @@ public class PlayerSpriteComponent : MonoBehaviour
 		if (horizontal != 0f || vertical != 0f)
 		{
 			// Normalized so diagonal movement is no faster than straight movement.
-			var moveVector = new Vector2(horizontal, vertical).normalized;;
+			var moveVector = new Vector2(horizontal, vertical).normalized;
 			body.velocity = moveVector * Speed;
 		}
 		else

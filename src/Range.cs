@@ -51,9 +51,7 @@ public abstract class Range<T> where T : struct, IEquatable<T>, IComparable<T>
     public object Clone()
     {
         // Shallow copy, so the clone shares the MinChanged and MaxChanged subscribers.
-        var newRange = this.MemberwiseClone();
-
-        return newRange;
+        return this.MemberwiseClone();
     }
 
     public virtual void From(Range<T> other)

@@ -113,8 +113,8 @@ public class ScreenshotToVk : MonoBehaviour {
 
         // A missing key or an unexpected response shape throws, and that is reported as false.
         try {
-            Dictionary<string, object> users_get = Json.Deserialize(arg1.text) as Dictionary<string, object>;
-            uploadURL = (users_get["response"] as Dictionary<string, object>)["upload_url"] as string;
+            Dictionary<string, object> responseData = Json.Deserialize(arg1.text) as Dictionary<string, object>;
+            uploadURL = (responseData["response"] as Dictionary<string, object>)["upload_url"] as string;
 
             CreateScreenshot();
         }

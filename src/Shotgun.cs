@@ -14,7 +14,7 @@ public class Shotgun : WeaponComponent
     {
         // The fan step is Scatter/BulletsPerShoot. With 15 and 5 the step is 3°, giving offsets
         // -6, -3, 0, 3 and 6, centred on the aim.
-        var angle = Scatter / BulletsPerShoot;
+        var scatterAnglePerBullet = Scatter / BulletsPerShoot;
         for (int i = 0; i < BulletsPerShoot; i++)
         {
             var bullet = GetBullet();
@@ -24,13 +24,13 @@ public class Shotgun : WeaponComponent
                 break;
             }
 
-            var a = (i - (BulletsPerShoot - 1) / 2.0f) * angle;
+            var scatterAngle = (i - (BulletsPerShoot - 1) / 2.0f) * scatterAnglePerBullet;
             // Jitter is ±0.2·BulletsPerShoot/Scatter degrees, about ±0.067° with 15 and 5.
-            var b = BulletsPerShoot / Scatter * Random.Range(-0.2f, 0.2f);
+            var randomness = BulletsPerShoot / Scatter * Random.Range(-0.2f, 0.2f);
 
-            a += b;
+            scatterAngle += randomness;
 
-            var newRotation = QuaternionExt.Quaternion2DFromRotation(a * Mathf.Deg2Rad);
+            var newRotation = QuaternionExt.Quaternion2DFromRotation(scatterAngle * Mathf.Deg2Rad);
 
             var weaponRotation = bullet.transform.rotation;
             // The offset is applied on top of the rotation GetBullet gave the bullet. The velocity

@@ -2,10 +2,7 @@ using UnityEngine;
 
 public static class TextureProvider {
     public static Texture2D GetScreenshotTexture() {
-        int width = Screen.width;
-        int height = Screen.height;
-
-        return GetScreenshotTexture(width, height);
+        return GetScreenshotTexture(Screen.width, Screen.height);
     }
     public static Texture2D GetScreenshotTexture(int width, int height) {
         return GetScreenshotTexture(new Rect(0, 0, width, height));

@@ -24,15 +24,15 @@ public class Vignet : MonoBehaviour
         player.Killed += Player_Killed;
     }
 
-    private void Player_Killed(IKillable sender, IDamageDealer args)
+    private void Player_Killed(IKillable sender, IDamageDealer dealer)
     {
         gameObject.SetActive(false);
     }
 
-    private void Player_DamageReceived(IDamageReceiver sender, IDamageDealer args0, float args1)
+    private void Player_DamageReceived(IDamageReceiver sender, IDamageDealer dealer, float amount)
     {
         // Zero or negative damage does not flash.
-        if (args1 <= 0)
+        if (amount <= 0)
         {
             return;
         }

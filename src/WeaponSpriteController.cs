@@ -29,8 +29,8 @@ public class WeaponSpriteController : MonoBehaviour
 	void Update()
 	{
 		// A digit typed this frame selects the weapon with that index, with 0 selecting the first.
-		bool res = int.TryParse(Input.inputString, out keyIndex);
-		if (res)
+		bool isNumber = int.TryParse(Input.inputString, out keyIndex);
+		if (isNumber)
 		{
 			if (keyIndex >= 0 && keyIndex <= Weapons.Count)
 			{

@@ -74,9 +74,7 @@ namespace Data
 
 		private static T ReadElement<T>(System.Xml.XmlReader reader, System.Xml.Serialization.XmlSerializer serializer) {
 			
-			T element = (T)serializer.Deserialize(reader);
-
-			return element;
+			return (T)serializer.Deserialize(reader);
 		}
 		
 		private static void WriteElement<T>(T value, System.Xml.XmlWriter writer, System.Xml.Serialization.XmlSerializer serializer) {

@@ -111,18 +111,18 @@ namespace GameSystems
             Transform playerTransform = transform;
             Vector3 position = playerTransform.position;
 
-            // Despite the name this is a radius: a quarter of the orthographic size.
-            float cameraSizeSqr = mainCamera.orthographicSize / 4;
+            // The largest search radius: a quarter of the orthographic size.
+            float maxSearchRadius = mainCamera.orthographicSize / 4;
             // Halved so the first doubling searches exactly the quarter-size radius; with size 8
             // the loop tests radius 2 once.
-            float cameraSize = cameraSizeSqr / 2;
+            float searchRadius = maxSearchRadius / 2;
             do
             {
-                cameraSize *= 2;
+                searchRadius *= 2;
                 // Results are capped at ArraySize; further overlaps are dropped.
-                count = Physics2D.OverlapCircleNonAlloc(position, cameraSize, nearestEnemies, 1 << mobsLayer);
+                count = Physics2D.OverlapCircleNonAlloc(position, searchRadius, nearestEnemies, 1 << mobsLayer);
 
-            } while (count == 0 && cameraSize < cameraSizeSqr);
+            } while (count == 0 && searchRadius < maxSearchRadius);
 
             // Falls back to the visible screen area inset by Offset pixels, widened horizontally
             // by the aspect ratio.

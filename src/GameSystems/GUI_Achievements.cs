@@ -39,8 +39,8 @@ namespace GameSystems
 		{
             this.OnAwake();
 			
-            var unlockedUberViews = AchievUberView.GetAllUberView();
-            this.CreateItems(unlockedUberViews.Count);   
+            var allUberViews = AchievUberView.GetAllUberView();
+            this.CreateItems(allUberViews.Count);   
 		}
 
         /// <summary>
@@ -243,15 +243,15 @@ namespace GameSystems
 				{
 					height = (Content.cellSize.y + Content.spacing.y) * Content.constraintCount - Content.spacing.y;
 					// calculate columns
-					int neededCostaintCount =
+					int neededColCount =
 						Mathf.FloorToInt(GuiAchievements.Count * 1.0f / Content.constraintCount);
 
 					// Same rounding up for columns when the row count is fixed.
 					if (GuiAchievements.Count % Content.constraintCount != 0)
 					{
-						neededCostaintCount++;
+						neededColCount++;
 					}
-					width = neededCostaintCount * (Content.cellSize.x + Content.spacing.x) - Content.spacing.x;
+					width = neededColCount * (Content.cellSize.x + Content.spacing.x) - Content.spacing.x;
 					break;
 				}
 			}

@@ -103,9 +103,9 @@ namespace GameSystems
 		/// </summary>
 		public Perk[] PrepareSupposedPerks()
 		{
-            var temp = new Perk[this.Perks.Count];
-            this.Perks.CopyTo(temp);
-            var list = new List<Perk>(temp);
+            var perksCopy = new Perk[this.Perks.Count];
+            this.Perks.CopyTo(perksCopy);
+            var list = new List<Perk>(perksCopy);
 
 			// With fewer perks than offer slots, the array is shrunk for good, and later calls
 			// return fewer choices.

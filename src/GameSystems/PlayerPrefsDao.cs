@@ -101,15 +101,12 @@ namespace GameSystems
 		{
 			var test = JsonHelper.FromJSON(data, typeof(List<T>));
             // A failed or empty parse falls back to an empty list.
-            var result = JsonHelper.FromJSON(data, typeof(List<T>)) as List<T> ?? new List<T>();
-            return result;
+            return JsonHelper.FromJSON(data, typeof(List<T>)) as List<T> ?? new List<T>();
 		}
 
 		protected string SerializeData(List<T> data)
 		{
-			var result = JsonHelper.ToJSON(data, JsonHelper.JsonSerializationType.JavaSerializer);
-
-			return result;
+			return JsonHelper.ToJSON(data, JsonHelper.JsonSerializationType.JavaSerializer);
 		}
 	}
 }

@@ -37,15 +37,15 @@ namespace GameSystems
 		{
 			if (this.allRecords.Count > RecordsCount)
 			{
-                var record = new List<Record>(RecordsCount);
+                var clampedRecords = new List<Record>(RecordsCount);
 				// Keeps the five largest RecordTime values, so longer survival ranks higher.
 				this.allRecords = this.allRecords.OrderByDescending(x => x.RecordTime).ToList();
 				for (int i = 0; i < RecordsCount; i++)
 				{
-					record.Add(this.allRecords[i]);
+					clampedRecords.Add(this.allRecords[i]);
 				}
 
-                this.allRecords = record;
+                this.allRecords = clampedRecords;
 			}
 
 			return this.allRecords;

@@ -36,9 +36,8 @@ namespace JsonExtension
 			// all others go through Newtonsoft.
 			if (type == JsonSerializationType.CheckRequered)
 			{
-				Type p = typeof(T);
-				var o = p.GetCustomAttributes(JsonAtrType, false);
-				type = o.Length == 0 ? JsonSerializationType.JavaSerializer : JsonSerializationType.ToString;
+				var attributes = typeof(T).GetCustomAttributes(JsonAtrType, false);
+				type = attributes.Length == 0 ? JsonSerializationType.JavaSerializer : JsonSerializationType.ToString;
 			}
 
 
@@ -104,8 +103,7 @@ namespace JsonExtension
 
 		public static void FromJSON<T>(String json, out T obj)
 		{
-			Type type = typeof(T);
-			obj = (T)FromJSON(json, type);
+			obj = (T)FromJSON(json, typeof(T));
 		}
 
 		public static Object FromJSON(Stream stream, Type type)
@@ -119,8 +117,7 @@ namespace JsonExtension
 
 		public static Object FromJSON(String json, Type type)
 		{
-			var obj = JsonConvert.DeserializeObject(json, type);
-			return obj;
+			return JsonConvert.DeserializeObject(json, type);
 		}
 
 		/// <summary>

@@ -153,9 +153,7 @@ namespace SocialPlatforms
 		public void ReportScore(TimeSpan time)
 		{
 			// Truncated to whole seconds: 83.9 s reports 83.
-			long value = (long)time.TotalSeconds;
-			
-			ReportScore(value);
+			ReportScore((long)time.TotalSeconds);
 		}
 		
 		public void ReportScore(long value)

@@ -78,10 +78,8 @@ namespace GameSystems.Statistics
 		/// </summary>
 		public static AuxiliaryStatData GetAuxiliaryStat()
 		{
-			var connection = Singleton<SqLite.SqDataService>.Instance.GetConnection("local_01.db", false);
-			var temp = connection.Table<AuxiliaryStatData>().First();
-
-			return temp;
+			var connection = Singleton<SqLite.SqDataService>.Instance.GetConnection(Globals.LOCAL_DB_NAME, false);
+			return connection.Table<AuxiliaryStatData>().First();
 		}
 	}
 }

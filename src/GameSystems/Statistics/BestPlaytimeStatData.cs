@@ -32,10 +32,8 @@ namespace GameSystems.Statistics
 		/// </summary>
 		public static List<BestPlaytimeStatData> GetAllBestPlaytimeStatData()
 		{
-			var connection = Singleton<SqLite.SqDataService>.Instance.GetConnection("local_01.db", false);
-			var dataList = connection.Table<BestPlaytimeStatData>().ToList();
-
-			return dataList;
+			var connection = Singleton<SqLite.SqDataService>.Instance.GetConnection(Globals.LOCAL_DB_NAME, false);
+			return connection.Table<BestPlaytimeStatData>().ToList();
 		}
 	}
 }

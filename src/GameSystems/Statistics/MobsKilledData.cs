@@ -21,15 +21,13 @@ namespace GameSystems.Statistics
 			// The name is taken outside the query, which passes it as a parameter.
 			var mob = mobType.ToStringInvariant();
 			// First throws when there is no row for the type.
-			var result = db.Table<MobsKilledData>().Where(i => i.Mob == mob).First();
-			return result;
+			return db.Table<MobsKilledData>().Where(i => i.Mob == mob).First();
 		}
 
 		public static List<MobsKilledData> GetAllMobsKilledData()
 		{
 			var db = Singleton<SqLite.SqDataService>.Instance.GetConnection(Globals.LOCAL_DB_NAME, false);
-			var result = db.Table<MobsKilledData>().ToList();
-			return result;
+			return db.Table<MobsKilledData>().ToList();
 		}
 
 		/// <summary>

@@ -22,15 +22,13 @@ namespace GameSystems.Statistics
 			// The name is taken outside the query, which passes it as a parameter.
 			var weapon = weaponType.ToStringInvariant();
 			// First throws when there is no row for the type.
-			var result = db.Table<WeaponDeadshotsData>().Where(i => i.Weapon == weapon).First();
-			return result;
+			return db.Table<WeaponDeadshotsData>().Where(i => i.Weapon == weapon).First();
 		}
 
 		public static List<WeaponDeadshotsData> GetAllWeaponDeadshotsData()
 		{
 			var db = Singleton<SqLite.SqDataService>.Instance.GetConnection(Globals.LOCAL_DB_NAME, false);
-			var result = db.Table<WeaponDeadshotsData>().ToList();
-			return result;
+			return db.Table<WeaponDeadshotsData>().ToList();
 		}
 
 		/// <summary>

@@ -130,7 +130,7 @@ namespace NorreMex.ExceptionCodeNamespace
         {
             // Linear search over Codes; with duplicate values the first field in reflection order
             // wins. An unmatched number gives UnknowException rather than null.
-            var exceptionCode = Codes.Where(exceptionCode1 => exceptionCode1.Code == value).FirstOrDefault();
+            var exceptionCode = Codes.Where(code => code.Code == value).FirstOrDefault();
             return exceptionCode == null ? UnknowException : exceptionCode;
         }
 
