@@ -46,11 +46,10 @@ namespace Host
             foreach (TypeOfWeapon type in Enum.GetValues(typeof(TypeOfWeapon)))
             {
                 // A weapon pickup is its own effect.
-                var weapon = type;
                 EngineHost.RegisterResource("Loot" + type, () =>
                 {
-                    var pickup = Ui.Prefab("Loot" + weapon);
-                    pickup.AddComponent<WeaponSwitcher>().WeaponType = weapon;
+                    var pickup = Ui.Prefab("Loot" + type);
+                    pickup.AddComponent<WeaponSwitcher>().WeaponType = type;
                     return Pickup(pickup, pickup);
                 });
             }

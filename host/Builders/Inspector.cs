@@ -31,9 +31,9 @@ namespace Host
             foreach (var entry in entries)
             {
                 var item = Activator.CreateInstance(itemType);
-                foreach (var value in entry.GetType().GetProperties())
+                foreach (var property in entry.GetType().GetProperties())
                 {
-                    itemType.GetField(value.Name).SetValue(item, value.GetValue(entry));
+                    itemType.GetField(property.Name).SetValue(item, property.GetValue(entry));
                 }
                 list.Add(item);
             }
