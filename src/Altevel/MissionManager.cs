@@ -35,11 +35,8 @@ namespace Altevel
 
         protected override void Awake()
         {
-            // The first missions are unlocked after loading, so saved data cannot leave them
-            // locked. That unlock is not saved here.
             base.Awake();
             InitializePrefs();
-            UnlockFirstMissions();
         }
 
         private void InitializePrefs()
